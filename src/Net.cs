@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class Net : MonoBehaviour {
+    public float multiplier;
+    void OnCollisionEnter(Collision collision)
+    {
+        // Multiplier below 1 damps the striker, e.g. 0.5 halves its speed.
+        collision.collider.attachedRigidbody.velocity *= multiplier;
+    }
+
+}
