@@ -1,0 +1,14 @@
+// Stand-in for UnityEngine.Graphics: nothing is drawn, so a blit copies nothing.
+namespace UnityEngine
+{
+    public static class Graphics
+    {
+        public static void Blit(Texture source, RenderTexture dest)
+        {
+        }
+
+        public static void Blit(Texture source, RenderTexture dest, Material mat)
+        {
+        }
+    }
+}

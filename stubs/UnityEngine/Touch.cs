@@ -1,0 +1,12 @@
+// Stand-in for UnityEngine.Touch: one finger on the screen, fed by the host.
+namespace UnityEngine
+{
+    public struct Touch
+    {
+        public int fingerId { get; set; }
+        public Vector2 position { get; set; }
+        public Vector2 deltaPosition { get; set; }
+        public TouchPhase phase { get; set; }
+        public int tapCount { get; set; }
+    }
+}
