@@ -44,11 +44,19 @@ public class BillboardCycler : MonoBehaviour
 
 	private static System.Collections.Generic.List<Texture2D> pattern;
 
+	/// <summary>
+	/// The ads to show; the shared pattern is filled from it by the first cycler to start.
+	/// </summary>
+	public BillboardConfig config;
+
 	public static event System.Action<BillboardCycler> OnStart;
 	public static event System.Action<BillboardCycler> OnDestroyed;
 
 	void Start()
 	{
+		if (pattern == null)
+			pattern = new List<Texture2D>(config.textures);
+		FinishStarting();
 	}
 
 	private void FinishStarting()

@@ -16,7 +16,7 @@ public class SplineUtil {
     /// </summary>
     public static int WrapIndex(int idx, int len) {
         if (idx < 0) {
-            idx = len + idx % len;
+            idx = (len + idx % len) % len;
         } else if (idx >= len - 1) {
             idx = idx % len;
         }

@@ -110,6 +110,14 @@ namespace UnityEngine.Host
                 (animated as Animator)?.Tick(Time.deltaTime);
             }
             CallAll("LateUpdate");
+            foreach (Object source in AllObjects(typeof(AudioSource), false).ToArray())
+            {
+                ((AudioSource)source).Tick();
+            }
+            foreach (Object listener in AllObjects(typeof(AudioListener), false).ToArray())
+            {
+                Messenger.Send(new[] { ((AudioListener)listener).gameObject }, "OnAudioFilterRead", new object[] { new float[AudioSource.BlockSize * 2], 2 }, SendMessageOptions.DontRequireReceiver);
+            }
             StepCoroutines(true);
             AfterFrame?.Invoke();
             Input.EndFrame();
@@ -169,11 +177,12 @@ namespace UnityEngine.Host
             Application.persistentDataPath = path;
         }
 
-        /// <summary>Sets the screen size in pixels.</summary>
-        public static void SetScreen(int width, int height)
+        /// <summary>Sets the screen size in pixels and its dots per inch.</summary>
+        public static void SetScreen(int width, int height, float dpi = 320f)
         {
             Screen.width = width;
             Screen.height = height;
+            Screen.dpi = dpi;
         }
 
         /// <summary>Holds a key down for the next frame (GetKeyDown is true during it) and lets it go after.</summary>

@@ -40,14 +40,16 @@ namespace UnityEngine.Host
         /// <summary>Calls a message; an exception is logged as the engine does and the loop goes on.</summary>
         public static object Call(object target, string name, object arg = null, bool hasArg = false)
         {
-            MethodInfo method = hasArg ? Find(target.GetType(), name, 1) : null;
-            object[] args = null;
-            if (method != null)
+            object[] args = arg as object[];
+            MethodInfo method = args != null ? Find(target.GetType(), name, args.Length) : null;
+            if (method == null && hasArg)
             {
+                method = Find(target.GetType(), name, 1);
                 args = new[] { arg };
             }
-            else
+            if (method == null)
             {
+                args = null;
                 method = Find(target.GetType(), name, 0);
             }
             if (method == null)
@@ -82,7 +84,8 @@ namespace UnityEngine.Host
             {
                 foreach (Component c in go.mComponents.ToArray())
                 {
-                    if (c is MonoBehaviour && !c.mDestroyed && (Find(c.GetType(), name, 1) != null || Find(c.GetType(), name, 0) != null))
+                    int argCount = value is object[] args ? args.Length : 1;
+                    if (c is MonoBehaviour && !c.mDestroyed && (Find(c.GetType(), name, argCount) != null || Find(c.GetType(), name, 0) != null))
                     {
                         received = true;
                         Call(c, name, value, true);

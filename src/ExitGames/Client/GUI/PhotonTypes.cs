@@ -88,13 +88,6 @@ public enum PropertyTypeFlag : byte
 	GameAndActor = 3,
 }
 
-public enum ReceiverGroup : byte
-{
-	Others = 0,
-	All = 1,
-	MasterClient = 2,
-}
-
 public enum ServerConnection
 {
 	MasterServer = 0,
