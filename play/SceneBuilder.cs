@@ -11,9 +11,10 @@ namespace Play
         /// <summary>
         /// Creates a GameObject with a component of type T and fills each unset serialized field of a Component or
         /// GameObject type with a blank child object of that type: the scene's wiring, with blank art.
-        /// Awake and OnEnable run once the object is wired, as when a scene loads.
+        /// Awake and OnEnable run once the object is wired, as when a scene loads. The other component types given
+        /// are on the object first, as the scene would have them.
         /// </summary>
-        public static T Create<T>(string name, Transform parent = null) where T : Component
+        public static T Create<T>(string name, Transform parent = null, params Type[] others) where T : Component
         {
             T component = null;
             Engine.BuildHeld(() =>
@@ -22,6 +23,10 @@ namespace Play
                 if (parent != null)
                 {
                     go.transform.SetParent(parent, false);
+                }
+                foreach (Type other in others)
+                {
+                    go.AddComponent(other);
                 }
                 component = go.AddComponent<T>();
                 Wire(component);

@@ -23,6 +23,12 @@ namespace Game.Tests
             Engine.SetDataPath(DataPath);
         }
 
+        /// <summary>Vectors equal within Unity's own tolerance (Vector3 ==).</summary>
+        protected static void Near(UnityEngine.Vector3 expected, UnityEngine.Vector3 actual)
+        {
+            Assert.True(expected == actual, "expected " + expected + ", got " + actual);
+        }
+
         public void Dispose()
         {
             Engine.Reset();
