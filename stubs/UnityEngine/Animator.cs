@@ -125,17 +125,22 @@ namespace UnityEngine
             mBehaviours.Add(behaviour);
         }
 
+        /// <summary>Advances the state, tells its behaviours, then lets the object's scripts move it (OnAnimatorMove).</summary>
         internal void Tick(float dt)
         {
-            if (mState.mName == null || !isActiveAndEnabled)
+            if (!isActiveAndEnabled)
             {
                 return;
             }
-            mState.mTime += dt * speed;
-            foreach (StateMachineBehaviour b in mBehaviours.ToArray())
+            if (mState.mName != null)
             {
-                b.OnStateUpdate(this, mState, 0);
+                mState.mTime += dt * speed;
+                foreach (StateMachineBehaviour b in mBehaviours.ToArray())
+                {
+                    b.OnStateUpdate(this, mState, 0);
+                }
             }
+            SendMessage("OnAnimatorMove", null, SendMessageOptions.DontRequireReceiver);
         }
     }
 }
