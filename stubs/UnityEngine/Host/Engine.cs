@@ -143,10 +143,22 @@ namespace UnityEngine.Host
             }
         }
 
-        /// <summary>Registers a prefab that Resources.Load (and the game's loaders) find under the given path.</summary>
+        /// <summary>
+        /// Registers a prefab that Resources.Load (and the game's loaders) find under the given path. Like an asset,
+        /// it leaves the scene: it is not updated or found, only copied by Instantiate.
+        /// </summary>
         public static void RegisterPrefab(string path, GameObject prefab)
         {
             sPrefabs[path] = prefab;
+            foreach (GameObject go in prefab.SelfAndDescendants(true))
+            {
+                sGameObjects.Remove(go);
+                foreach (Component c in go.mComponents)
+                {
+                    sComponents.Remove(c);
+                    sNeedStart.Remove(c as MonoBehaviour);
+                }
+            }
         }
 
         internal static GameObject Prefab(string path)
