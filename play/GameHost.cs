@@ -45,7 +45,7 @@ namespace Play
                     mOutput.Write(Describe());
                     break;
                 default:
-                    mOutput.WriteLine("unknown command: " + words[0]);
+                    SelneRa.UiConsole.Execute(line);
                     break;
             }
             Engine.Frame(1f / FrameRate);

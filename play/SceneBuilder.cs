@@ -64,6 +64,23 @@ namespace Play
         public static void BuildStartup()
         {
             Create<TimeController>("TimeController");
+            BuildServices();
+        }
+
+        /// <summary>The game's services, saved data and debug console with its commands.</summary>
+        public static void BuildServices()
+        {
+            SelneRa.GameDataConfig.Init();
+            Create<LogConsole>("LogConsole");
+            Create<ZalretecHelpers.UtBehaviour>("UtBehaviour");
+            Create<Data>("Data");
+            Create<SelneRa.MemoryManager>("MemoryManager");
+            Create<SelneRa.SoccerHeroes.ItemsHistory.CGItemsHistoryManager>("ItemsHistoryManager");
+            Transform console = new GameObject("Console").transform;
+            Create<QualityConsole>("QualityConsole", console);
+            Create<StoreConsole>("StoreConsole", console);
+            Create<TutorialConsole>("TutorialConsole", console);
+            Create<UiCurrencyConsole>("CurrencyConsole", console);
         }
     }
 }

@@ -1,5 +1,5 @@
 using UnityEngine;
-using PlatformUtilities;
+using static SelneRa.PlatformUtilities;
 using System.Xml.Serialization;
 
 namespace SelneRa

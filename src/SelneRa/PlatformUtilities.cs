@@ -1,0 +1,30 @@
+using UnityEngine;
+
+namespace SelneRa
+{
+    /// <summary>
+    /// What the game needs to know about the platform it runs on.
+    /// </summary>
+    public class PlatformUtilities
+    {
+        /// <summary>
+        /// The stores the game ships to; platform entries of the XML data files are named by it.
+        /// </summary>
+        public enum Platform
+        {
+            Android,
+            iOS,
+            Amazon
+        }
+
+        public static bool IsMobile()
+        {
+            return Application.isMobilePlatform;
+        }
+
+        public static string GetPersistentDataPath()
+        {
+            return Application.persistentDataPath;
+        }
+    }
+}

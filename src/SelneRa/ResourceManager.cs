@@ -1,0 +1,75 @@
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+namespace SelneRa
+{
+    /// <summary>
+    /// Loads the game's data files and objects by path and hands each to its handler; what is loaded stays
+    /// cached until unloaded.
+    /// </summary>
+    public static class ResourceManager
+    {
+        public delegate void ResourceEventHandler(ResourceEvent inEvent, string inURL, object inObject, object inUserData);
+
+        public enum ResourceType
+        {
+            Object,
+            Text
+        }
+
+        private static Dictionary<string, object> mLoaded = new Dictionary<string, object>();
+
+        public static string pCurrentLevel
+        {
+            get
+            {
+                return SceneManager.GetActiveScene().name;
+            }
+        }
+
+        /// <summary>
+        /// A text file is handed on as its text, anything else as the loaded object; the handler is told ERROR
+        /// when nothing is found at the path.
+        /// </summary>
+        public static void Load(string inURL, ResourceEventHandler inHandler, ResourceType inType = ResourceType.Object, object userData = null, bool forceOldFallback = false)
+        {
+            object loaded;
+            if (!mLoaded.TryGetValue(inURL, out loaded))
+            {
+                if (inType == ResourceType.Text)
+                {
+                    string path = Path.ChangeExtension(inURL, null);
+                    TextAsset text = Resources.Load<TextAsset>(path);
+                    loaded = text != null ? text.text : null;
+                }
+                else
+                {
+                    Object asset = Resources.Load(inURL);
+                    loaded = asset != null ? asset : null;
+                }
+                if (loaded != null)
+                {
+                    mLoaded[inURL] = loaded;
+                }
+            }
+            inHandler(loaded != null ? ResourceEvent.COMPLETE : ResourceEvent.ERROR, inURL, loaded, userData);
+        }
+
+        public static T LoadFromResources<T>(string inPath) where T : Object
+        {
+            return Resources.Load<T>(inPath);
+        }
+
+        public static void Unload(string inURL)
+        {
+            mLoaded.Remove(inURL);
+        }
+
+        public static void UnloadUnusedAssets()
+        {
+            Resources.UnloadUnusedAssets();
+        }
+    }
+}

@@ -1,0 +1,95 @@
+using System;
+using System.Collections.Generic;
+using SelneRa;
+
+/// <summary>
+/// The player's own data: currencies, owned items, blocked players and loose key/values, kept as one object
+/// saved through PlayerPrefs (StateStorage) and loaded on first use.
+/// </summary>
+public class UserData
+{
+    private const string mStorageKey = "UserData";
+
+    private static UserData mInstance;
+
+    public int SoftCurrency;
+    public int HardCurrency;
+    public Dictionary<string, string> PlayerOwnedItems = new Dictionary<string, string>();
+    public List<string> BlockedUsers = new List<string>();
+    public Dictionary<string, object> Values = new Dictionary<string, object>();
+
+    public static UserData pInstance
+    {
+        get
+        {
+            if (mInstance == null)
+            {
+                mInstance = StateStorage.LoadData<UserData>(mStorageKey);
+            }
+            return mInstance;
+        }
+    }
+
+    public static void Save()
+    {
+        StateStorage.SaveData(mStorageKey, pInstance, true);
+    }
+
+    /// <summary>
+    /// A negative amount takes currency away. Only soft and hard currency are kept here.
+    /// </summary>
+    public static void AddCurrency(CurrencyType inType, int inAmount)
+    {
+        if (inType == CurrencyType.SoftCurrency)
+        {
+            pInstance.SoftCurrency += inAmount;
+        }
+        else if (inType == CurrencyType.HardCurrency)
+        {
+            pInstance.HardCurrency += inAmount;
+        }
+        else
+        {
+            CGDebug.LogWarning("UserData : no balance is kept for " + inType);
+            return;
+        }
+        Save();
+    }
+
+    public bool IsItemOwned(string inItemId)
+    {
+        return PlayerOwnedItems.ContainsKey(inItemId);
+    }
+
+    public static bool IsBlocked(string inUUID)
+    {
+        return inUUID != null && pInstance.BlockedUsers.Contains(inUUID);
+    }
+
+    public static void AddData(string inKey, object inValue)
+    {
+        pInstance.Values[inKey] = inValue;
+    }
+
+    public static bool HasKey(string inKey)
+    {
+        return pInstance.Values.ContainsKey(inKey);
+    }
+
+    public static void RemoveKey(string inKey)
+    {
+        pInstance.Values.Remove(inKey);
+    }
+
+    public static int GetInt(string inKey, int inDefault)
+    {
+        object value;
+        return pInstance.Values.TryGetValue(inKey, out value) ? Convert.ToInt32(value) : inDefault;
+    }
+
+    public static string GetString(string inKey, string inDefault)
+    {
+        object value;
+        return pInstance.Values.TryGetValue(inKey, out value) ? Convert.ToString(value) : inDefault;
+    }
+}

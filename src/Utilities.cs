@@ -1,0 +1,34 @@
+using System;
+using System.IO;
+using System.Xml.Serialization;
+using SelneRa;
+
+/// <summary>
+/// The game's general helpers.
+/// </summary>
+public static class Utilities
+{
+    /// <summary>
+    /// Reads an object from XML text; inURL names the file in messages. With inThrowOnError a bad file throws to
+    /// the caller, otherwise it is logged and the default value returned.
+    /// </summary>
+    public static T DeserializeFromXml<T>(string inXml, string inURL, bool inThrowOnError)
+    {
+        try
+        {
+            using (StringReader reader = new StringReader(inXml))
+            {
+                return (T)new XmlSerializer(typeof(T)).Deserialize(reader);
+            }
+        }
+        catch (Exception e)
+        {
+            if (inThrowOnError)
+            {
+                throw;
+            }
+            CGDebug.LogError("Utilities : could not read " + inURL + " : " + e.Message);
+            return default(T);
+        }
+    }
+}
