@@ -72,6 +72,7 @@ namespace Play
         {
             SelneRa.GameDataConfig.Init();
             Create<LogConsole>("LogConsole");
+            Create<SelneRa.ConnectivityMonitor>("ConnectivityMonitor");
             Create<ZalretecHelpers.UtBehaviour>("UtBehaviour");
             Create<Data>("Data");
             Create<SelneRa.MemoryManager>("MemoryManager");

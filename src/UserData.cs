@@ -17,6 +17,7 @@ public class UserData
     public Dictionary<string, string> PlayerOwnedItems = new Dictionary<string, string>();
     public List<string> BlockedUsers = new List<string>();
     public Dictionary<string, object> Values = new Dictionary<string, object>();
+    public float DollarsSpent;
 
     public static UserData pInstance
     {
@@ -54,6 +55,11 @@ public class UserData
             return;
         }
         Save();
+    }
+
+    public static float TotalDollarsSpent()
+    {
+        return pInstance.DollarsSpent;
     }
 
     public bool IsItemOwned(string inItemId)

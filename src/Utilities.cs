@@ -2,12 +2,21 @@ using System;
 using System.IO;
 using System.Xml.Serialization;
 using SelneRa;
+using UnityEngine;
 
 /// <summary>
 /// The game's general helpers.
 /// </summary>
 public static class Utilities
 {
+    /// <summary>
+    /// Opens the player's mail app on a new message to support.
+    /// </summary>
+    public static void SendEmail()
+    {
+        Application.OpenURL("mailto:?subject=" + Uri.EscapeDataString(Application.identifier + " support"));
+    }
+
     /// <summary>
     /// Reads an object from XML text; inURL names the file in messages. With inThrowOnError a bad file throws to
     /// the caller, otherwise it is logged and the default value returned.

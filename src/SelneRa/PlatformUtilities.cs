@@ -22,6 +22,14 @@ namespace SelneRa
             return Application.isMobilePlatform;
         }
 
+        /// <summary>
+        /// A build that ships its data inside the app rather than fetching it from the CDN.
+        /// </summary>
+        public static bool IsLocalBuild()
+        {
+            return !PlayerPrefs.HasKey(GameConfig.CDNBuild);
+        }
+
         public static string GetPersistentDataPath()
         {
             return Application.persistentDataPath;

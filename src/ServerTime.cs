@@ -1,0 +1,15 @@
+using System;
+
+/// <summary>
+/// The time the game's rules go by (days, events, check-ins), in UTC.
+/// </summary>
+public static class ServerTime
+{
+    public static DateTime pCurrentTime
+    {
+        get
+        {
+            return DateTime.UtcNow;
+        }
+    }
+}
