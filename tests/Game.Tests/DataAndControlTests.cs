@@ -70,6 +70,25 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void MatchProgressAndGestureResultsReadFromUntypedJson()
+        {
+            var data = (System.Collections.Generic.Dictionary<string, object>)JsonFx.Json.JsonReader.Deserialize(
+                "{\"highScore\":-1,\"matchBalls\":[true,false,true],\"matchID\":7,\"stageID\":2,\"index\":1,\"bagAwarded\":true}");
+            MatchInfo match = new MatchInfo();
+            match.FromJson(data);
+            Assert.Equal(4294967295u, match.highScore);
+            Assert.Equal(new[] { true, false, true }, match.matchBalls);
+            Assert.True(match.bagAwarded);
+            data.Remove("bagAwarded");
+            Assert.Throws<System.Collections.Generic.KeyNotFoundException>(() => match.FromJson(data));
+            GestureResult gesture = new GestureResult(JsonFx.Json.JsonReader.Deserialize(
+                "{\"percentComplete\":0.5,\"score\":80,\"radius\":3,\"closestDistances\":[1.5,2.25]}"));
+            Assert.Equal(0.5f, gesture.percentComplete);
+            Assert.Equal(3f, gesture.radius);
+            Assert.Equal(new[] { 1.5f, 2.25f }, gesture.closestDistances);
+        }
+
+        [Fact]
         public void KickDataPrintsItsFlickAndRefusesAnEmptyOne()
         {
             KickData kick = new KickData { flickData = new FlickData(), isValid = true };
