@@ -1,0 +1,32 @@
+using UnityEngine;
+
+/// <summary>
+/// A row or item of a menu: a label and a sprite, and its index in the menu's data.
+/// </summary>
+public class CGWidget : MonoBehaviour
+{
+	public UILabel _Label;
+	public UISprite _Sprite;
+
+	private int mIndex;
+
+	/// <summary>Sets the label's text; inShow also makes the label visible.</summary>
+	public void SetText(string inText, bool inShow = false)
+	{
+		_Label.text = inText;
+		if (inShow)
+		{
+			_Label.gameObject.SetActive(true);
+		}
+	}
+
+	public void SetIndex(int inIndex)
+	{
+		mIndex = inIndex;
+	}
+
+	public int GetIndex()
+	{
+		return mIndex;
+	}
+}

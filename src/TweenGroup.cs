@@ -1,0 +1,8 @@
+/// <summary>
+/// The groups of UITweener.tweenGroup.
+/// </summary>
+public enum TweenGroup
+{
+	Default,
+	BeginGame,
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The list of the player's league.
+/// </summary>
+public class UiMyLeagueMenu : CGUIMenu
+{
+}
