@@ -41,6 +41,13 @@ namespace Play
                 case "key":
                     Engine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true));
                     return true;
+                case "click":
+                    Click(line.Trim().Substring(words[0].Length).Trim());
+                    break;
+                case "swipe":
+                    float[] v = words.Skip(1).Select(w => float.Parse(w, CultureInfo.InvariantCulture)).ToArray();
+                    Swipe(new Vector2(v[0], v[1]), new Vector2(v[2], v[3]), v[4]);
+                    break;
                 case "screen":
                     mOutput.Write(Describe());
                     break;
@@ -52,7 +59,39 @@ namespace Play
             return true;
         }
 
-        /// <summary>Each active object of the scene, indented under its parent, with what it shows.</summary>
+        /// <summary>Presses and releases the object at the given path (root name, then children: UIRoot/EulaPanel/agreeButton)
+        /// as a touch on it does: OnPress(true), OnPress(false), OnClick, through the UI camera's dispatch.</summary>
+        private void Click(string path)
+        {
+            int slash = path.IndexOf('/');
+            GameObject root = Engine.Roots().FirstOrDefault(r => r.name == (slash < 0 ? path : path.Substring(0, slash)));
+            Transform target = root == null ? null : slash < 0 ? root.transform : root.transform.Find(path.Substring(slash + 1));
+            if (target == null)
+            {
+                mOutput.WriteLine("no object: " + path);
+                return;
+            }
+            UICamera.Notify(target.gameObject, "OnPress", true);
+            UICamera.Notify(target.gameObject, "OnPress", false);
+            UICamera.Notify(target.gameObject, "OnClick", null);
+        }
+
+        /// <summary>Drags a touch from one screen point to another over the given seconds, a frame at a time.</summary>
+        private static void Swipe(Vector2 from, Vector2 to, float seconds)
+        {
+            Engine.Pointer(from, TouchPhase.Began);
+            Engine.Frame(1f / FrameRate);
+            int frames = Math.Max(1, (int)Math.Round(seconds * FrameRate));
+            for (int i = 1; i <= frames; i++)
+            {
+                Engine.Pointer(from + (to - from) * ((float)i / frames), TouchPhase.Moved);
+                Engine.Frame(1f / FrameRate);
+            }
+            Engine.Pointer(to, TouchPhase.Ended);
+        }
+
+        /// <summary>Each active object of the scene, indented under its parent, with what it shows: panels, label texts
+        /// and sprite names.</summary>
         public static string Describe()
         {
             StringBuilder text = new StringBuilder();
@@ -69,6 +108,18 @@ namespace Play
             foreach (UnityEngine.UI.Text label in t.GetComponents<UnityEngine.UI.Text>())
             {
                 text.Append(" text=\"").Append(label.text).Append('"');
+            }
+            foreach (GuiPanel panel in t.GetComponents<GuiPanel>())
+            {
+                text.Append(panel.isShown ? " [panel, shown]" : " [panel]");
+            }
+            foreach (UILabel label in t.GetComponents<UILabel>().Where(l => l.enabled))
+            {
+                text.Append(" label=\"").Append(label.text).Append('"');
+            }
+            foreach (UISprite sprite in t.GetComponents<UISprite>().Where(s => s.enabled))
+            {
+                text.Append(" sprite=").Append(sprite.spriteName);
             }
             text.AppendLine();
             foreach (Transform child in t)

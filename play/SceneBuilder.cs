@@ -11,9 +11,9 @@ namespace Play
         /// <summary>
         /// Creates a GameObject with a component of type T and fills each unset serialized field of a Component or
         /// GameObject type with a blank child object of that type: the scene's wiring, with blank art.
-        /// Awake and OnEnable run once the object is wired, as when a scene loads.
+        /// Awake and OnEnable run once the object is wired, as when a scene loads; setup, when given, sets fields first.
         /// </summary>
-        public static T Create<T>(string name, Transform parent = null) where T : Component
+        public static T Create<T>(string name, Transform parent = null, Action<T> setup = null) where T : Component
         {
             T component = null;
             Engine.BuildHeld(() =>
@@ -24,13 +24,15 @@ namespace Play
                     go.transform.SetParent(parent, false);
                 }
                 component = go.AddComponent<T>();
+                setup?.Invoke(component);
                 Wire(component);
                 return go;
             });
             return component;
         }
 
-        /// <summary>Fills the unset Component and GameObject fields of a component with blank children.</summary>
+        /// <summary>Fills the unset Component and GameObject fields of a component with blank children, and unset strings
+        /// with empty ones (as the engine loads them).</summary>
         public static void Wire(Component component)
         {
             for (Type t = component.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
@@ -41,7 +43,11 @@ namespace Play
                     {
                         continue;
                     }
-                    if (field.FieldType == typeof(GameObject))
+                    if (field.FieldType == typeof(string))
+                    {
+                        field.SetValue(component, field.GetValue(component) ?? string.Empty);
+                    }
+                    else if (field.FieldType == typeof(GameObject))
                     {
                         field.SetValue(component, Child(component, field.Name).gameObject);
                     }
@@ -64,6 +70,44 @@ namespace Play
         public static void BuildStartup()
         {
             Create<TimeController>("TimeController");
+            BuildUi();
+        }
+
+        /// <summary>
+        /// The interface: the UI root with its camera (which turns touches into widget events), the fall-through
+        /// input object, and the shared panels. The in-game transition's clips carry the events its code waits for.
+        /// </summary>
+        public static void BuildUi()
+        {
+            Transform root = Create<UIRoot>("UIRoot").transform;
+            Camera camera = Create<UICamera>("Camera", root).GetComponent<Camera>();
+            camera.orthographic = true;
+            camera.orthographicSize = 1f;
+            Create<UserInput>("UserInput", root);
+            Create<PopupPanel>("PopupPanel", root);
+            Create<TutorialPanel>("TutorialPanel", root);
+            Create<AchievementPanel>("AchievementPanel", root);
+            Create<EffectsPanel>("EffectsPanel", root);
+            Create<UiTransitionPanel>("TransitionPanel", root);
+            Create<DVTransitionPanel>("InGameTransitionPanel", root, panel =>
+            {
+                panel._InOutAnimTrigger = panel.gameObject.AddComponent<Anim3D>();
+                panel._InOutAnimTrigger._Anims.Add(Clip(panel._InAnimName, 0.5f, "OnPanelAnimationInComplete"));
+                panel._InOutAnimTrigger._Anims.Add(Clip(panel._OutAnimName, 0.5f, "OnTopContainerAnimOut"));
+            });
+            Create<VideoAdRewardPopup>("VideoRewardPopup", root);
+            Create<EulaPanel>("EulaPanel", root);
+        }
+
+        /// <summary>A blank clip of the given length whose end sends the given event (null: none), as the art's.</summary>
+        public static AnimBase Clip(string name, float length, string endEvent)
+        {
+            AnimationClip clip = new AnimationClip { name = name, length = length };
+            if (endEvent != null)
+            {
+                clip.AddEvent(new AnimationEvent { functionName = endEvent, time = length });
+            }
+            return new AnimBase { _Name = name, _Clip = clip };
         }
     }
 }
