@@ -1,0 +1,145 @@
+using System.IO;
+using Play;
+using UnityEngine;
+using UnityEngine.Host;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class UiTests : SceneTest
+    {
+        private readonly StringWriter mOutput = new StringWriter();
+        private readonly GameHost mHost;
+
+        public UiTests()
+        {
+            SceneBuilder.BuildStartup();
+            Engine.Frame();
+            mHost = new GameHost(mOutput);
+        }
+
+        [Fact]
+        public void EulaAgreeClickedOnScreenCallsBackOnceAndHidesThePanel()
+        {
+            EulaPanel eula = Object.FindObjectOfType<EulaPanel>();
+            int agreed = 0;
+            eula.ShowEula(true, () => agreed++);
+            mHost.Execute("screen");
+            Assert.Contains("EulaPanel [panel, shown]", mOutput.ToString());
+
+            mHost.Execute("click UIRoot/EulaPanel/agreeButton");
+            Assert.Equal(1, agreed);
+            Assert.False(eula.gameObject.activeSelf);
+
+            eula.Show(true);
+            eula.agreeButton.SetActive(true);
+            mHost.Execute("click UIRoot/EulaPanel/agreeButton");
+            Assert.Equal(1, agreed);
+        }
+
+        [Fact]
+        public void InGameTransitionHidesOnlyWhenItsOutAnimationEnds()
+        {
+            DVTransitionPanel panel = Object.FindObjectOfType<DVTransitionPanel>();
+            int inDone = 0;
+            panel.OnAnimationInComplete = () => inDone++;
+            panel.Show(true);
+            Engine.Run(0.6f);
+            Assert.Equal(1, inDone);
+
+            panel.Hide(true);
+            Engine.Run(0.3f);
+            Assert.True(panel.gameObject.activeSelf);
+            Engine.Run(0.3f);
+            Assert.False(panel.gameObject.activeSelf);
+            Assert.False(panel.isShown);
+        }
+
+        [Fact]
+        public void TouchOnAButtonTintsItWhileHeldAndClicksIt()
+        {
+            GuiButton button = SceneBuilder.Create<GuiButton>("Button", GameObject.Find("UIRoot").transform, b => b.GetComponent<BoxCollider>().size = new Vector3(100f, 100f, 0f));
+            int clicks = 0;
+            button.OnClicked += b => clicks++;
+            Engine.Frame();
+
+            Engine.Pointer(new Vector2(660f, 340f), TouchPhase.Began);
+            Engine.Frame();
+            Assert.Equal(button.spriteDownColorTint, button.sprite.color);
+            Assert.Equal(button.labelDownColorTint, button.label.color);
+            Engine.Pointer(new Vector2(660f, 340f), TouchPhase.Ended);
+            Engine.Frame();
+            Assert.Equal(Color.white, button.sprite.color);
+            Assert.Equal(1, clicks);
+
+            Engine.Pointer(new Vector2(800f, 340f), TouchPhase.Began);
+            Engine.Frame();
+            Engine.Pointer(new Vector2(800f, 340f), TouchPhase.Ended);
+            Engine.Frame();
+            Assert.Equal(1, clicks);
+        }
+
+        [Fact]
+        public void RadioGroupKeepsOnlyThePressedButtonOn()
+        {
+            UIAtlas atlas = new GameObject("Atlas").AddComponent<UIAtlas>();
+            atlas.spriteList.Add(new UISpriteData { name = "On" });
+            Transform group = new GameObject("Group").transform;
+            GuiRadioButton[] radios = new GuiRadioButton[3];
+            for (int i = 0; i < 3; i++)
+            {
+                radios[i] = SceneBuilder.Create<GuiRadioButton>("Radio" + i, group, radio =>
+                {
+                    radio.radioGroupRoot = group;
+                    radio.gameObject.AddComponent<UISprite>().atlas = atlas;
+                    GuiButton button = radio.GetComponent<GuiButton>();
+                    button.downSpriteName = string.Empty;
+                    button.toggleSpriteName = "On";
+                });
+            }
+
+            mHost.Execute("click Group/Radio1");
+            mHost.Execute("click Group/Radio2");
+            Assert.Equal(new[] { false, false, true }, System.Array.ConvertAll(radios, r => r.button.isToggled));
+            Assert.Equal("On", radios[2].GetComponent<UISprite>().spriteName);
+            Assert.False(radios[2].GetComponent<Collider>().enabled);
+            Assert.True(radios[1].GetComponent<Collider>().enabled);
+        }
+
+        [Fact]
+        public void TextPrinterRevealsTheTextLetterByLetter()
+        {
+            bool done = false;
+            UITextPrinter printer = SceneBuilder.Create<UITextPrinter>("Printer", null, p =>
+            {
+                p._PrintingFormat = UITextPrinter.PrintingFormat.LETTER_BY_LETTER;
+                p._Delay = 0.1f;
+                p._OnPrintingDone = () => done = true;
+                p.GetComponent<UILabel>().text = "Hello";
+            });
+            UILabel label = printer.GetComponent<UILabel>();
+            Assert.Equal("H", label.text);
+            Engine.Run(0.15f);
+            Assert.Equal("He", label.text);
+            Assert.False(done);
+            Engine.Run(1f);
+            Assert.Equal("Hello", label.text);
+            Assert.True(done);
+        }
+
+        [Fact]
+        public void SwipeMissingEveryWidgetFallsThroughToUserInputAndTurnsTheModel()
+        {
+            SwipeRotator rotator = SceneBuilder.Create<SwipeRotator>("Model", null, r => r.InitOnAwake = true);
+            int releases = 0;
+            System.Action onRelease = () => releases++;
+            UserInput.OnReleaseEvent += onRelease;
+            mHost.Execute("swipe 100 100 300 100 0.5");
+            UserInput.OnReleaseEvent -= onRelease;
+
+            Assert.Equal(1, releases);
+            Assert.False(UserInput.IsDrag);
+            Assert.NotEqual(0f, rotator.transform.localEulerAngles.y);
+        }
+    }
+}
