@@ -74,12 +74,12 @@ namespace Play
         }
 
         /// <summary>
-        /// The interface: the UI root with its camera (which turns touches into widget events), the fall-through
+        /// The interface: the UI root (with the display's measures) and its camera (which turns touches into widget events), the fall-through
         /// input object, and the shared panels. The in-game transition's clips carry the events its code waits for.
         /// </summary>
         public static void BuildUi()
         {
-            Transform root = Create<UIRoot>("UIRoot").transform;
+            Transform root = Create<UIRoot>("UIRoot", null, r => r.gameObject.AddComponent<UIDisplay>().root = r).transform;
             Camera camera = Create<UICamera>("Camera", root).GetComponent<Camera>();
             camera.orthographic = true;
             camera.orthographicSize = 1f;
