@@ -59,8 +59,9 @@ namespace Play
             return true;
         }
 
-        /// <summary>Presses and releases the object at the given path (root name, then children: UIRoot/EulaPanel/agreeButton)
-        /// as a touch on it does: OnPress(true), OnPress(false), OnClick, through the UI camera's dispatch.</summary>
+        /// <summary>Presses and releases the object at the given path (root name, then children, as in
+        /// UIRoot/EulaPanel/agreeButton) as a touch on it does: OnPress(true), OnPress(false), OnClick, through the UI
+        /// camera's dispatch.</summary>
         private void Click(string path)
         {
             int slash = path.IndexOf('/');

@@ -31,10 +31,16 @@ namespace Play
             return component;
         }
 
-        /// <summary>Fills the unset Component and GameObject fields of a component with blank children, and unset strings
-        /// with empty ones (as the engine loads them).</summary>
+        /// <summary>Fills the unset Component and GameObject fields of a component with blank children (wired in turn,
+        /// unless of a type already being wired above them), and unset strings with empty ones (as the engine loads them).</summary>
         public static void Wire(Component component)
         {
+            Wire(component, new System.Collections.Generic.List<Type>());
+        }
+
+        private static void Wire(Component component, System.Collections.Generic.List<Type> chain)
+        {
+            chain.Add(component.GetType());
             for (Type t = component.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
             {
                 foreach (FieldInfo field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
@@ -51,12 +57,22 @@ namespace Play
                     {
                         field.SetValue(component, Child(component, field.Name).gameObject);
                     }
+                    else if (field.FieldType == typeof(Transform))
+                    {
+                        field.SetValue(component, Child(component, field.Name));
+                    }
                     else if (typeof(Component).IsAssignableFrom(field.FieldType) && !field.FieldType.IsAbstract)
                     {
-                        field.SetValue(component, field.FieldType == typeof(Transform) ? Child(component, field.Name) : Child(component, field.Name).gameObject.AddComponent(field.FieldType));
+                        Component part = Child(component, field.Name).gameObject.AddComponent(field.FieldType);
+                        field.SetValue(component, part);
+                        if (!chain.Contains(part.GetType()))
+                        {
+                            Wire(part, chain);
+                        }
                     }
                 }
             }
+            chain.RemoveAt(chain.Count - 1);
         }
 
         private static Transform Child(Component owner, string name)
@@ -74,8 +90,9 @@ namespace Play
         }
 
         /// <summary>
-        /// The interface: the UI root (with the display's measures) and its camera (which turns touches into widget events), the fall-through
-        /// input object, and the shared panels. The in-game transition's clips carry the events its code waits for.
+        /// The interface: the UI root (with the display's measures), its camera (which turns touches into widget
+        /// events), the fall-through input object and the shared panels. The in-game transition's clips carry the
+        /// events its code waits for.
         /// </summary>
         public static void BuildUi()
         {

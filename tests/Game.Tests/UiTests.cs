@@ -141,5 +141,43 @@ namespace Game.Tests
             Assert.False(UserInput.IsDrag);
             Assert.NotEqual(0f, rotator.transform.localEulerAngles.y);
         }
+
+        [Fact]
+        public void CityUnlockShowsItsTextsAndClosesOnceAfterItsLifeTime()
+        {
+            CityUnlockPanel panel = SceneBuilder.Create<CityUnlockPanel>("CityUnlock");
+            int unlocked = 0;
+            panel.OnCityUnlocked += () => unlocked++;
+            panel.Show(false);
+            Assert.Equal("New city unlocked!", panel._TitleWidget._Label.text);
+            Assert.Equal("A new city is open, play its matches", panel._DescriptionWidget._Label.text);
+
+            Engine.Run(1.9f);
+            Assert.True(panel.isShown);
+            Engine.Run(0.2f);
+            Engine.Run(1f);
+            Assert.False(panel.gameObject.activeSelf);
+            Assert.Equal(1, unlocked);
+        }
+
+        [Fact]
+        public void UnlockingAVaultVideoByItsPopupUnlocksItsSlot()
+        {
+            VaultSlot slot = SceneBuilder.Create<VaultSlot>("Slot");
+            UnlockPopup popup = SceneBuilder.Create<UnlockPopup>("Unlock");
+            VaultData video = new VaultData { title = "Goal", id = 2 };
+            slot.SetData(video);
+            slot.OnPress += data => popup.Open(data);
+            popup.OnUnlock += data => data.locked = false;
+            Assert.True(slot.videoLockedIcon.gameObject.activeSelf);
+            Assert.Equal("Vault_Thumb_03", slot.videoFrame.spriteName);
+
+            mHost.Execute("click Slot");
+            mHost.Execute("click Unlock/yesButton");
+            Assert.False(popup.gameObject.activeSelf);
+            Assert.False(slot.locked);
+            Assert.True(slot.playVideoIcon.gameObject.activeSelf);
+            Assert.False(slot.videoLockedIcon.gameObject.activeSelf);
+        }
     }
 }
