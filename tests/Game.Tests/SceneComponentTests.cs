@@ -13,7 +13,7 @@ namespace Game.Tests
         [Fact]
         public void ShadowsFollowTheirTargetsOnTheGround()
         {
-            BlobShadow blob = SceneBuilder.Create<BlobShadow>("Blob", null, typeof(MeshRenderer));
+            BlobShadow blob = SceneBuilder.Create<BlobShadow>("Blob", null, b => b.gameObject.AddComponent<MeshRenderer>());
             Renderer blobRenderer = blob.GetComponent<Renderer>();
             TrackingShadow tracking = SceneBuilder.Create<TrackingShadow>("Tracking");
             tracking.trackingTarget = blob.target.gameObject.AddComponent<Rigidbody>();
@@ -140,7 +140,7 @@ namespace Game.Tests
         [Fact]
         public void TrailKillerClearsItsTrails()
         {
-            FxLoopTrailKiller killer = SceneBuilder.Create<FxLoopTrailKiller>("Fx", null, typeof(TrailRenderer));
+            FxLoopTrailKiller killer = SceneBuilder.Create<FxLoopTrailKiller>("Fx", null, f => f.gameObject.AddComponent<TrailRenderer>());
             killer.particleSystems = new[] { killer.gameObject.AddComponent<ParticleSystem>() };
             killer.particleSystems[0].time = 2f;
             TrailRenderer late = new GameObject("Late").AddComponent<TrailRenderer>();

@@ -53,6 +53,7 @@ namespace UnityEngine.Host
             Time.frameCount = 0;
             Time.timeScale = 1f;
             Input.Clear();
+            SetScreen(1280, 720);
         }
 
         /// <summary>Runs frames at the given rate until the given simulated seconds have passed.</summary>
