@@ -92,7 +92,7 @@ namespace Play
         }
 
         /// <summary>Each active object of the scene, indented under its parent, with what it shows: panels, label texts
-        /// and sprite names.</summary>
+        /// and sprite names; a hidden panel is named on a line of its own.</summary>
         public static string Describe()
         {
             StringBuilder text = new StringBuilder();
@@ -128,6 +128,10 @@ namespace Play
                 if (child.gameObject.activeSelf)
                 {
                     Describe(child, depth + 1, text);
+                }
+                else if (child.GetComponent<GuiPanel>() != null)
+                {
+                    text.Append(' ', depth * 2 + 2).Append(child.name).AppendLine(" [panel, hidden]");
                 }
             }
         }

@@ -105,12 +105,15 @@ namespace Play
             Create<StoreConsole>("StoreConsole", console);
             Create<TutorialConsole>("TutorialConsole", console);
             Create<UiCurrencyConsole>("CurrencyConsole", console);
+            Create<TutorialManager>("TutorialManager");
+            Create<EnergyManager>("EnergyManager");
         }
 
         /// <summary>
         /// The interface: the UI root (with the display's measures), its camera (which turns touches into widget
-        /// events), the fall-through input object and the shared panels. The in-game transition's clips carry the
-        /// events its code waits for.
+        /// events), the fall-through input object, the shared panels and the GuiManager that holds them (its Awake
+        /// readies every panel). The in-game transition's clips carry the events its code waits for; the lives
+        /// panel's buttons call its handlers, as the art's do. The panels the code loads are registered as prefabs.
         /// </summary>
         public static void BuildUi()
         {
@@ -119,19 +122,60 @@ namespace Play
             camera.orthographic = true;
             camera.orthographicSize = 1f;
             Create<UserInput>("UserInput", root);
-            Create<PopupPanel>("PopupPanel", root);
-            Create<TutorialPanel>("TutorialPanel", root);
-            Create<AchievementPanel>("AchievementPanel", root);
-            Create<EffectsPanel>("EffectsPanel", root);
-            Create<UiTransitionPanel>("TransitionPanel", root);
-            Create<DVTransitionPanel>("InGameTransitionPanel", root, panel =>
+            PopupPanel popup = Create<PopupPanel>("PopupPanel", root);
+            TutorialPanel tutorial = Create<TutorialPanel>("TutorialPanel", root);
+            AchievementPanel achievement = Create<AchievementPanel>("AchievementPanel", root);
+            EffectsPanel effects = Create<EffectsPanel>("EffectsPanel", root);
+            UiTransitionPanel transition = Create<UiTransitionPanel>("TransitionPanel", root);
+            DVTransitionPanel inGameTransition = Create<DVTransitionPanel>("InGameTransitionPanel", root, panel =>
             {
                 panel._InOutAnimTrigger = panel.gameObject.AddComponent<Anim3D>();
                 panel._InOutAnimTrigger._Anims.Add(Clip(panel._InAnimName, 0.5f, "OnPanelAnimationInComplete"));
                 panel._InOutAnimTrigger._Anims.Add(Clip(panel._OutAnimName, 0.5f, "OnTopContainerAnimOut"));
             });
-            Create<VideoAdRewardPopup>("VideoRewardPopup", root);
+            VideoAdRewardPopup videoReward = Create<VideoAdRewardPopup>("VideoRewardPopup", root);
             Create<EulaPanel>("EulaPanel", root);
+            PurchaseConfirmationPanel confirmation = Create<PurchaseConfirmationPanel>("PurchaseConfirmationPanel", root);
+            LivesRefillPanel lives = LivesPanel("LivesPanel", root);
+            Create<UiTopBar>("TopBar", root);
+            UiPurchase purchase = Create<UiPurchase>("PurchasePanel", root);
+            Create<PurchaseManager>("PurchaseManager", null, m => m._PurchasePanel = purchase);
+            Create<GuiManager>("GuiManager", root, gui =>
+            {
+                gui.popupPanel = popup;
+                gui.tutorialPanel = tutorial;
+                gui.achievementPanel = achievement;
+                gui._EffectsPanel = effects;
+                gui._TransitionPanel = transition;
+                gui._InGameTransitionPanel = inGameTransition;
+                gui._VideoRewardPopupPanel = videoReward;
+                gui._BuyLivesPanel = lives;
+                gui.purchaseConfirmationPanel = confirmation;
+            });
+            Engine.RegisterPrefab("buylives.unity3d/Panel - BuyLives", LivesPanel("Panel - BuyLives", null, false).gameObject);
+            Engine.RegisterPrefab("Panel - RewardPopUp", Create<RewardPopupPanel>("Panel - RewardPopUp", null, p => p.gameObject.SetActive(false)).gameObject);
+        }
+
+        /// <summary>The lives panel, its buttons calling its handlers (inactive: as a prefab, not yet awake).</summary>
+        private static LivesRefillPanel LivesPanel(string name, Transform parent, bool active = true)
+        {
+            LivesRefillPanel panel = Create<LivesRefillPanel>(name, parent, p => p.gameObject.SetActive(active));
+            OnClick(Child(panel, "CloseButton"), panel.OnCloseButtonClick);
+            OnClick(panel._FullLivesBtn, panel.OnRefillFullLiveClick);
+            OnClick(panel._WatchAd, panel.OnFreeLiveClick);
+            OnClick(panel._UnlimitedBuyBtn, panel.OnUnlimitedLivesClick);
+            OnClick(panel._UnlimitedIIBuyBtn, panel.OnUnlimitedLivesIIClick);
+            return panel;
+        }
+
+        private static void OnClick(Component widget, EventDelegate.Callback call)
+        {
+            UIButton button = widget.GetComponent<UIButton>();
+            if (button == null)
+            {
+                button = widget.gameObject.AddComponent<UIButton>();
+            }
+            button.onClick.Add(new EventDelegate(call));
         }
 
         /// <summary>A blank clip of the given length whose end sends the given event (null: none), as the art's.</summary>

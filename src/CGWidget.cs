@@ -20,6 +20,20 @@ public class CGWidget : MonoBehaviour
 		}
 	}
 
+	/// <summary>Makes the widget's button unclickable or clickable again; inGreyOut also greys its sprite.</summary>
+	public void SetDisabled(bool inDisabled, bool inGreyOut)
+	{
+		UIButton button = GetComponent<UIButton>();
+		if (button != null)
+		{
+			button.isEnabled = !inDisabled;
+		}
+		if (inGreyOut && _Sprite != null)
+		{
+			_Sprite.color = inDisabled ? Color.grey : Color.white;
+		}
+	}
+
 	public void SetIndex(int inIndex)
 	{
 		mIndex = inIndex;

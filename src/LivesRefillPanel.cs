@@ -388,15 +388,15 @@ public class LivesRefillPanel : GuiSingleton<LivesRefillPanel>
 
             mEnergyManager.SetToFullEnergy();
 
-			// The analytics event is recorded as hard currency while SoftCurrency is subtracted.
+			// The analytics event and the subtraction both name hard currency, the currency checked above.
 			// Any change to the payment currency should keep both calls consistent.
 			CGAnalyticEventsData.pInstance.RecordCurrencySpentEvent(CurrencyType.HardCurrency, mFullRefillCost, "Store-Energy");
 			
-			PlayerIOManager.UserData.SubtractCurrency(CurrencyType.SoftCurrency, mFullRefillCost);
+			PlayerIOManager.UserData.SubtractCurrency(CurrencyType.HardCurrency, mFullRefillCost);
 		}
 		else
 		{			
-			PurchaseManager.Instance.ShowPurchaseUI(CurrencyType.SoftCurrency);
+			PurchaseManager.Instance.ShowPurchaseUI(CurrencyType.HardCurrency);
 		}
 	}
 

@@ -4,7 +4,8 @@ using UnityEngine;
 
 /// <summary>
 /// The shared message popup. A popup asked for while another is up waits in a queue, and CheckForPopup shows the
-/// next one once the panel is free. Title, message and button texts are localization keys.
+/// next one once the panel is free (a popup without buttons gives way to it at once). Title, message and button
+/// texts are localization keys.
 /// </summary>
 public class PopupPanel : GuiPanel
 {
@@ -31,6 +32,23 @@ public class PopupPanel : GuiPanel
 		CheckForPopup();
 	}
 
+	/// <summary>inForce puts the popup up at once in place of the one shown.</summary>
+	public void ShowPanel(PopupData inData, bool inForce)
+	{
+		if (inForce && isShown)
+		{
+			Hide(false);
+		}
+		ShowPanel(inData);
+	}
+
+	public void ShowPanel(string inMessage, bool inForce = false)
+	{
+		PopupData data = new PopupData();
+		data.message = inMessage;
+		ShowPanel(data, inForce);
+	}
+
 	public void ShowPanel(string inMessage, string inOkText, Action inOnOk, string inCancelText, Action inOnCancel, bool inShowCancel, bool inShowClose, bool inShowOk, Action inOnClose, bool inForce, string inTitle)
 	{
 		PopupData data = new PopupData();
@@ -51,9 +69,14 @@ public class PopupPanel : GuiPanel
 
 	public void CheckForPopup()
 	{
-		if (isShown || mQueue.Count == 0)
+		if (mQueue.Count == 0 || isShown && (mData.showOk || mData.showCancel))
 		{
 			return;
+		}
+		if (isShown)
+		{
+			// A popup without buttons (a status such as "connecting") stands only until the next one.
+			Hide(false);
 		}
 		mData = mQueue.Dequeue();
 		Show(true);

@@ -18,6 +18,9 @@ public class UserData
     public List<string> BlockedUsers = new List<string>();
     public Dictionary<string, object> Values = new Dictionary<string, object>();
     public float DollarsSpent;
+    public bool FBConnectRewarded;
+    public CGPurchaseHistory PurchaseHistroy = new CGPurchaseHistory();
+    public EnergyData energyData;
 
     public static UserData pInstance
     {
@@ -55,6 +58,35 @@ public class UserData
             return;
         }
         Save();
+    }
+
+    public static int pHardCurrency
+    {
+        get { return pInstance.HardCurrency; }
+    }
+
+    public static void SubtractCurrency(CurrencyType inType, int inAmount)
+    {
+        AddCurrency(inType, -inAmount);
+    }
+
+    /// <summary>inSave writes the data at once; otherwise the next Save does.</summary>
+    public static void AddHardCurrency(int inAmount, bool inSave)
+    {
+        pInstance.HardCurrency += inAmount;
+        if (inSave)
+        {
+            Save();
+        }
+    }
+
+    public static void AddSoftCurrency(int inAmount, bool inSave)
+    {
+        pInstance.SoftCurrency += inAmount;
+        if (inSave)
+        {
+            Save();
+        }
     }
 
     public static float TotalDollarsSpent()

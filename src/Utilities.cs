@@ -12,6 +12,15 @@ public static class Utilities
     /// <summary>
     /// Opens the player's mail app on a new message to support.
     /// </summary>
+    /// <summary>A copy of the asset (a GameObject or a component of one) named inName under inParent; gives its T.</summary>
+    public static T Instantiate<T>(object inAsset, string inName, Transform inParent) where T : Component
+    {
+        GameObject original = inAsset as GameObject ?? ((Component)inAsset).gameObject;
+        GameObject copy = UnityEngine.Object.Instantiate(original, inParent);
+        copy.name = inName;
+        return copy.GetComponent<T>();
+    }
+
     public static void SendEmail()
     {
         Application.OpenURL("mailto:?subject=" + Uri.EscapeDataString(Application.identifier + " support"));

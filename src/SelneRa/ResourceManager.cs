@@ -62,9 +62,19 @@ namespace SelneRa
             return Resources.Load<T>(inPath);
         }
 
-        public static void Unload(string inURL)
+        /// <summary>Drops the cached object; inUnloadAll destroys it too, inUnloadUnused also frees unused assets.</summary>
+        public static void Unload(string inURL, bool inUnloadAll = false, bool inUnloadUnused = false)
         {
+            object loaded;
+            if (mLoaded.TryGetValue(inURL, out loaded) && inUnloadAll && loaded is Object)
+            {
+                Object.Destroy((Object)loaded);
+            }
             mLoaded.Remove(inURL);
+            if (inUnloadUnused)
+            {
+                UnloadUnusedAssets();
+            }
         }
 
         public static void UnloadUnusedAssets()

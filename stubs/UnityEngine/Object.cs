@@ -179,9 +179,13 @@ namespace UnityEngine
             return FindObjectsOfType(typeof(T)).Cast<T>().ToArray();
         }
 
+        /// <summary>The array is made of the asked type, as the engine's is (callers cast it with `as T[]`).</summary>
         public static Object[] FindObjectsOfType(Type type)
         {
-            return Engine.AllObjects(type, false).ToArray();
+            Object[] found = Engine.AllObjects(type, false).ToArray();
+            Object[] typed = (Object[])Array.CreateInstance(type, found.Length);
+            Array.Copy(found, typed, found.Length);
+            return typed;
         }
     }
 }

@@ -21,7 +21,7 @@ namespace Game.Tests
         [Fact]
         public void EulaAgreeClickedOnScreenCallsBackOnceAndHidesThePanel()
         {
-            EulaPanel eula = Object.FindObjectOfType<EulaPanel>();
+            EulaPanel eula = Resources.FindObjectsOfTypeAll<EulaPanel>()[0];
             int agreed = 0;
             eula.ShowEula(true, () => agreed++);
             mHost.Execute("screen");
@@ -40,7 +40,7 @@ namespace Game.Tests
         [Fact]
         public void InGameTransitionHidesOnlyWhenItsOutAnimationEnds()
         {
-            DVTransitionPanel panel = Object.FindObjectOfType<DVTransitionPanel>();
+            DVTransitionPanel panel = GuiManager.Instance._InGameTransitionPanel;
             int inDone = 0;
             panel.OnAnimationInComplete = () => inDone++;
             panel.Show(true);

@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+
+namespace SelneRa
+{
+    /// <summary>
+    /// The names of the game's analytics events and the events the game records with them.
+    /// </summary>
+    public class CGAnalyticEventsData
+    {
+        private static CGAnalyticEventsData mInstance;
+
+        public string _SoftPurchaseEvent = "soft_purchase";
+        public string _CurrencySpentEvent = "currency_spent";
+
+        public static CGAnalyticEventsData pInstance
+        {
+            get { return mInstance ?? (mInstance = new CGAnalyticEventsData()); }
+        }
+
+        public void RecordCurrencySpentEvent(CurrencyType inType, int inAmount, string inPlace)
+        {
+            CGAnalyticsManager.SendCustomEvent(_CurrencySpentEvent, new Dictionary<string, object> { { "currency", inType }, { "amount", inAmount }, { "place", inPlace } });
+        }
+    }
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The shop panel.
+/// </summary>
+public class UiShop : GuiSingleton<UiShop>
+{
+}
