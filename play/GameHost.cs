@@ -67,9 +67,9 @@ namespace Play
             int slash = path.IndexOf('/');
             GameObject root = Engine.Roots().FirstOrDefault(r => r.name == (slash < 0 ? path : path.Substring(0, slash)));
             Transform target = root == null ? null : slash < 0 ? root.transform : root.transform.Find(path.Substring(slash + 1));
-            if (target == null)
+            if (target == null || !target.gameObject.activeInHierarchy)
             {
-                mOutput.WriteLine("no object: " + path);
+                mOutput.WriteLine((target == null ? "no object: " : "not shown: ") + path);
                 return;
             }
             UICamera.Notify(target.gameObject, "OnPress", true);
@@ -92,7 +92,7 @@ namespace Play
         }
 
         /// <summary>Each active object of the scene, indented under its parent, with what it shows: panels, label texts
-        /// and sprite names; a hidden panel is named on a line of its own.</summary>
+        /// and sprite names; a hidden panel is listed too, with what it would show.</summary>
         public static string Describe()
         {
             StringBuilder text = new StringBuilder();
@@ -112,7 +112,7 @@ namespace Play
             }
             foreach (GuiPanel panel in t.GetComponents<GuiPanel>())
             {
-                text.Append(panel.isShown ? " [panel, shown]" : " [panel]");
+                text.Append(panel.isShown ? " [panel, shown]" : panel.gameObject.activeSelf ? " [panel]" : " [panel, hidden]");
             }
             foreach (UILabel label in t.GetComponents<UILabel>().Where(l => l.enabled))
             {
@@ -125,13 +125,9 @@ namespace Play
             text.AppendLine();
             foreach (Transform child in t)
             {
-                if (child.gameObject.activeSelf)
+                if (child.gameObject.activeSelf || child.GetComponent<GuiPanel>() != null)
                 {
                     Describe(child, depth + 1, text);
-                }
-                else if (child.GetComponent<GuiPanel>() != null)
-                {
-                    text.Append(' ', depth * 2 + 2).Append(child.name).AppendLine(" [panel, hidden]");
                 }
             }
         }

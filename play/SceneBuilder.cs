@@ -113,7 +113,7 @@ namespace Play
         /// The interface: the UI root (with the display's measures), its camera (which turns touches into widget
         /// events), the fall-through input object, the shared panels and the GuiManager that holds them (its Awake
         /// readies every panel). The in-game transition's clips carry the events its code waits for; the lives
-        /// panel's buttons call its handlers, as the art's do. The panels the code loads are registered as prefabs.
+        /// panel's buttons call its handlers, as the art's do. The reward popup the code loads is registered as a prefab.
         /// </summary>
         public static void BuildUi()
         {
@@ -152,14 +152,13 @@ namespace Play
                 gui._BuyLivesPanel = lives;
                 gui.purchaseConfirmationPanel = confirmation;
             });
-            Engine.RegisterPrefab("buylives.unity3d/Panel - BuyLives", LivesPanel("Panel - BuyLives", null, false).gameObject);
             Engine.RegisterPrefab("Panel - RewardPopUp", Create<RewardPopupPanel>("Panel - RewardPopUp", null, p => p.gameObject.SetActive(false)).gameObject);
         }
 
-        /// <summary>The lives panel, its buttons calling its handlers (inactive: as a prefab, not yet awake).</summary>
-        private static LivesRefillPanel LivesPanel(string name, Transform parent, bool active = true)
+        /// <summary>The lives panel, its buttons calling its handlers.</summary>
+        private static LivesRefillPanel LivesPanel(string name, Transform parent)
         {
-            LivesRefillPanel panel = Create<LivesRefillPanel>(name, parent, p => p.gameObject.SetActive(active));
+            LivesRefillPanel panel = Create<LivesRefillPanel>(name, parent);
             OnClick(Child(panel, "CloseButton"), panel.OnCloseButtonClick);
             OnClick(panel._FullLivesBtn, panel.OnRefillFullLiveClick);
             OnClick(panel._WatchAd, panel.OnFreeLiveClick);
