@@ -113,7 +113,8 @@ namespace Play
         /// The interface: the UI root (with the display's measures), its camera (which turns touches into widget
         /// events), the fall-through input object, the shared panels and the GuiManager that holds them (its Awake
         /// readies every panel). The in-game transition's clips carry the events its code waits for; the lives
-        /// panel's buttons call its handlers, as the art's do. The reward popup the code loads is registered as a prefab.
+        /// panel's buttons call its handlers, as the art's do. The reward popup the code loads is registered as a
+        /// prefab.
         /// </summary>
         public static void BuildUi()
         {
@@ -136,7 +137,7 @@ namespace Play
             VideoAdRewardPopup videoReward = Create<VideoAdRewardPopup>("VideoRewardPopup", root);
             Create<EulaPanel>("EulaPanel", root);
             PurchaseConfirmationPanel confirmation = Create<PurchaseConfirmationPanel>("PurchaseConfirmationPanel", root);
-            LivesRefillPanel lives = LivesPanel("LivesPanel", root);
+            LivesRefillPanel lives = LivesPanel(root);
             Create<UiTopBar>("TopBar", root);
             UiPurchase purchase = Create<UiPurchase>("PurchasePanel", root);
             Create<PurchaseManager>("PurchaseManager", null, m => m._PurchasePanel = purchase);
@@ -156,9 +157,9 @@ namespace Play
         }
 
         /// <summary>The lives panel, its buttons calling its handlers.</summary>
-        private static LivesRefillPanel LivesPanel(string name, Transform parent)
+        private static LivesRefillPanel LivesPanel(Transform root)
         {
-            LivesRefillPanel panel = Create<LivesRefillPanel>(name, parent);
+            LivesRefillPanel panel = Create<LivesRefillPanel>("LivesPanel", root);
             OnClick(Child(panel, "CloseButton"), panel.OnCloseButtonClick);
             OnClick(panel._FullLivesBtn, panel.OnRefillFullLiveClick);
             OnClick(panel._WatchAd, panel.OnFreeLiveClick);

@@ -76,6 +76,7 @@ namespace Game.Tests
         {
             ShowLives(1);
             Assert.Equal("20", mLives._FullLivesCostLabel.text);
+            Assert.StartsWith("+1 in ", mLives._RefillingTimerLabel.text);
             UserData.AddCurrency(CurrencyType.HardCurrency, 25 - UserData.pHardCurrency);
             int soft = UserData.pInstance.SoftCurrency;
 
