@@ -10,7 +10,6 @@ namespace SelneRa
         private static CGAnalyticEventsData mInstance;
 
         public string _SoftPurchaseEvent = "soft_purchase";
-        public string _CurrencySpentEvent = "currency_spent";
 
         public static CGAnalyticEventsData pInstance
         {
@@ -19,7 +18,7 @@ namespace SelneRa
 
         public void RecordCurrencySpentEvent(CurrencyType inType, int inAmount, string inPlace)
         {
-            CGAnalyticsManager.SendCustomEvent(_CurrencySpentEvent, new Dictionary<string, object> { { "currency", inType }, { "amount", inAmount }, { "place", inPlace } });
+            CGAnalyticsManager.SendCustomEvent("currency_spent", new Dictionary<string, object> { { "currency", inType }, { "amount", inAmount }, { "place", inPlace } });
         }
     }
 }
