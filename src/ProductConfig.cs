@@ -3,12 +3,14 @@ using SelneRa;
 using UnityEngine;
 
 /// <summary>
-/// The product's settings file (Resources/ProductConfig.xml): the addresses of the game's web services.
+/// The product's settings file (Resources/ProductConfig.xml): the addresses of the game's web services and each
+/// platform's app-update notice.
 /// </summary>
 [XmlRoot(ElementName = "ProductConfig", Namespace = "")]
 public class ProductConfig
 {
     public string GlobalLeaderboard;
+    public VersionUpdateInfo[] PlatformVersions;
 
     private static ProductConfig mInstance;
 

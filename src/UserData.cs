@@ -98,4 +98,7 @@ public class UserData
         object value;
         return pInstance.Values.TryGetValue(inKey, out value) ? Convert.ToString(value) : inDefault;
     }
+
+    /// <summary>The league (zone) the player plays in; none yet for a new player.</summary>
+    public string Zone = string.Empty;
 }

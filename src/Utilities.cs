@@ -40,4 +40,14 @@ public static class Utilities
             return default(T);
         }
     }
+
+    /// <summary>
+    /// Makes a copy of the prefab under the parent, named inName, and returns its component of type T.
+    /// </summary>
+    public static T Instantiate<T>(GameObject inPrefab, string inName, Transform inParent) where T : Component
+    {
+        GameObject copy = UnityEngine.Object.Instantiate(inPrefab, inParent);
+        copy.name = inName;
+        return copy.GetComponent<T>();
+    }
 }

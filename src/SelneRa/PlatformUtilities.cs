@@ -17,6 +17,12 @@ namespace SelneRa
             Amazon
         }
 
+        /// <summary>An iOS device runs the iOS build; any other runs the Android one.</summary>
+        public static Platform GetCurrentPlatform()
+        {
+            return Application.platform == RuntimePlatform.IPhonePlayer ? Platform.iOS : Platform.Android;
+        }
+
         public static bool IsMobile()
         {
             return Application.isMobilePlatform;

@@ -10,7 +10,8 @@ public static class Localization
 
     public static Action onLocalize;
 
-    public static string language { get; private set; } = "English";
+    /// <summary>The language the texts are in, named as the file's header names it.</summary>
+    public static string language { get; set; } = "ENGLISH";
 
     public static string Get(string key)
     {

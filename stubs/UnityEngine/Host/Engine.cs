@@ -31,6 +31,8 @@ namespace UnityEngine.Host
         public static event Action BeforeFrame;
         /// <summary>Raised at the end of every frame.</summary>
         public static event Action AfterFrame;
+        /// <summary>The system clipboard: what the game last copied (TextEditor.Copy).</summary>
+        public static string Clipboard { get; internal set; }
 
         /// <summary>Destroys everything and sets time back to zero (tests start each case from a blank scene).</summary>
         public static void Reset()
