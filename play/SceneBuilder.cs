@@ -132,6 +132,33 @@ namespace Play
             });
             Create<VideoAdRewardPopup>("VideoRewardPopup", root);
             Create<EulaPanel>("EulaPanel", root);
+            ReadConsole logs = Create<ReadConsole>("ReadConsole", root, panel =>
+            {
+                panel._ReadMenu = Create<ReadConsoleMenu>("ReadMenu", panel.transform, menu =>
+                {
+                    menu._TemplateWidget = Create<ReadLogItem>("LogItem", menu.transform).gameObject;
+                    menu._TemplateWidget.SetActive(false);
+                    UIEventListener.Get(menu._TemplateWidget).onClick = row => row.GetComponent<ReadLogItem>().ShowStack();
+                });
+                panel._Grid = panel._ReadMenu._Grid;
+            });
+            logs._LogWindow.gameObject.SetActive(false);
+            Button(logs.transform, "ExceptionsTab", logs.LoadExceptions);
+            Button(logs.transform, "WarningsTab", logs.LoadWarnings);
+            Button(logs.transform, "GeneralTab", logs.LoadGenral);
+            Button(logs._LogWindow.transform, "CloseButton", logs.HandleCloseLogWindow);
+            Button(logs._LogWindow.transform, "CopyButton", logs.CopyStack);
+            Button(root, "LogsButton", () => logs.Show());
+            logs.Init();
+            Create<UiDebugInfo>("DebugInfo");
+        }
+
+        /// <summary>A button child whose click calls the handler, as the inspector binds a button to a method.</summary>
+        private static void Button(Transform parent, string name, Action onClick)
+        {
+            GameObject button = new GameObject(name);
+            button.transform.SetParent(parent, false);
+            UIEventListener.Get(button).onClick = go => onClick();
         }
 
         /// <summary>A blank clip of the given length whose end sends the given event (null: none), as the art's.</summary>

@@ -39,7 +39,7 @@ public class LeaguePopup : GuiPanel
 
             for (int i = 0; i < leagueNames.Length; i++)
             {
-                if (leagueNames[i] == UserData.pInstance.Zone)
+                if (leagueNames[i].ToUpper() == UserData.pInstance.Zone.ToUpper())
                 {
                     mLocalPlayerIndex = i;
                     break;
