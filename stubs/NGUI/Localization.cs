@@ -10,7 +10,7 @@ public static class Localization
 
     public static Action onLocalize;
 
-    /// <summary>The language the texts are in, named as the file's header names it.</summary>
+    /// <summary>The language the texts are in, named as the game names it (the header of Localization.txt).</summary>
     public static string language { get; set; } = "ENGLISH";
 
     public static string Get(string key)
