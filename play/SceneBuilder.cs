@@ -151,14 +151,14 @@ namespace Play
             Button(root, "LogsButton", () => logs.Show());
             logs.Init();
             Create<UiDebugInfo>("DebugInfo");
-        }
 
-        /// <summary>A button child whose click calls the handler, as the inspector binds a button to a method.</summary>
-        private static void Button(Transform parent, string name, Action onClick)
-        {
-            GameObject button = new GameObject(name);
-            button.transform.SetParent(parent, false);
-            UIEventListener.Get(button).onClick = go => onClick();
+            // A button child whose click calls the handler, as the inspector binds a button to a method.
+            void Button(Transform parent, string name, Action onClick)
+            {
+                GameObject button = new GameObject(name);
+                button.transform.SetParent(parent, false);
+                UIEventListener.Get(button).onClick = go => onClick();
+            }
         }
 
         /// <summary>A blank clip of the given length whose end sends the given event (null: none), as the art's.</summary>
