@@ -141,6 +141,24 @@ namespace Play
             Create<UiTopBar>("TopBar", root);
             UiPurchase purchase = Create<UiPurchase>("PurchasePanel", root);
             Create<PurchaseManager>("PurchaseManager", null, m => m._PurchasePanel = purchase);
+            ReadConsole logs = Create<ReadConsole>("ReadConsole", root, panel =>
+            {
+                panel._ReadMenu = Create<ReadConsoleMenu>("ReadMenu", panel.transform, menu =>
+                {
+                    menu._TemplateWidget = Create<ReadLogItem>("LogItem", menu.transform).gameObject;
+                    menu._TemplateWidget.SetActive(false);
+                    UIEventListener.Get(menu._TemplateWidget).onClick = row => row.GetComponent<ReadLogItem>().ShowStack();
+                });
+                panel._Grid = panel._ReadMenu._Grid;
+            });
+            logs._LogWindow.gameObject.SetActive(false);
+            OnClick(Child(logs, "ExceptionsTab"), logs.LoadExceptions);
+            OnClick(Child(logs, "WarningsTab"), logs.LoadWarnings);
+            OnClick(Child(logs, "GeneralTab"), logs.LoadGenral);
+            OnClick(Child(logs._LogWindow, "CloseButton"), logs.HandleCloseLogWindow);
+            OnClick(Child(logs._LogWindow, "CopyButton"), logs.CopyStack);
+            OnClick(Child(root, "LogsButton"), () => logs.Show());
+            Create<UiDebugInfo>("DebugInfo");
             Create<GuiManager>("GuiManager", root, gui =>
             {
                 gui.popupPanel = popup;
