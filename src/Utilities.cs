@@ -9,9 +9,6 @@ using UnityEngine;
 /// </summary>
 public static class Utilities
 {
-    /// <summary>
-    /// Opens the player's mail app on a new message to support.
-    /// </summary>
     /// <summary>A copy of the asset (a GameObject or a component of one) named inName under inParent; gives its T.</summary>
     public static T Instantiate<T>(object inAsset, string inName, Transform inParent) where T : Component
     {
@@ -21,6 +18,9 @@ public static class Utilities
         return copy.GetComponent<T>();
     }
 
+    /// <summary>
+    /// Opens the player's mail app on a new message to support.
+    /// </summary>
     public static void SendEmail()
     {
         Application.OpenURL("mailto:?subject=" + Uri.EscapeDataString(Application.identifier + " support"));
@@ -48,15 +48,5 @@ public static class Utilities
             CGDebug.LogError("Utilities : could not read " + inURL + " : " + e.Message);
             return default(T);
         }
-    }
-
-    /// <summary>
-    /// Makes a copy of the prefab under the parent, named inName, and returns its component of type T.
-    /// </summary>
-    public static T Instantiate<T>(GameObject inPrefab, string inName, Transform inParent) where T : Component
-    {
-        GameObject copy = UnityEngine.Object.Instantiate(inPrefab, inParent);
-        copy.name = inName;
-        return copy.GetComponent<T>();
     }
 }
