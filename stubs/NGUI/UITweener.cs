@@ -16,11 +16,6 @@ public abstract class UITweener : MonoBehaviour
     private float mFactor;
     private float mStartTime = -1f;
 
-    public float tweenFactor
-    {
-        get { return mFactor; }
-    }
-
     /// <summary>Sets the tween back to its start, so that it plays again from the beginning when enabled.</summary>
     public void ResetToBeginning()
     {

@@ -11,7 +11,6 @@ namespace UnityEngine
         private readonly List<AnimationState> mStates = new List<AnimationState>();
 
         public AnimationClip clip;
-        public bool playAutomatically = true;
         public WrapMode wrapMode;
 
         public AnimationState this[string name]
@@ -33,16 +32,6 @@ namespace UnityEngine
         {
             mStates.RemoveAll(s => s.name == newName);
             mStates.Add(new AnimationState(newName, newClip));
-        }
-
-        public AnimationClip GetClip(string name)
-        {
-            return this[name]?.clip;
-        }
-
-        public int GetClipCount()
-        {
-            return mStates.Count;
         }
 
         public bool IsPlaying(string name)
@@ -78,11 +67,6 @@ namespace UnityEngine
             return true;
         }
 
-        public void CrossFade(string animation)
-        {
-            Play(animation);
-        }
-
         public void Stop()
         {
             foreach (AnimationState state in mStates)
@@ -100,19 +84,6 @@ namespace UnityEngine
                 state.enabled = false;
                 state.time = 0f;
             }
-        }
-
-        public void Rewind(string name)
-        {
-            AnimationState state = this[name];
-            if (state != null)
-            {
-                state.time = 0f;
-            }
-        }
-
-        public void Sample()
-        {
         }
 
         internal void Tick(float dt)

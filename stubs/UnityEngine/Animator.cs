@@ -1,5 +1,5 @@
-// Stand-in for UnityEngine.Animator: stores its parameters and the state each layer plays; states are blank
-// clips of a length the host gives (AddState), and the state machine behaviours the host attaches hear each change.
+// Stand-in for UnityEngine.Animator: stores its parameters and the state it plays; states are blank clips of
+// one second, and the state machine behaviours the host attaches hear each change.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -8,7 +8,6 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         private readonly Dictionary<string, object> mParameters = new Dictionary<string, object>();
-        private readonly Dictionary<string, float> mStateLengths = new Dictionary<string, float>();
         private readonly List<StateMachineBehaviour> mBehaviours = new List<StateMachineBehaviour>();
         private readonly List<float> mLayerWeights = new List<float> { 1f };
         private AnimatorStateInfo mState;
@@ -65,22 +64,12 @@ namespace UnityEngine
             mParameters[name] = true;
         }
 
-        public void ResetTrigger(string name)
-        {
-            mParameters.Remove(name);
-        }
-
         public void SetLayerWeight(int layerIndex, float weight)
         {
             if (layerIndex < mLayerWeights.Count)
             {
                 mLayerWeights[layerIndex] = weight;
             }
-        }
-
-        public float GetLayerWeight(int layerIndex)
-        {
-            return mLayerWeights[layerIndex];
         }
 
         public void Play(string stateName)
@@ -92,7 +81,7 @@ namespace UnityEngine
                     b.OnStateExit(this, mState, 0);
                 }
             }
-            mState = new AnimatorStateInfo { mName = stateName, mLength = mStateLengths.TryGetValue(stateName, out float length) ? length : 1f };
+            mState = new AnimatorStateInfo { mName = stateName, mLength = 1f };
             foreach (StateMachineBehaviour b in mBehaviours.ToArray())
             {
                 b.OnStateEnter(this, mState, 0);
@@ -109,17 +98,7 @@ namespace UnityEngine
             return mBehaviours.OfType<T>().FirstOrDefault();
         }
 
-        /// <summary>Host setup, as the controller asset would: a state's clip length, a layer, a state machine behaviour.</summary>
-        public void AddState(string stateName, float length)
-        {
-            mStateLengths[stateName] = length;
-        }
-
-        public void AddLayer()
-        {
-            mLayerWeights.Add(0f);
-        }
-
+        /// <summary>Host setup, as the controller asset would: a state machine behaviour on the states.</summary>
         public void AddBehaviour(StateMachineBehaviour behaviour)
         {
             mBehaviours.Add(behaviour);

@@ -12,11 +12,6 @@ namespace UnityEngine
             return mName == name;
         }
 
-        public int shortNameHash
-        {
-            get { return Animator.StringToHash(mName); }
-        }
-
         public float length
         {
             get { return mLength; }

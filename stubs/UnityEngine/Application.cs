@@ -26,22 +26,7 @@ namespace UnityEngine
             internal set { sPersistentDataPath = value; }
         }
 
-        public static string dataPath
-        {
-            get { return AppContext.BaseDirectory; }
-        }
-
-        public static string streamingAssetsPath
-        {
-            get { return Path.Combine(AppContext.BaseDirectory, "StreamingAssets"); }
-        }
-
         public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
-
-        public static bool isEditor
-        {
-            get { return false; }
-        }
 
         public static bool isPlaying
         {
@@ -57,13 +42,7 @@ namespace UnityEngine
 
         public static string identifier { get; set; } = "com.game.football";
 
-        public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
-
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
-
-        public static int targetFrameRate { get; set; } = 30;
-
-        public static bool runInBackground { get; set; }
 
         public static void OpenURL(string url)
         {

@@ -17,8 +17,6 @@ namespace UnityEngine
             get { return mIsDone ? 1f : 0f; }
         }
 
-        public bool allowSceneActivation { get; set; } = true;
-
         public event Action<AsyncOperation> completed;
 
         internal void Complete()

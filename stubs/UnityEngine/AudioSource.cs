@@ -28,15 +28,6 @@ namespace UnityEngine
             isPlaying = false;
         }
 
-        public void Pause()
-        {
-            isPlaying = false;
-        }
-
-        public void PlayOneShot(AudioClip oneShot)
-        {
-        }
-
         internal void Tick()
         {
             if (!isPlaying || !isActiveAndEnabled)

@@ -10,10 +10,7 @@ namespace UnityEngine
         public bool orthographic;
         public float orthographicSize = 5f;
         public float nearClipPlane = 0.3f;
-        public float farClipPlane = 1000f;
         public float depth;
-        public int cullingMask = -1;
-        public Color backgroundColor = Color.gray;
         public Rect rect = new Rect(0f, 0f, 1f, 1f);
         public RenderTexture targetTexture;
 
@@ -23,11 +20,6 @@ namespace UnityEngine
             {
                 return (Camera)Engine.AllObjects(typeof(Camera), false).FirstOrDefault(c => ((Camera)c).CompareTag("MainCamera"));
             }
-        }
-
-        public static Camera[] allCameras
-        {
-            get { return Engine.AllObjects(typeof(Camera), false).Cast<Camera>().ToArray(); }
         }
 
         public int pixelWidth
@@ -107,8 +99,5 @@ namespace UnityEngine
             return ViewportPointToRay(ScreenToViewportPoint(position));
         }
 
-        public void Render()
-        {
-        }
     }
 }

@@ -5,11 +5,6 @@ namespace UnityEngine
 {
     public static class Debug
     {
-        public static bool isDebugBuild
-        {
-            get { return true; }
-        }
-
         private static void Write(LogType type, object message)
         {
             string text = message == null ? "Null" : message.ToString();
@@ -25,11 +20,6 @@ namespace UnityEngine
         public static void Log(object message, Object context)
         {
             Write(LogType.Log, message);
-        }
-
-        public static void LogFormat(string format, params object[] args)
-        {
-            Write(LogType.Log, string.Format(format, args));
         }
 
         public static void LogWarning(object message)
@@ -57,11 +47,6 @@ namespace UnityEngine
             Write(LogType.Error, message);
         }
 
-        public static void LogErrorFormat(string format, params object[] args)
-        {
-            Write(LogType.Error, string.Format(format, args));
-        }
-
         public static void LogException(Exception exception)
         {
             Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message);
@@ -71,8 +56,5 @@ namespace UnityEngine
         {
         }
 
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color)
-        {
-        }
     }
 }

@@ -271,11 +271,6 @@ namespace UnityEngine
             return Engine.GameObjects().FirstOrDefault(go => go.activeInHierarchy && go.name == name);
         }
 
-        public static GameObject FindWithTag(string tag)
-        {
-            return FindGameObjectWithTag(tag);
-        }
-
         public static GameObject FindGameObjectWithTag(string tag)
         {
             return FindGameObjectsWithTag(tag).FirstOrDefault();

@@ -14,8 +14,6 @@ namespace UnityEngine
 
         public static Vector3 mousePosition { get; internal set; }
 
-        public static bool multiTouchEnabled { get; set; }
-
         public static int touchCount
         {
             get { return sTouches.Count; }

@@ -47,11 +47,6 @@ namespace UnityEngine
             set { SetTexture("_MainTex", value); }
         }
 
-        public bool HasProperty(string propertyName)
-        {
-            return mColors.ContainsKey(propertyName) || mFloats.ContainsKey(propertyName) || mTextures.ContainsKey(propertyName);
-        }
-
         public void SetColor(string propertyName, Color value)
         {
             mColors[propertyName] = value;

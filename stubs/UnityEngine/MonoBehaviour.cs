@@ -6,8 +6,6 @@ namespace UnityEngine
 {
     public class MonoBehaviour : Behaviour
     {
-        public bool useGUILayout = true;
-
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             return Engine.StartCoroutine(this, routine, null);
@@ -73,9 +71,5 @@ namespace UnityEngine
             return Engine.IsInvoking(this, null);
         }
 
-        public static void print(object message)
-        {
-            Debug.Log(message);
-        }
     }
 }

@@ -29,13 +29,6 @@ namespace UnityEngine
             mName = value;
         }
 
-        public HideFlags hideFlags { get; set; }
-
-        public int GetInstanceID()
-        {
-            return mInstanceId;
-        }
-
         private static bool IsNull(Object o)
         {
             return ReferenceEquals(o, null) || o.mDestroyed;
@@ -91,14 +84,6 @@ namespace UnityEngine
             if (!IsNull(obj))
             {
                 Engine.ScheduleDestroy(obj, t);
-            }
-        }
-
-        public static void DestroyImmediate(Object obj)
-        {
-            if (!IsNull(obj))
-            {
-                Engine.DestroyNow(obj);
             }
         }
 

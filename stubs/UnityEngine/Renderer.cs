@@ -24,8 +24,6 @@ namespace UnityEngine
 
         public Vector4 lightmapScaleOffset { get; set; }
 
-        public int sortingOrder { get; set; }
-
         public bool isVisible
         {
             get { return mEnabled && gameObject.activeInHierarchy; }

@@ -89,8 +89,5 @@ namespace UnityEngine
             return operation;
         }
 
-        public static void UnloadAsset(Object asset)
-        {
-        }
     }
 }

@@ -56,11 +56,6 @@ namespace UnityEngine
             return mSleeping;
         }
 
-        public void WakeUp()
-        {
-            mSleeping = false;
-        }
-
         public void MovePosition(Vector3 target)
         {
             transform.position = target;

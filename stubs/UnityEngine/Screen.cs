@@ -6,7 +6,5 @@ namespace UnityEngine
         public static int width { get; internal set; } = 1280;
         public static int height { get; internal set; } = 720;
         public static float dpi { get; internal set; } = 320f;
-        public static bool fullScreen { get; set; } = true;
-        public static int sleepTimeout { get; set; }
     }
 }

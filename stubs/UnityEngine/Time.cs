@@ -14,9 +14,5 @@ namespace UnityEngine
         public static int frameCount { get; internal set; }
         public static float timeSinceLevelLoad { get; internal set; }
 
-        public static float smoothDeltaTime
-        {
-            get { return deltaTime; }
-        }
     }
 }

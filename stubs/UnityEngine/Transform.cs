@@ -28,17 +28,7 @@ namespace UnityEngine
             get { return mParent == null ? this : mParent.root; }
         }
 
-        public int childCount
-        {
-            get { return mChildren.Count; }
-        }
-
         public bool hasChanged { get; set; }
-
-        public Transform GetChild(int index)
-        {
-            return mChildren[index];
-        }
 
         public IEnumerator GetEnumerator()
         {
@@ -172,16 +162,6 @@ namespace UnityEngine
             return rotation * direction;
         }
 
-        public Vector3 InverseTransformDirection(Vector3 direction)
-        {
-            return Quaternion.Inverse(rotation) * direction;
-        }
-
-        public Vector3 TransformVector(Vector3 vector)
-        {
-            return rotation * Vector3.Scale(lossyScale, vector);
-        }
-
         public void Translate(Vector3 translation)
         {
             Translate(translation, Space.Self);
@@ -238,13 +218,6 @@ namespace UnityEngine
             }
         }
 
-        public void RotateAround(Vector3 point, Vector3 axis, float angle)
-        {
-            Quaternion delta = Quaternion.AngleAxis(angle, axis);
-            position = point + delta * (position - point);
-            rotation = delta * rotation;
-        }
-
         public void LookAt(Transform target)
         {
             LookAt(target.position, Vector3.up);
@@ -287,28 +260,6 @@ namespace UnityEngine
             return current;
         }
 
-        public Transform FindChild(string path)
-        {
-            return Find(path);
-        }
-
-        public bool IsChildOf(Transform other)
-        {
-            for (Transform t = this; t != null; t = t.mParent)
-            {
-                if (t == other)
-                {
-                    return true;
-                }
-            }
-            return false;
-        }
-
-        public int GetSiblingIndex()
-        {
-            return mParent == null ? 0 : mParent.mChildren.IndexOf(this);
-        }
-
         public void SetSiblingIndex(int index)
         {
             if (mParent != null)
@@ -316,16 +267,6 @@ namespace UnityEngine
                 mParent.mChildren.Remove(this);
                 mParent.mChildren.Insert(Mathf.Clamp(index, 0, mParent.mChildren.Count), this);
             }
-        }
-
-        public void SetAsLastSibling()
-        {
-            SetSiblingIndex(int.MaxValue);
-        }
-
-        public void SetAsFirstSibling()
-        {
-            SetSiblingIndex(0);
         }
 
         public void DetachChildren()

@@ -74,7 +74,7 @@ namespace Game.Tests
             net.gameObject.AddComponent<BoxCollider>();
             net.transform.position = new Vector3(0f, 0f, 2f);
             Rigidbody ball = SceneBuilder.Create<Rigidbody>("Ball");
-            ball.gameObject.AddComponent<SphereCollider>();
+            ball.gameObject.AddComponent<BoxCollider>();
             ball.useGravity = false;
             ball.velocity = new Vector3(0f, 0f, 10f);
             Engine.Run(0.2f);
@@ -89,7 +89,7 @@ namespace Game.Tests
             netObject.transform.position = new Vector3(0f, 0f, 2f);
             Ball ball = SceneBuilder.Create<Ball>("Ball");
             Rigidbody body = ball.gameObject.AddComponent<Rigidbody>();
-            ball.gameObject.AddComponent<SphereCollider>();
+            ball.gameObject.AddComponent<BoxCollider>();
             body.useGravity = false;
             body.velocity = new Vector3(0f, 0f, 10f);
             Engine.Run(0.2f);

@@ -27,10 +27,6 @@ namespace UnityEngine.Host
         private static readonly Dictionary<string, GameObject> sPrefabs = new Dictionary<string, GameObject>();
         internal static int sSuspendLifecycle;
 
-        /// <summary>Raised at the start of every frame, before Start and Update (input sources hook here).</summary>
-        public static event Action BeforeFrame;
-        /// <summary>Raised at the end of every frame.</summary>
-        public static event Action AfterFrame;
         /// <summary>The system clipboard: what the game last copied (TextEditor.Copy).</summary>
         public static string Clipboard { get; internal set; }
 
@@ -78,7 +74,6 @@ namespace UnityEngine.Host
             Time.deltaTime = dt * Time.timeScale;
             Time.time += Time.deltaTime;
             Time.timeSinceLevelLoad += Time.deltaTime;
-            BeforeFrame?.Invoke();
             while (sPosted.TryDequeue(out Action posted))
             {
                 posted();
@@ -122,7 +117,6 @@ namespace UnityEngine.Host
                 Messenger.Send(new[] { ((AudioListener)listener).gameObject }, "OnAudioFilterRead", new object[] { new float[AudioSource.BlockSize * 2], 2 }, SendMessageOptions.DontRequireReceiver);
             }
             StepCoroutines(true);
-            AfterFrame?.Invoke();
             Input.EndFrame();
 
             foreach (var entry in sDestroyQueue.ToArray())

@@ -47,10 +47,6 @@ namespace UnityEngine
         }
 
         // Halves go to the even number, as in Unity: 0.5 gives 0, 1.5 gives 2.
-        public static int RoundToInt(float f)
-        {
-            return (int)System.Math.Round(f);
-        }
 
         // 1 for zero and positive numbers, -1 for negative ones.
         public static float Sign(float f)
@@ -86,20 +82,11 @@ namespace UnityEngine
             return a + (b - a) * Clamp01(t);
         }
 
-        public static float LerpUnclamped(float a, float b, float t)
-        {
-            return a + (b - a) * t;
-        }
-
         // Where value lies between a and b, clamped to 0..1; 0 when a equals b.
         public static float InverseLerp(float a, float b, float value)
         {
             return a != b ? Clamp01((value - a) / (b - a)) : 0f;
         }
 
-        public static bool Approximately(float a, float b)
-        {
-            return Abs(b - a) < Max(1E-06f * Max(Abs(a), Abs(b)), float.Epsilon * 8f);
-        }
     }
 }

@@ -1,7 +1,0 @@
-// Stand-in for UnityEngine.MeshFilter: holds the mesh of a renderer.
-namespace UnityEngine
-{
-    public class MeshFilter : Component
-    {
-    }
-}
