@@ -10,7 +10,6 @@ namespace UnityEngine
     {
         internal readonly List<Component> mComponents = new List<Component>();
         internal bool mActiveSelf = true;
-        internal bool mDontDestroy;
         private readonly Transform mTransform;
 
         public string tag = "Untagged";

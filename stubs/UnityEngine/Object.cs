@@ -87,13 +87,9 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>The host builds one scene and never loads another, so every object already outlives a load.</summary>
         public static void DontDestroyOnLoad(Object target)
         {
-            GameObject go = target as GameObject ?? (target as Component)?.gameObject;
-            if (go != null)
-            {
-                go.transform.root.gameObject.mDontDestroy = true;
-            }
         }
 
         internal virtual Object CloneObject()

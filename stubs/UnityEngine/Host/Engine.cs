@@ -47,7 +47,7 @@ namespace UnityEngine.Host
             sInvokes.Clear();
             sDestroyQueue.Clear();
             Time.time = Time.deltaTime = Time.unscaledTime = Time.unscaledDeltaTime = 0f;
-            Time.realtimeSinceStartup = Time.fixedTime = Time.timeSinceLevelLoad = 0f;
+            Time.realtimeSinceStartup = Time.fixedTime = 0f;
             Time.frameCount = 0;
             Time.timeScale = 1f;
             Input.Clear();
@@ -73,7 +73,6 @@ namespace UnityEngine.Host
             Time.realtimeSinceStartup += dt;
             Time.deltaTime = dt * Time.timeScale;
             Time.time += Time.deltaTime;
-            Time.timeSinceLevelLoad += Time.deltaTime;
             while (sPosted.TryDequeue(out Action posted))
             {
                 posted();
@@ -216,14 +215,13 @@ namespace UnityEngine.Host
         /// <summary>Puts the mouse (and a single touch) at a screen point, pressed or not.</summary>
         public static void Pointer(Vector2 position, TouchPhase phase)
         {
-            Vector2 delta = (Vector2)Input.mousePosition - position;
             Input.mousePosition = position;
             bool down = phase != TouchPhase.Ended && phase != TouchPhase.Canceled;
             if (phase == TouchPhase.Began || !down)
             {
                 Input.SetKey(KeyCode.Mouse0, down);
             }
-            Input.SetTouches(down ? new[] { new Touch { fingerId = 0, position = position, deltaPosition = -delta, phase = phase, tapCount = 1 } } : new Touch[0]);
+            Input.SetTouches(down ? new[] { new Touch { position = position, phase = phase } } : new Touch[0]);
         }
 
         /// <summary>Ends the run as quitting the application does: OnApplicationQuit is sent and PlayerPrefs are saved.</summary>

@@ -32,11 +32,6 @@ namespace UnityEngine.Host
             return found;
         }
 
-        public static bool Has(object target, string name)
-        {
-            return Find(target.GetType(), name, 0) != null;
-        }
-
         /// <summary>Calls a message; an exception is logged as the engine does and the loop goes on.</summary>
         public static object Call(object target, string name, object arg = null, bool hasArg = false)
         {
