@@ -133,4 +133,7 @@ public class UserData
 
     /// <summary>The league (zone) the player plays in; none yet for a new player.</summary>
     public string Zone = string.Empty;
+
+    /// <summary>The code other players add this player by; the network layer connects under it.</summary>
+    public string BuddyCode;
 }

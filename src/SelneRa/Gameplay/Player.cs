@@ -1,0 +1,51 @@
+using System.Collections.Generic;
+
+namespace SelneRa.Gameplay
+{
+	/// <summary>
+	/// A player of the match session: its ID (the network actor number), whether it plays on this device, and the
+	/// properties the room keeps for it.
+	/// </summary>
+	public class Player
+	{
+		public enum Status
+		{
+			Initialising,
+			Active,
+			OutOfFocus,
+			Disconnected,
+		}
+
+		public enum AppStatus
+		{
+			None,
+			Foreground,
+			Background,
+		}
+
+		protected readonly Dictionary<string, object> mProperties = new Dictionary<string, object>();
+
+		public int ID { get; protected set; }
+		public bool IsLocal { get; protected set; }
+		public Status pStatus { get; protected set; }
+
+		/// <summary>Room properties changed (all of them, each player's included).</summary>
+		public virtual void FCALLRoomPropertyUpdated(Dictionary<string, object> properties)
+		{
+		}
+
+		/// <summary>This player's own properties changed.</summary>
+		public virtual void FCALLPropertyUpdated(Dictionary<string, object> properties)
+		{
+			foreach (KeyValuePair<string, object> property in properties)
+			{
+				mProperties[property.Key] = property.Value;
+			}
+		}
+
+		public override string ToString()
+		{
+			return GetType().Name + " " + ID + (IsLocal ? " (local)" : "") + " " + pStatus;
+		}
+	}
+}

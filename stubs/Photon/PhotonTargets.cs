@@ -1,0 +1,11 @@
+// Stand-in for PUN classic's PhotonTargets: who runs an RPC.
+public enum PhotonTargets
+{
+    All,
+    Others,
+    MasterClient,
+    AllBuffered,
+    OthersBuffered,
+    AllViaServer,
+    AllBufferedViaServer
+}
