@@ -1,4 +1,4 @@
-// Stand-in for NGUI's TweenAlpha: tweens the alpha of the object's widget.
+// Stand-in for NGUI's TweenAlpha: tweens the alpha of the object's widget; Begin starts one on an object.
 using UnityEngine;
 
 public class TweenAlpha : UITweener
@@ -13,5 +13,18 @@ public class TweenAlpha : UITweener
         {
             widget.alpha = Mathf.Lerp(from, to, factor);
         }
+    }
+
+    /// <summary>Tweens the object's alpha from its widget's current alpha to the given one over the duration.</summary>
+    public static TweenAlpha Begin(GameObject go, float duration, float alpha)
+    {
+        TweenAlpha tween = go.GetComponent<TweenAlpha>() ?? go.AddComponent<TweenAlpha>();
+        UIWidget widget = go.GetComponent<UIWidget>();
+        tween.from = widget != null ? widget.alpha : 1f;
+        tween.to = alpha;
+        tween.duration = duration;
+        tween.ResetToBeginning();
+        tween.enabled = true;
+        return tween;
     }
 }
