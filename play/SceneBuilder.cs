@@ -159,6 +159,7 @@ namespace Play
             OnClick(Child(logs._LogWindow, "CopyButton"), logs.CopyStack);
             OnClick(Child(root, "LogsButton"), () => logs.Show());
             Create<UiDebugInfo>("DebugInfo");
+            BuildMiniGames(root);
             Create<GuiManager>("GuiManager", root, gui =>
             {
                 gui.popupPanel = popup;
@@ -172,6 +173,28 @@ namespace Play
                 gui.purchaseConfirmationPanel = confirmation;
             });
             Engine.RegisterPrefab("Panel - RewardPopUp", Create<RewardPopupPanel>("Panel - RewardPopUp", null, p => p.gameObject.SetActive(false)).gameObject);
+        }
+
+        /// <summary>
+        /// The mini-games: the free-kick entry panel with its manager (its buttons call its handlers; closing hides it)
+        /// and the gesture-tracing panel, whose server's recogniser holds the shipped templates (its serialized data).
+        /// </summary>
+        public static void BuildMiniGames(Transform root)
+        {
+            Create<SelneRa.FreeKickManager>("FreeKickManager");
+            MiniGamePanel mini = Create<MiniGamePanel>("MiniGamePanel", root);
+            OnClick(Child(mini, "PlayButton"), mini.HandleOnFreeKickPlayClicked);
+            OnClick(Child(mini, "CloseButton"), mini.HandleOnCloseClicked);
+            mini.OnClickClosed += () => mini.Hide();
+            Create<GesturePanel>("GesturePanel", root, panel =>
+            {
+                panel._PointTemplate = Create<GesturePoint>("Point", panel.transform, point => point.sprites = new[] { point.gameObject.AddComponent<UISprite>() });
+                panel._PointTemplate.gameObject.SetActive(false);
+                panel._PopFx = Create<ParticleSystem>("PopFx", panel.transform);
+                panel._PopFx.gameObject.SetActive(false);
+                panel._Server = Create<GestureServer>("GestureServer", panel.transform);
+                JsonUtility.FromJsonOverwrite(Resources.Load<TextAsset>("GestureTemplates").text, panel._Server.recognizer);
+            });
         }
 
         /// <summary>The lives panel, its buttons calling its handlers.</summary>

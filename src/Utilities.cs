@@ -49,4 +49,10 @@ public static class Utilities
             return default(T);
         }
     }
+
+    /// <summary>A whole number with US thousands separators, as 12,500.</summary>
+    public static string GetNumInUSFormat(int inNumber)
+    {
+        return inNumber.ToString("N0", System.Globalization.CultureInfo.GetCultureInfo("en-US"));
+    }
 }
