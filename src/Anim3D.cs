@@ -61,4 +61,14 @@ public class Anim3D : MonoBehaviour
 			}
 		}
 	}
+
+	/// <summary>Stops the named clip and sets it back to its start, without reporting its end.</summary>
+	public void StopAndResetToBeginning(string inName)
+	{
+		pAnimation.Stop(inName);
+		if (mPlaying == inName)
+		{
+			mPlaying = null;
+		}
+	}
 }

@@ -43,4 +43,38 @@ public class CGWidget : MonoBehaviour
 	{
 		return mIndex;
 	}
+
+	public virtual void Awake()
+	{
+	}
+
+	public void SetVisibility(bool inVisible)
+	{
+		gameObject.SetActive(inVisible);
+	}
+
+	public void SetSprite(string inSpriteName)
+	{
+		_Sprite.spriteName = inSpriteName;
+	}
+
+	/// <summary>Plays the named clip on the widget's Anim3D.</summary>
+	public void PlayAnim(string inAnimName)
+	{
+		Anim3D anim = GetComponent<Anim3D>();
+		if (anim != null)
+		{
+			anim.Play(inAnimName);
+		}
+	}
+
+	/// <summary>Shows the texture at the path (from the asset bundles) on the widget's UITexture.</summary>
+	public void SetTextureFromBundle(string inPath)
+	{
+		UITexture texture = GetComponentInChildren<UITexture>();
+		if (texture != null)
+		{
+			texture.mainTexture = Resources.Load<Texture>(inPath);
+		}
+	}
 }

@@ -42,7 +42,7 @@ public class GuiPanel : MonoBehaviour
 	}
 
 	/// <summary>Readies the panel at the start of the scene: a panel not shown yet is hidden.</summary>
-	public void Init()
+	public virtual void Init()
 	{
 		CacheAnims();
 		if (!mIsShown)
@@ -134,6 +134,10 @@ public class GuiPanel : MonoBehaviour
 	}
 
 	public virtual void Update()
+	{
+	}
+
+	protected virtual void OnDestroy()
 	{
 	}
 }

@@ -8,4 +8,10 @@ public class PersistentData
     public List<int> _LevelAttempts = new List<int>();
     public List<int> _LevelSuccessAttempts = new List<int>();
     public List<int> _LevelFailedAttempts = new List<int>();
+
+    /// <summary>The attempts recorded for the match at the index (0 when none).</summary>
+    public int GetAttempts(int inMatchIndex)
+    {
+        return inMatchIndex >= 0 && inMatchIndex < _LevelAttempts.Count ? _LevelAttempts[inMatchIndex] : 0;
+    }
 }

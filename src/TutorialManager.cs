@@ -12,4 +12,39 @@ public class TutorialManager : Singleton<TutorialManager>
     {
         RegisterSingleton(this);
     }
+
+    public event System.Action<Tutorial> OnTutorialStarted;
+    public event System.Action<Tutorial> OnTutorialFinsihed;
+
+    private Tutorial mCurrent;
+
+    /// <summary>
+    /// Starts the named tutorial unless the tutorials are complete or one is running: it shows the tutorial panel,
+    /// and the tutorial runs until that panel is hidden.
+    /// </summary>
+    public void StartTutorial(string inName)
+    {
+        if (_TutorialsComplete || IsTutorialActive)
+        {
+            return;
+        }
+        IsTutorialActive = true;
+        mCurrent = new Tutorial { name = inName };
+        GuiManager.Instance.tutorialPanel.OnTweenOutComplete += FinishTutorial;
+        GuiManager.Instance.tutorialPanel.Show();
+        if (OnTutorialStarted != null)
+        {
+            OnTutorialStarted(mCurrent);
+        }
+    }
+
+    private void FinishTutorial()
+    {
+        GuiManager.Instance.tutorialPanel.OnTweenOutComplete -= FinishTutorial;
+        IsTutorialActive = false;
+        if (OnTutorialFinsihed != null)
+        {
+            OnTutorialFinsihed(mCurrent);
+        }
+    }
 }

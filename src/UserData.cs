@@ -133,4 +133,7 @@ public class UserData
 
     /// <summary>The league (zone) the player plays in; none yet for a new player.</summary>
     public string Zone = string.Empty;
+
+    /// <summary>Career matches started, every attempt counted.</summary>
+    public int TotalCareerAttempts;
 }

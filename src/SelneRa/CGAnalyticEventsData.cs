@@ -20,5 +20,10 @@ namespace SelneRa
         {
             CGAnalyticsManager.SendCustomEvent("currency_spent", new Dictionary<string, object> { { "currency", inType }, { "amount", inAmount }, { "place", inPlace } });
         }
+
+        public string _GameProgressFunnel = "game_progress";
+        public string _LevelIDKey = "level_id";
+        public string _AttemptNumber = "attempt_number";
+        public string _LevelStart = "level_start";
     }
 }

@@ -20,5 +20,10 @@ namespace SelneRa
         {
             SendCustomEvent("iap", new Dictionary<string, object> { { "product", inProduct.definition.id }, { "currency", inCurrency }, { "quantity", inQuantity }, { "price", inProduct.metadata.localizedPrice } });
         }
+
+        public static void SendFunnelEvent(string inFunnelName, string inStepName)
+        {
+            SendCustomEvent(inFunnelName, new Dictionary<string, object> { { "step", inStepName } });
+        }
     }
 }

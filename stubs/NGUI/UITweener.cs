@@ -55,4 +55,10 @@ public abstract class UITweener : MonoBehaviour
     }
 
     protected abstract void OnUpdate(float factor, bool isFinished);
+
+    /// <summary>Plays the tween from where it stands (only forward tweens are used).</summary>
+    public void Play(bool forward)
+    {
+        enabled = true;
+    }
 }
