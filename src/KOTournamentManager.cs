@@ -1,7 +1,7 @@
 /// <summary>
-/// The knock-out tournament's state: the kind of game being played (one against one, rounds, with friends).
+/// The knock-out tournament's state that the screens read: the game type chosen for the next match.
 /// </summary>
-public static class KOTournamentManager
+public class KOTournamentManager
 {
-    public static GameType CurrentGameType = GameType.Career;
+	public static GameType CurrentGameType;
 }

@@ -136,4 +136,7 @@ public class UserData
 
     /// <summary>The code other players add this player by; the network layer connects under it.</summary>
     public string BuddyCode;
+
+    /// <summary>Career matches started, every attempt counted.</summary>
+    public int TotalCareerAttempts;
 }
