@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -13,6 +14,7 @@ public class CGUIMenu : MonoBehaviour
 
 	protected int mMaxItems;
 	protected int mItemsInMenu;
+	protected List<CGWidget> mChildWidgets = new List<CGWidget>();
 
 	/// <summary>Removes the rows and counts the ones that fit the view.</summary>
 	public void ClearMenu()
@@ -24,12 +26,30 @@ public class CGUIMenu : MonoBehaviour
 				NGUITools.Destroy(row.gameObject);
 			}
 		}
+		mChildWidgets.Clear();
 		UIPanel panel = _ScrollView != null ? _ScrollView.panel : null;
 		mItemsInMenu = panel != null && _Grid.cellHeight > 0f ? (int)(panel.finalClipRegion.w / _Grid.cellHeight) : 0;
 	}
 
 	protected GameObject AddTemplateWidget()
 	{
-		return NGUITools.AddChild(_Grid.gameObject, _TemplateWidget);
+		GameObject row = NGUITools.AddChild(_Grid.gameObject, _TemplateWidget);
+		CGWidget widget = row.GetComponent<CGWidget>();
+		if (widget != null)
+		{
+			mChildWidgets.Add(widget);
+		}
+		return row;
+	}
+
+	/// <summary>Gives a row that scrolled out of view the index after the last row's; a subclass then fills it.</summary>
+	protected virtual void SetNextItemInMenu(CGWidget inWidget)
+	{
+		int last = -1;
+		foreach (CGWidget widget in mChildWidgets)
+		{
+			last = System.Math.Max(last, widget.GetIndex());
+		}
+		inWidget.SetIndex(last + 1);
 	}
 }

@@ -21,7 +21,7 @@ public class CGWidget : MonoBehaviour
 	}
 
 	/// <summary>Makes the widget's button unclickable or clickable again; inGreyOut also greys its sprite.</summary>
-	public void SetDisabled(bool inDisabled, bool inGreyOut)
+	public void SetDisabled(bool inDisabled, bool inGreyOut = true)
 	{
 		UIButton button = GetComponent<UIButton>();
 		if (button != null)

@@ -1,11 +1,17 @@
+using System.Collections.Generic;
 using SelneRa;
-
-using ODWrapperNamespace;
 
 
 public class UiFriendsLeagueMenu : UiGlobalLeagueMenu
 {
     int mUpdatedLbItemsCount;
+
+    public override void PopulateItems(List<LBEntry> inEntries)
+    {
+        // Each list is numbered from its first row.
+        mUpdatedLbItemsCount = 0;
+        base.PopulateItems(inEntries);
+    }
 
     protected override void UpdateLbItem(SelneRa.LBEntry lbEntry, CGWidget inWidget)
     {

@@ -133,4 +133,19 @@ public class UserData
 
     /// <summary>The league (zone) the player plays in; none yet for a new player.</summary>
     public string Zone = string.Empty;
+    /// <summary>Blocks (or, with inBlock false, unblocks) a player; saved with the next Save.</summary>
+    public static void UpdateBlockedList(string inUUID, bool inBlock = true)
+    {
+        pInstance.BlockedUsers.Remove(inUUID);
+        if (inBlock)
+        {
+            pInstance.BlockedUsers.Add(inUUID);
+        }
+    }
+
+    /// <summary>The flag of a country (its art: a blank texture of that name).</summary>
+    public static UnityEngine.Texture GetCountryFlag(string inCountry)
+    {
+        return UnityEngine.Resources.Load<UnityEngine.Texture>("Flags/" + inCountry);
+    }
 }

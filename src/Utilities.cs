@@ -49,4 +49,21 @@ public static class Utilities
             return default(T);
         }
     }
+    /// <summary>Puts the list's items in a random order, in place.</summary>
+    public static void ShuffleList<T>(System.Collections.Generic.List<T> inList)
+    {
+        for (int i = inList.Count - 1; i > 0; i--)
+        {
+            int j = UnityEngine.Random.Range(0, i + 1);
+            T item = inList[i];
+            inList[i] = inList[j];
+            inList[j] = item;
+        }
+    }
+
+    /// <summary>A guest plays without a Facebook account: its id is not a Facebook user id (digits only).</summary>
+    public static bool IsGuestUser(string inUUID)
+    {
+        return string.IsNullOrEmpty(inUUID) || !System.Linq.Enumerable.All(inUUID, char.IsDigit);
+    }
 }

@@ -1,0 +1,58 @@
+using System;
+using SelneRa;
+using UnityEngine;
+
+/// <summary>
+/// One row of the challenges list: the challenge's text, a nudge button and a delete button.
+/// </summary>
+public class UiChallengeItem : MonoBehaviour
+{
+	public UILabel _ChallengeText;
+	public CGWidget _NudgeBtn;
+	public GameObject _Container;
+	public Action<UiChallengeItem> OnChallengeItemDeleted;
+	public Action<CGChallengeData> OnChallengeUpdated;
+
+	private CGChallengeData mChallengeData;
+
+	public CGChallengeData pChallengeData
+	{
+		get { return mChallengeData; }
+	}
+
+	/// <summary>A null challenge leaves the row empty.</summary>
+	public void Init(CGChallengeData inData)
+	{
+		mChallengeData = inData;
+		_Container.SetActive(inData != null);
+		if (inData != null)
+		{
+			_ChallengeText.text = string.Format(Localization.Get("challenge_from_text"), inData.OpponentName);
+		}
+	}
+
+	public void Reset()
+	{
+		mChallengeData = null;
+		_Container.SetActive(false);
+	}
+
+	/// <summary>Nudges the opponent; the next nudge waits for the buzz interval (GameDataConfig "ChallengeBuzzTime", seconds).</summary>
+	public void OnClickNudge()
+	{
+		mChallengeData.BuzzExpireTime = ServerTime.pCurrentTime.AddSeconds(GameDataConfig.GetInt("ChallengeBuzzTime", 3600));
+		_NudgeBtn.SetDisabled(true);
+		if (OnChallengeUpdated != null)
+		{
+			OnChallengeUpdated(mChallengeData);
+		}
+	}
+
+	public void OnClickDelete()
+	{
+		if (OnChallengeItemDeleted != null)
+		{
+			OnChallengeItemDeleted(this);
+		}
+	}
+}
