@@ -55,6 +55,7 @@ public static class Utilities
     {
         return inNumber.ToString("N0", System.Globalization.CultureInfo.GetCultureInfo("en-US"));
     }
+
     /// <summary>Puts the list's items in a random order, in place.</summary>
     public static void ShuffleList<T>(System.Collections.Generic.List<T> inList)
     {
