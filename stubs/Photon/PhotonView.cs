@@ -81,7 +81,7 @@ public class PhotonView : Photon.MonoBehaviour
         Debug.LogError("PhotonView with ID " + viewID + " has no method \"" + methodName + "\" marked with the [PunRPC] attribute");
     }
 
-    void OnDestroy()
+    protected virtual void OnDestroy()
     {
         PhotonNetwork.sViews.Remove(mViewID);
     }
