@@ -118,6 +118,10 @@ namespace Play
             {
                 text.Append(" label=\"").Append(label.text).Append('"');
             }
+            foreach (UIProgressBar bar in t.GetComponents<UIProgressBar>())
+            {
+                text.Append(" value=").Append(bar.value.ToString("0.##", CultureInfo.InvariantCulture));
+            }
             foreach (UISprite sprite in t.GetComponents<UISprite>().Where(s => s.enabled))
             {
                 text.Append(" sprite=").Append(sprite.spriteName);

@@ -160,6 +160,7 @@ namespace Play
             OnClick(Child(root, "LogsButton"), () => logs.Show());
             Create<UiDebugInfo>("DebugInfo");
             BuildMiniGames(root);
+            BuildStages(root);
             Create<GuiManager>("GuiManager", root, gui =>
             {
                 gui.popupPanel = popup;
@@ -194,6 +195,24 @@ namespace Play
                 panel._PopFx.gameObject.SetActive(false);
                 panel._Server = Create<GestureServer>("GestureServer", panel.transform);
                 JsonUtility.FromJsonOverwrite(Resources.Load<TextAsset>("GestureTemplates").text, panel._Server.recognizer);
+            });
+        }
+
+        /// <summary>
+        /// The stage screens: the stage selection with its card template (a card per arena when shown) and the career
+        /// map with its slot template (a slot per stage).
+        /// </summary>
+        public static void BuildStages(Transform root)
+        {
+            Create<UiStageSelection>("StageSelection", root, panel =>
+            {
+                panel._Grid = Create<UIGrid>("Cards", panel.transform);
+                panel._CardTemplate = Create<UiStageInfo>("Card", panel.transform, card => card.gameObject.SetActive(false));
+            });
+            Create<CareerMap>("CareerMap", root, map =>
+            {
+                map._Grid = Create<UIGrid>("Stages", map.transform);
+                map._SlotTemplate = Create<MapItemSlot>("Stage", map.transform, slot => slot.gameObject.SetActive(false));
             });
         }
 

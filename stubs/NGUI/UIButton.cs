@@ -18,4 +18,8 @@ public class UIButton : MonoBehaviour
             EventDelegate.Execute(onClick);
         }
     }
+
+    public Color defaultColor = Color.white;
+    public Color hover = Color.white;
+    public Color pressed = Color.white;
 }

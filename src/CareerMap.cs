@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+using SelneRa;
+
+/// <summary>
+/// The career map: a MapItemSlot per stage of the career (its name and the balls earned of its matches), refreshed
+/// each time the map is shown. HideMap hides it (a challenge or notification taking the player elsewhere).
+/// </summary>
+public class CareerMap : GuiSingleton<CareerMap>
+{
+	public MapItemSlot _SlotTemplate;
+	public UIGrid _Grid;
+
+	private readonly List<MapItemSlot> mSlots = new List<MapItemSlot>();
+
+	public void ShowMap()
+	{
+		Show();
+		List<StageData> stages = StageManager.Instance.Database.StageDataList;
+		for (int i = 0; i < stages.Count; i++)
+		{
+			if (i == mSlots.Count)
+			{
+				mSlots.Add(NGUITools.AddChild(_Grid.gameObject, _SlotTemplate.gameObject).GetComponent<MapItemSlot>());
+			}
+			mSlots[i].SetItemSlot(stages[i]);
+			mSlots[i].UpdateSlot();
+		}
+		_Grid.Reposition();
+	}
+
+	public static void HideMap()
+	{
+		if (Instance != null && Instance.isShown)
+		{
+			Instance.Hide();
+		}
+	}
+}
