@@ -13,4 +13,10 @@ public class CGUI : MonoBehaviour
 	{
 		mExclusivePanels.Remove(inPanel);
 	}
+
+	/// <summary>Shows or hides the interface.</summary>
+	public void SetVisibility(bool inVisible)
+	{
+		gameObject.SetActive(inVisible);
+	}
 }
