@@ -1,4 +1,4 @@
-// The start's loop: reads host lines (click, swipe, key, wait, screen, quit) and runs one frame after each line;
+// The start's loop: reads host lines (click, swipe, key, wait, gui, screen, quit) and runs one frame after each line;
 // any other line is typed into the game's debug console.
 using System;
 using System.Globalization;
@@ -48,6 +48,14 @@ namespace Play
                     float[] v = words.Skip(1).Select(w => float.Parse(w, CultureInfo.InvariantCulture)).ToArray();
                     Swipe(new Vector2(v[0], v[1]), new Vector2(v[2], v[3]), v[4]);
                     break;
+                case "gui":
+                    Gui.Press(line.Trim().Substring(words[0].Length).Trim());
+                    Engine.Frame(1f / FrameRate);
+                    if (Gui.Missed != null)
+                    {
+                        mOutput.WriteLine("no gui control: " + Gui.Missed);
+                    }
+                    return true;
                 case "screen":
                     mOutput.Write(Describe());
                     break;
@@ -92,13 +100,21 @@ namespace Play
         }
 
         /// <summary>Each active object of the scene, indented under its parent, with what it shows: panels, label texts
-        /// and sprite names; a hidden panel is listed too, with what it would show.</summary>
+        /// and sprite names; a hidden panel is listed too, with what it would show; then what the last IMGUI pass drew.</summary>
         public static string Describe()
         {
             StringBuilder text = new StringBuilder();
             foreach (GameObject root in Engine.Roots().Where(r => r.activeInHierarchy))
             {
                 Describe(root.transform, 0, text);
+            }
+            if (Gui.Drawn.Count > 0)
+            {
+                text.AppendLine("IMGUI:");
+            }
+            foreach (string control in Gui.Drawn)
+            {
+                text.Append("  ").AppendLine(control.Replace("\n", "\n    ").TrimEnd());
             }
             return text.ToString();
         }

@@ -32,7 +32,8 @@ namespace Play
         }
 
         /// <summary>Fills the unset Component and GameObject fields of a component with blank children (wired in turn,
-        /// unless of a type already being wired above them), and unset strings with empty ones (as the engine loads them).</summary>
+        /// unless of a type already being wired above them), and unset strings with empty ones (as the engine loads them).
+        /// A field hidden from the inspector is left for the code to set.</summary>
         public static void Wire(Component component)
         {
             Wire(component, new System.Collections.Generic.List<Type>());
@@ -45,7 +46,7 @@ namespace Play
             {
                 foreach (FieldInfo field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (!Cloner.IsSerialized(field) || field.GetValue(component) is UnityEngine.Object existing && existing)
+                    if (!Cloner.IsSerialized(field) || field.IsDefined(typeof(HideInInspector), true) || field.GetValue(component) is UnityEngine.Object existing && existing)
                     {
                         continue;
                     }
@@ -88,6 +89,7 @@ namespace Play
             Create<TimeController>("TimeController");
             BuildServices();
             BuildUi();
+            BuildLockerRoomAndDebugPanels();
         }
 
         /// <summary>The game's services, saved data and debug console with its commands.</summary>
@@ -172,6 +174,93 @@ namespace Play
                 gui.purchaseConfirmationPanel = confirmation;
             });
             Engine.RegisterPrefab("Panel - RewardPopUp", Create<RewardPopupPanel>("Panel - RewardPopUp", null, p => p.gameObject.SetActive(false)).gameObject);
+        }
+
+        /// <summary>
+        /// The locker room (its logic loads the article catalogue; the mannequin wears the debug IMGUI menu, the logic
+        /// shows the catalogue dump), its panel, the jersey manager with a colour tile per jersey colour, a more-games
+        /// row per game the shipped MoreGamesData.xml shows on this platform, and the debug performance panels.
+        /// </summary>
+        public static void BuildLockerRoomAndDebugPanels()
+        {
+            Transform root = UnityEngine.Object.FindObjectOfType<UIRoot>().transform;
+            LockerRoomLogic locker = Create<LockerRoomLogic>("LockerRoom");
+            Create<MannequinUI>("MannequinUI", locker._Mannequin.transform, m => m.mann = locker._Mannequin);
+            Create<SerObjGUI>("SerObjGUI", locker.transform);
+            Create<LockerRoomPanel>("LockerRoomPanel", root, p => p._LockerLogic = locker).Init();
+            Create<JerseyManager>("JerseyManager");
+            Transform tiles = Child(root, "JerseyColors");
+            foreach (CustomJerseyColor color in Enum.GetValues(typeof(CustomJerseyColor)))
+            {
+                Create<CustomJerseyColorSlot>(color.ToString(), tiles, s => s.jerseyColor = color);
+            }
+            MoreGamesData data = Utilities.DeserializeFromXml<MoreGamesData>(Resources.Load<TextAsset>("MoreGamesData").text, "MoreGamesData", true);
+            Transform games = Child(root, "MoreGames");
+            foreach (MoreGames game in data.info.Find(i => i.Platform == SelneRa.PlatformUtilities.GetCurrentPlatform()).MoreGames.FindAll(g => g.ShowGame))
+            {
+                MoreGameItem row = Create<MoreGameItem>(game.Name, games);
+                row._Bkg.gameObject.AddComponent<UITexture>();
+                row.SetGameData(game);
+                row.CheckIfAppInstalled();
+            }
+            BuildDebugPerformance(Child(root, "DebugPerformance"));
+        }
+
+        /// <summary>
+        /// The debug build's performance panels, registered as the prefabs SceneObjects.Show loads, with a button under
+        /// the given parent that opens each. Their buttons and their rows' buttons call their handlers, as the art's do.
+        /// </summary>
+        private static void BuildDebugPerformance(Transform buttons)
+        {
+            DebugPanel<SelneRa.DebugPerformance.SceneObjects, SelneRa.DebugPerformance.SceneObject>(buttons, "Objects", "o", "PfUiSceneObjects",
+                row => OnClickUp<SelneRa.DebugPerformance.SceneObject>(row, "_Name", r => r.OnChangeState()), null);
+            DebugPanel<SelneRa.DebugPerformance.SceneCameras, SelneRa.DebugPerformance.SceneCamera>(buttons, "Cameras", "c", "PfUiSceneObjects-Cameras",
+                row => OnClickUp<SelneRa.DebugPerformance.SceneCamera>(row, "_GameObjectBtn", r => r.OnChangeState()),
+                panel => OnClickUp<SelneRa.DebugPerformance.SceneCameras>(panel, "StateAllButton", p => p.OnChangeStateAll()));
+            DebugPanel<SelneRa.DebugPerformance.SceneRenderers, SelneRa.DebugPerformance.SceneRenderer>(buttons, "Renderers", "r", "PfUiSceneObjects-Renderers", row =>
+            {
+                OnClickUp<SelneRa.DebugPerformance.SceneRenderer>(row, "_GameObjectBtn", r => r.OnChangeState());
+                OnClickUp<SelneRa.DebugPerformance.SceneRenderer>(row, "_ReceiveShadowsBtn", r => r.OnChangeReceiveShadows());
+                OnClickUp<SelneRa.DebugPerformance.SceneRenderer>(row, "_CastShadowsBtn", r => r.OnChangeCastShadows());
+            }, panel =>
+            {
+                OnClickUp<SelneRa.DebugPerformance.SceneRenderers>(panel, "StateAllButton", p => p.OnChangeStateAll());
+                OnClickUp<SelneRa.DebugPerformance.SceneRenderers>(panel, "ReceiveShadowsAllButton", p => p.OnChangeReceiveShadowsAll());
+                OnClickUp<SelneRa.DebugPerformance.SceneRenderers>(panel, "CastShadowsAllButton", p => p.OnChangeCastShadowsAll());
+            });
+            DebugPanel<SelneRa.DebugPerformance.SceneScripts, SelneRa.DebugPerformance.SceneScript>(buttons, "Scripts", "s", "PfUiSceneObjects-Scripts",
+                row => OnClickUp<SelneRa.DebugPerformance.SceneScript>(row, "_GameObjectBtn", r => r.OnChangeEnableState()), panel =>
+            {
+                OnClickUp<SelneRa.DebugPerformance.SceneScripts>(panel, "_EnableAllBtn", p => p.OnClickDesableAll());
+                OnClickUp<SelneRa.DebugPerformance.SceneScripts>(panel, "StopCoroutinesButton", p => p.OnClickStopAllCoroutines());
+            });
+        }
+
+        /// <summary>One debug panel P with its row template R (rows go in its scroll group), registered as a prefab.</summary>
+        private static void DebugPanel<P, R>(Transform buttons, string button, string tag, string prefab, Action<R> wireRow, Action<P> wirePanel)
+            where P : SelneRa.DebugPerformance.SceneObjects where R : Component
+        {
+            P panel = Create<P>(prefab, null, p =>
+            {
+                p._Grid = Create<UnityEngine.UI.LayoutGroup>("_ScrollGroup", p.transform);
+                p._ScrollGroup = p._Grid.gameObject;
+                p._Template = Create<R>("_Template", p.transform).gameObject;
+            });
+            wireRow(panel._Template.GetComponent<R>());
+            OnClickUp<P>(panel, "RefreshButton", p => p.OnClickRefresh());
+            OnClickUp<P>(panel, "_VisibilityBtn", p => p.OnClickVisibility());
+            OnClickUp<P>(panel, "CloseButton", p => p.Hide());
+            wirePanel?.Invoke(panel);
+            Engine.RegisterPrefab(prefab, panel.gameObject);
+            OnClick(Child(buttons, button), () => SelneRa.DebugPerformance.SceneObjects.Show(tag));
+        }
+
+        /// <summary>A click on the named child (made when absent) calls the handler on the T above it; being on the
+        /// clicked object, it holds in copies too.</summary>
+        private static void OnClickUp<T>(Component owner, string child, Action<T> call) where T : Component
+        {
+            Transform button = owner.transform.Find(child) ?? Child(owner, child);
+            UIEventListener.Get(button.gameObject).onClick = go => call(go.GetComponentInParent<T>());
         }
 
         /// <summary>The lives panel, its buttons calling its handlers.</summary>

@@ -43,4 +43,10 @@ public class CGWidget : MonoBehaviour
 	{
 		return mIndex;
 	}
+
+	/// <summary>Shows the picture at the path (art: a blank placeholder of that name) on the widget's UITexture.</summary>
+	public void SetTexture(string inPath)
+	{
+		GetComponent<UITexture>().mainTexture = SelneRa.ResourceManager.LoadFromResources<Texture>(inPath);
+	}
 }

@@ -133,4 +133,27 @@ public class UserData
 
     /// <summary>The league (zone) the player plays in; none yet for a new player.</summary>
     public string Zone = string.Empty;
+
+    public static bool HasObjectExist(string inKey)
+    {
+        return HasKey(inKey);
+    }
+
+    /// <summary>Keeps the value under the key and saves at once.</summary>
+    public static void SaveObject(string inKey, object inValue)
+    {
+        AddData(inKey, inValue);
+        Save();
+    }
+
+    /// <summary>Takes the amount and saves when the balance holds it; otherwise false, and nothing changes.</summary>
+    public static bool SubtractSoftCurrency(int inAmount)
+    {
+        if (pInstance.SoftCurrency < inAmount)
+        {
+            return false;
+        }
+        AddSoftCurrency(-inAmount, true);
+        return true;
+    }
 }

@@ -1,4 +1,4 @@
-// Stand-in for NGUI's NGUITools: adding children from prefabs, destroying, and widget colliders.
+// Stand-in for NGUI's NGUITools: adding children from prefabs, destroying (an object or a parent's children), and widget colliders.
 using UnityEngine;
 
 public static class NGUITools
@@ -34,6 +34,15 @@ public static class NGUITools
         if (box != null && widget != null)
         {
             box.size = new Vector3(widget.width, widget.height, 0f);
+        }
+    }
+
+    /// <summary>Destroys every child of the transform; they leave it at once.</summary>
+    public static void DestroyChildren(Transform t)
+    {
+        foreach (Transform child in t)
+        {
+            Destroy(child.gameObject);
         }
     }
 }

@@ -1,5 +1,5 @@
 // Host control of the engine stand-in (not Unity API): keeps the scene's objects, runs the frame loop
-// (Start, FixedUpdate with physics, Update, invokes, coroutines, LateUpdate, end-of-frame destroys) and advances time.
+// (Start, FixedUpdate with physics, Update, invokes, coroutines, LateUpdate, the OnGUI pass, end-of-frame destroys) and advances time.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -107,6 +107,7 @@ namespace UnityEngine.Host
                 (animated as Animator)?.Tick(Time.deltaTime);
             }
             CallAll("LateUpdate");
+            Gui.Pass(() => CallAll("OnGUI"));
             foreach (Object source in AllObjects(typeof(AudioSource), false).ToArray())
             {
                 ((AudioSource)source).Tick();
