@@ -71,4 +71,10 @@ public class Anim3D : MonoBehaviour
 			mPlaying = null;
 		}
 	}
+
+	/// <summary>Whether the named clip plays now.</summary>
+	public bool IsPlaying(string inName)
+	{
+		return mPlaying == inName;
+	}
 }

@@ -21,4 +21,17 @@ public class PWFModeManager : MonoBehaviour
 		PlayerPrefs.SetString(mSentChallengesKey, JsonWriter.Serialize(inChallenges.ToArray()));
 		PlayerPrefs.Save();
 	}
+
+	public static PWFModeManager pInstance { get; private set; }
+
+	void Awake()
+	{
+		pInstance = this;
+	}
+
+	/// <summary>Joins a friend's challenge room.</summary>
+	public void JoinRoom(RoomInfo inRoom)
+	{
+		SelneRa.Networking.CGMultiplayerManager.JoinPrivateRoom(inRoom.Name);
+	}
 }

@@ -56,7 +56,7 @@ public class UiFriendChallengeNotification : NotificationsBase
             PopupData popupData = new PopupData();
             popupData.title = Localization.Get("app_update_recommendation");
             popupData.message = Localization.Get("offline_challenge_version_recommendation");
-            popupData.okayText = Localization.Get("update_now");
+            popupData.okText = Localization.Get("update_now");
             popupData.showOk = true;
             popupData.onOkayClicked = () =>
             {
@@ -66,15 +66,15 @@ public class UiFriendChallengeNotification : NotificationsBase
                     Application.OpenURL(updateInfo.UpdateURL);
                 }
             };
-            popupData._ShowClose = true;
-            Singleton<GuiManager>.Instance.Popup.ShowPanel(popupData, true);
+            popupData.showCancel = true;
+            Singleton<GuiManager>.Instance.popupPanel.ShowPanel(popupData, true);
             CloseNotification();
             return;
         }
 
         // With too few coins, the player is sent to the soft-currency store instead, and the
         // notification stays open.
-        if (UserData.pInstance.pSoftCurrency >= mArena._BetAmount)
+        if (UserData.pInstance.SoftCurrency >= mArena._BetAmount)
         {
             List<RoomInfo> rooms = new List<RoomInfo>(PhotonNetwork.GetRoomList());
             // The room is looked up again in the current lobby list, because the stored RoomInfo

@@ -72,6 +72,11 @@ namespace SelneRa.Networking
 			mNetworkManager.JoinOrCreateRoom(inCustomProperties, inMaxPlayers, isOpen, isVisible);
 		}
 
+		public static void JoinPrivateRoom(string roomName)
+		{
+			mNetworkManager.JoinPrivateRoom(roomName);
+		}
+
 		public static void SetRoomProperty(Dictionary<string, object> properties)
 		{
 			mNetworkManager.SetRoomProperty(properties);
