@@ -88,6 +88,7 @@ namespace Play
             Create<TimeController>("TimeController");
             BuildServices();
             BuildUi();
+            BuildMatch();
         }
 
         /// <summary>The game's services, saved data and debug console with its commands.</summary>
@@ -172,6 +173,104 @@ namespace Play
                 gui.purchaseConfirmationPanel = confirmation;
             });
             Engine.RegisterPrefab("Panel - RewardPopUp", Create<RewardPopupPanel>("Panel - RewardPopUp", null, p => p.gameObject.SetActive(false)).gameObject);
+        }
+
+        /// <summary>
+        /// The career match and the game's states: the stage, quest and booster managers; the stadium (goal with its
+        /// net, keeper, ball, kicker, camera, billboards with their config, crowd meter, lights and shadows); the
+        /// match logic; and the state machine with its states, which enters the main menu as the game boots. As the
+        /// art's buttons do, the main menu's Play button goes to "Single Player", its Terms button shows the EULA, the
+        /// top bar's energy button shows the lives panel and the result panel's Continue button goes back to the menu;
+        /// the menu shows in the main menu state only.
+        /// </summary>
+        public static void BuildMatch()
+        {
+            Create<StageManager>("StageManager");
+            Create<QuestManager>("QuestManager");
+            Create<PowerupManager>("PowerupManager");
+            Transform stadium = new GameObject("Stadium").transform;
+            Camera camera = Create<Camera>("Main Camera", stadium, c => c.fieldOfView = 30f);
+            camera.tag = "MainCamera";
+            camera.transform.position = new Vector3(0f, 1.6f, -4f);
+            camera.gameObject.AddComponent<ShotCamera>();
+            camera.gameObject.AddComponent<VUController>();
+            Goal goal = Create<Goal>("Goal", stadium, g => Box(g, new Vector3(0f, 1.22f, 0.5f), new Vector3(7.32f, 2.44f, 1f)).isTrigger = true);
+            goal.transform.position = new Vector3(0f, 0f, 20f);
+            Net net = Create<Net>("Net", goal.transform, n => n.multiplier = 0.5f);
+            net.tag = "Net";
+            Box(net, new Vector3(0f, 1.22f, 1.3f), new Vector3(7.32f, 2.44f, 0.2f));
+            Ball ball = Create<Ball>("Ball", stadium, b => Box(b, Vector3.zero, Vector3.one * 0.22f).gameObject.AddComponent<Rigidbody>().isKinematic = true);
+            ball.tag = "Ball";
+            Create<TrackingShadow>("BallShadow", stadium, t => t.trackingTarget = ball.GetComponent<Rigidbody>());
+            KickHandler kicker = Create<KickHandler>("Kicker", stadium);
+            GoalieController keeper = Create<GoalieController>("Keeper", stadium, k =>
+            {
+                k._KickHandler = kicker;
+                k.goalieBody = Create<GoalieBody>("GoalieBody", k.transform, b => Box(b, new Vector3(0f, 0.95f, 0f), new Vector3(1f, 1.9f, 0.4f)));
+            });
+            keeper.transform.position = new Vector3(0f, 0f, 19f);
+            Create<LookatBall>("Head", keeper.goalieBody.transform, l => l.ball = ball.transform).transform.localPosition = new Vector3(0f, 1.7f, 0f);
+            Create<BlobShadow>("KeeperShadow", keeper.goalieBody.transform, b => { b.target = keeper.goalieBody.transform; b.gameObject.AddComponent<MeshRenderer>(); });
+            Create<BillboardCycler>("Billboards", stadium, b =>
+            {
+                b.config = Resources.Load<BillboardConfig>("BillboardConfig");
+                b.billboardGroups = new[] { new BillboardCycler.BillboardAdGroup { billboards = new Renderer[] { Create<MeshRenderer>("Board1", b.transform), Create<MeshRenderer>("Board2", b.transform) } } };
+            });
+            Create<VUMeter>("Crowd", stadium);
+            Create<AmbientLightSetter>("Light", stadium);
+            Create<StadiumLightFlicker>("Floodlights", stadium, f => f.gameObject.AddComponent<MeshRenderer>());
+            Create<BackAndForth>("Cameraman", stadium, m => { m.distanceLeft = 2f; m.moveTime = 3f; m.gameObject.AddComponent<Rigidbody>().isKinematic = true; });
+            MatchLogic match = Create<MatchLogic>("MatchLogic", null, m => m.scenarioLogic = Create<ScenarioLogic>("ScenarioLogic", m.transform, s =>
+            {
+                s._KickHandler = kicker;
+                s._Ball = ball;
+                s._Goal = goal;
+                s.goalieController = keeper;
+            }));
+
+            Transform root = GuiManager.Instance.transform.parent;
+            LevelCompletePanel result = Create<LevelCompletePanel>("ResultPanel", root, p => p._Widgets = new System.Collections.Generic.List<CGWidget> { Create<CGWidget>("ResultText", p.transform) });
+            GameObject menu = new GameObject("MainMenu");
+            menu.transform.SetParent(root, false);
+            BullyFSM fsm = Create<BullyFSM>("StateMachine", null, f =>
+            {
+                Create<StateBase>(States.MainMenu, f.transform);
+                Create<MatchSelectLogic>(States.MatchSelect, f.transform);
+                Create<StateBase>(States.PostMatch, f.transform);
+                Create<StateBase>(States.PostMatchFail, f.transform);
+                Create<SinglePlayerLogic>(States.SinglePlayer, f.transform, s => { s._MatchLogic = match; s._ResultPanel = result; });
+            });
+            fsm.OnStateChange += () =>
+            {
+                bool inMenu = fsm.current.name == States.MainMenu;
+                menu.SetActive(inMenu);
+                Show(UiTopBar.Instance, inMenu);
+                Show(result, fsm.current.name == States.PostMatch || fsm.current.name == States.PostMatchFail);
+            };
+            OnClick(Child(menu.transform, "PlayButton"), () => fsm.ChangeState(States.SinglePlayer));
+            OnClick(Child(menu.transform, "TermsButton"), () => root.GetComponentInChildren<EulaPanel>(true).ShowEula());
+            OnClick(Child(result, "ContinueButton"), () => fsm.ChangeState(States.MainMenu));
+            OnClick(UiTopBar.Instance._EnergyBtn.transform, () => GuiManager.Instance._BuyLivesPanel.Show());
+        }
+
+        private static void Show(GuiPanel panel, bool show)
+        {
+            if (show)
+            {
+                panel.Show();
+            }
+            else if (panel.isShown)
+            {
+                panel.Hide();
+            }
+        }
+
+        private static BoxCollider Box(Component owner, Vector3 center, Vector3 size)
+        {
+            BoxCollider box = owner.gameObject.AddComponent<BoxCollider>();
+            box.center = center;
+            box.size = size;
+            return box;
         }
 
         /// <summary>The lives panel, its buttons calling its handlers.</summary>

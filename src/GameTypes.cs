@@ -148,6 +148,7 @@ public enum PowerupType
 	Retake = 5,
 	BonusShot = 6,
 	ComboBooster = 7,
+	IceCube = 8,
 }
 
 public enum Quest_Type

@@ -64,7 +64,7 @@ namespace UnityEngine
         /// <summary>A blank asset of the given engine type and name, standing in for art.</summary>
         internal static Object Placeholder(Type type, string name)
         {
-            Object asset = type == typeof(Texture) || type == typeof(Object) ? new Texture2D(1, 1) : (Object)Activator.CreateInstance(type, true);
+            Object asset = type == typeof(Texture) || type == typeof(Texture2D) || type == typeof(Object) ? new Texture2D(1, 1) : (Object)Activator.CreateInstance(type, true);
             asset.name = name;
             return asset;
         }

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Reflection;
 using System.Text;
 using Play;
 using Unicode;
@@ -33,6 +34,9 @@ namespace Game.Tests
         [Fact]
         public void BillboardsShowTheConfiguredAdsInTurn()
         {
+            // The pattern and its position are shared by every cycler (the play scene's stadium has one): start afresh.
+            typeof(BillboardCycler).GetField("pattern", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            typeof(BillboardCycler).GetField("lastIndex", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
             BillboardConfig config = ScriptableObject.CreateInstance<BillboardConfig>();
             config.textures = new[] { Ad("a"), Ad("b"), Ad("c") };
             GameObject go = new GameObject("Stadium");
