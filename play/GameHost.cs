@@ -59,6 +59,9 @@ namespace Play
                 case "screen":
                     mOutput.Write(Describe());
                     break;
+                case "remote":
+                    Remote(words);
+                    break;
                 default:
                     SelneRa.UiConsole.Execute(line);
                     break;
@@ -83,6 +86,38 @@ namespace Play
             UICamera.Notify(target.gameObject, "OnPress", true);
             UICamera.Notify(target.gameObject, "OnPress", false);
             UICamera.Notify(target.gameObject, "OnClick", null);
+        }
+
+        /// <summary>A simulated other client: `remote join <name>` joins this client's room (and brings in its player's
+        /// networked objects, as its game would), `remote move <value>` sends its move for the turn in play (finished),
+        /// `remote leave` leaves the room.</summary>
+        private void Remote(string[] words)
+        {
+            SelneRa.Gameplay.TurnBased.CGPhotonTurnManager turns = UnityEngine.Object.FindObjectOfType<SelneRa.Gameplay.TurnBased.CGPhotonTurnManager>();
+            PhotonPlayer remote = Photon.Host.PhotonServer.Remotes.LastOrDefault(p => !p.IsInactive);
+            switch (words.Length > 1 ? words[1] : string.Empty)
+            {
+                case "join":
+                    remote = Photon.Host.PhotonServer.Join(words.Length > 2 ? words[2] : "Remote");
+                    foreach (string prefab in remote != null && turns != null ? turns._PlayerObjects : new string[0])
+                    {
+                        Photon.Host.PhotonServer.Instantiate(remote, prefab);
+                    }
+                    mOutput.WriteLine(remote == null ? "remote: no room to join" : "remote: " + remote + " joins " + PhotonNetwork.room.Name);
+                    break;
+                case "move" when remote != null && turns != null:
+                    object move = int.TryParse(words.Length > 2 ? words[2] : null, out int number) ? number : (object)(words.Length > 2 ? words[2] : null);
+                    Photon.Host.PhotonServer.Rpc(remote, turns.photonView, "RPCPlayerMove", turns.Turn, move, true);
+                    mOutput.WriteLine("remote: " + remote + " moves " + move + " in turn " + turns.Turn);
+                    break;
+                case "leave" when remote != null:
+                    Photon.Host.PhotonServer.Leave(remote);
+                    mOutput.WriteLine("remote: " + remote + " leaves");
+                    break;
+                default:
+                    mOutput.WriteLine("remote: join <name> | move <value> | leave (with a remote player in a turn-based room)");
+                    break;
+            }
         }
 
         /// <summary>Drags a touch from one screen point to another over the given seconds, a frame at a time.</summary>

@@ -91,6 +91,7 @@ namespace Play
             BuildUi();
             BuildLockerRoomAndDebugPanels();
             BuildMatch();
+            BuildMultiplayer();
         }
 
         /// <summary>The game's services, saved data and debug console with its commands.</summary>
@@ -382,6 +383,44 @@ namespace Play
             OnClick(Child(menu.transform, "TermsButton"), () => root.GetComponentInChildren<EulaPanel>(true).ShowEula());
             OnClick(Child(result, "ContinueButton"), () => fsm.ChangeState(States.MainMenu));
             OnClick(UiTopBar.Instance._EnergyBtn.transform, () => GuiManager.Instance._BuyLivesPanel.Show());
+        }
+
+        /// <summary>
+        /// The multiplayer states: "Multiplayer" (the turn-based match, on the match's objects) and "OneVsOne" (the stage cards join an arena's tournament room, the post-match
+        /// screen's button asks for a new match). The main menu's buttons enter them, as the art's do; the 1v1 button
+        /// also shows the stage cards. Registered prefabs: the turn-based interface the state loads from its bundle,
+        /// each player's networked ball tracker and the room's networked keeper.
+        /// </summary>
+        public static void BuildMultiplayer()
+        {
+            MatchLogic match = UnityEngine.Object.FindObjectOfType<MatchLogic>();
+            BullyFSM fsm = BullyFSM.pInstance;
+            Create<TurnbasedMultiplayerLogic>(States.Multiplayer, fsm.transform, s => s._MatchLogic = match);
+            Create<OneVsOneStateLogic>(States.OneVsOne, fsm.transform);
+            Transform root = GuiManager.Instance.transform.parent;
+            UiOneVsOnePostMatch postMatch = Create<UiOneVsOnePostMatch>("OneVsOnePostMatch", root);
+            OnClick(Child(postMatch, "NewMatchButton"), postMatch.OnNewMatchClicked);
+            Transform menu = root.Find("MainMenu");
+            OnClick(Child(menu, "MultiplayerButton"), () => fsm.ChangeState(States.Multiplayer));
+            OnClick(Child(menu, "OneVsOneButton"), () =>
+            {
+                fsm.ChangeState(States.OneVsOne);
+                UiStageSelection.Instance.ShowStageSelection(States.OneVsOne);
+            });
+            Engine.RegisterPrefab(TurnbasedMultiplayerLogic.TurnbasedUIPath, Create<UITurnbased>("UITurnbased", null, ui => ui._ConnectionState = Create<UnityEngine.UI.Text>("ConnectionState", ui.transform)).gameObject);
+            Engine.RegisterPrefab(SoccerTurnManager.BallTrackerGO, Create<CGPhotonView>(SoccerTurnManager.BallTrackerGO, null, view =>
+            {
+                view._OnInstantiated = "OnBallTrackerInstantiated";
+                view.gameObject.AddComponent<BallTracker>();
+                view.gameObject.AddComponent<MeshRenderer>();
+                Box(Child(view, "Ball"), Vector3.zero, Vector3.one * 0.22f).gameObject.AddComponent<Rigidbody>();
+            }).gameObject);
+            Engine.RegisterPrefab(SoccerTurnManager.Goalie, Create<CGPhotonView>(SoccerTurnManager.Goalie, null, view =>
+            {
+                view._OnInstantiated = "OnGoalieInRoom";
+                view.gameObject.AddComponent<PlayerControlledGolie>();
+                Box(view, new Vector3(0f, 0.95f, 0f), new Vector3(1f, 1.9f, 0.4f));
+            }).gameObject);
         }
 
         private static void Show(GuiPanel panel, bool show)

@@ -4,8 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// Finds the one-against-one opponent: starts the network layer, and joins (or opens) the tournament room of the
-/// chosen arena once in the lobby. When the opponent leaves the room, the match is over: the room is left and the
-/// post-match screen offers a new match.
+/// chosen arena once in the lobby.
 /// </summary>
 public class OneVsOneMatchManager : MonoBehaviour
 {
@@ -54,10 +53,6 @@ public class OneVsOneMatchManager : MonoBehaviour
             case CGNetworkEventCode.JoinedRoom:
                 mIsInLobby = false;
                 mArena = null;
-                break;
-            case CGNetworkEventCode.OtherPlayerDisconnected:
-                CGMultiplayerManager.LeaveRoom();
-                UiOneVsOnePostMatch.Instance.Show();
                 break;
         }
     }

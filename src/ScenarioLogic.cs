@@ -14,6 +14,7 @@ public class ScenarioLogic : MonoBehaviour
     public KickHandler _KickHandler;
     public Ball _Ball;
     public Goal _Goal;
+    public PrototypePlayer player;
     public int[] _RangeScores = { 100, 200, 300 };
 
     private ScenarioData mScenario;

@@ -24,6 +24,11 @@ public class SoccerMultiplayer : CGTurnBasedPlayer{
     #endregion
 
     #region METHODS
+    public override void FCALLPropertyUpdated(Dictionary<string, object> properties)
+    {
+        base.FCALLPropertyUpdated(properties);
+        pIsReady |= properties.ContainsKey(ReadyProp);
+    }
     #endregion
 }
 
@@ -183,7 +188,7 @@ public class SoccerTurnManager : CGPhotonTurnManager{
 
         // When the local player's turn times out, an empty move is sent so the turn still
         // advances.
-        if(PlayerManager.GetLocalPlayer<Player>().ID == turn)
+        if(PlayerManager.GetLocalPlayer<Player>().ID == CurrentPlayerInTurn.ID)
         {
             
             SendMove(null, true);
@@ -417,6 +422,7 @@ public class SoccerTurnManager : CGPhotonTurnManager{
         // The player manager must exist before MatchData arrives, because that handler reads the
         // local player from it.
         PlayerManager.Init<SHPlayerManager>();
+        mPlayersList.Add(PlayerManager.GetLocalPlayer<SoccerMultiplayer>());
         mMultiplayerMatch.Init(MatchData.Type.TurnBasedMultiplayer);
 
     }

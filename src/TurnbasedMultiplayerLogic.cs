@@ -51,7 +51,7 @@ public class TurnbasedMultiplayerLogic : StateBase, INetworkManagerCallbacks
                 GameObject uiPrefab = GameObject.Instantiate<GameObject>((GameObject)inObject);
                 mUITurnbased = uiPrefab.GetComponent<UITurnbased>();
             }
-            else if (inEvent == SelneRa.ResourceEvent.FAILED)
+            else if (inEvent == SelneRa.ResourceEvent.ERROR)
             {
                 Debug.Log("Failed to load bundle" + inPath);
             }

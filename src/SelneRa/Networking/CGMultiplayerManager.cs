@@ -36,11 +36,6 @@ namespace SelneRa.Networking
 			get { return mNetworkManager == null ? null : mNetworkManager.LocalPlayer; }
 		}
 
-		public static INetworkManager pNetworkManager
-		{
-			get { return mNetworkManager; }
-		}
-
 		public static void Init(bool connectToServerOnInit, NetworkEventCallback callback)
 		{
 			if (mNetworkManager == null || (Object)mNetworkManager == null)
@@ -82,14 +77,5 @@ namespace SelneRa.Networking
 			mNetworkManager.SetRoomProperty(properties);
 		}
 
-		public static T GetRoomProperty<T>(string key, T defaultValue)
-		{
-			return mNetworkManager.GetRoomProperty(key, defaultValue);
-		}
-
-		public static void LeaveRoom()
-		{
-			mNetworkManager.LeaveRoom();
-		}
 	}
 }

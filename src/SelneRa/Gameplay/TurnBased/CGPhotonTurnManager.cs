@@ -21,8 +21,8 @@ namespace SelneRa.Gameplay.TurnBased
 		public const string TurnsDoneProp = "TDone";
 		private const int ViewID = 501;
 
-		/// <summary>The football match's networked objects: each player's ball tracker, and the room's keeper that
-		/// the master brings in.</summary>
+		/// <summary>The football match's networked objects: each player's ball tracker (brought in on joining the
+		/// room), and the room's keeper that the master brings in when the first turn begins.</summary>
 		public string[] _PlayerObjects = { "BallTracker" };
 		public string[] _RoomObjects = { "GoalieBody" };
 
@@ -139,7 +139,7 @@ namespace SelneRa.Gameplay.TurnBased
 		private void RPCPlayerMove(int turn, object move, bool finished, PhotonMessageInfo info)
 		{
 			Player player = CGPhotonPlayer.GetPlayerWithPhotonID(info.sender.ID);
-			if (turn != mTurn || player == null)
+			if (turn != mTurn || player == null || player != CurrentPlayerInTurn)
 			{
 				return;
 			}
@@ -173,6 +173,7 @@ namespace SelneRa.Gameplay.TurnBased
 			if (mIsRunning && mTurn > 0 && !mTimeEndReported && !IsCompletedByAll && RemainingSecondsInPlayerTurn <= 0f)
 			{
 				mTimeEndReported = true;
+				CGDebug.Log("Turn " + mTurn + ": time is up", CGDebug.Mask.Gameplay);
 				OnPlayerTurnTimeEnds(mTurn);
 				if (CurrentPlayerInTurn != null && !CurrentPlayerInTurn.IsLocal)
 				{
@@ -195,6 +196,7 @@ namespace SelneRa.Gameplay.TurnBased
 				IsFinishedByMe = false;
 				CurrentPlayerInTurn = CGPhotonPlayer.GetPlayerWithPhotonID((int)properties[TurnPlayerProp]);
 				IsLocalPlayerTurn = CurrentPlayerInTurn != null && CurrentPlayerInTurn.IsLocal;
+				CGDebug.Log("Turn " + mTurn + ": " + CurrentPlayerInTurn, CGDebug.Mask.Gameplay);
 				OnTurnBegins(mTurn);
 				OnPlayerTurnBegins((int)properties[TurnPlayerProp]);
 				if (IsLocalPlayerTurn)
@@ -204,6 +206,7 @@ namespace SelneRa.Gameplay.TurnBased
 			}
 			else if (properties.Contains(TurnsDoneProp) && !IsCompletedByAll)
 			{
+				CGDebug.Log("All " + MaxTurns + " turns played", CGDebug.Mask.Gameplay);
 				OnAllPlayersCompletedMaxTurns();
 			}
 		}
@@ -239,7 +242,14 @@ namespace SelneRa.Gameplay.TurnBased
 
 		public virtual void OnRoomFull() { }
 		public virtual void OnPlayerJoin(CGNetworkPlayer player) { }
-		public virtual void OnTurnBegins(int turn) { }
+		public virtual void OnTurnBegins(int turn)
+		{
+			if (turn == 1 && IsMasterClient)
+			{
+				Spawn(_RoomObjects);
+			}
+		}
+
 		public virtual void OnTurnCompleted(int turn) { }
 		public virtual void OnPlayerTurnBegins(int playerId) { }
 		public virtual void OnPlayerTurnEnds(int playerId) { }
@@ -249,10 +259,15 @@ namespace SelneRa.Gameplay.TurnBased
 		public virtual void OnPlayerTurnTimeEnds(int turn) { }
 		public virtual void OnViewDestroyedInRoom(PhotonView view) { }
 
-		/// <summary>This client is in the room: it brings in its networked objects (the master also the room's).</summary>
+		/// <summary>This client is in the room: it brings in its networked objects.</summary>
 		public override void OnJoinedRoom()
 		{
-			foreach (string prefab in IsMasterClient ? _PlayerObjects.Concat(_RoomObjects) : _PlayerObjects)
+			Spawn(_PlayerObjects);
+		}
+
+		private static void Spawn(string[] prefabs)
+		{
+			foreach (string prefab in prefabs)
 			{
 				PhotonNetwork.Instantiate(prefab, Vector3.zero, Quaternion.identity, 0);
 			}
