@@ -386,7 +386,13 @@ public static class PhotonNetwork
             Debug.LogError("Room operation refused: not connected to the master server or already in a room.");
             return false;
         }
-        Later(operation);
+        Later(() =>
+        {
+            if (connected && room == null)
+            {
+                operation();
+            }
+        });
         return true;
     }
 
