@@ -123,6 +123,18 @@ public class TurnbasedMultiplayerLogic : StateBase, INetworkManagerCallbacks
                 OnLeavingRoom();
                 break;
             }
+
+            case CGNetworkEventCode.OtherPlayerConnected:
+            {
+                OnOtherPlayerConnected(eventData[0]);
+                break;
+            }
+
+            case CGNetworkEventCode.OtherPlayerDisconnected:
+            {
+                OnOtherPlayerDisconnected(eventData[0]);
+                break;
+            }
         }
     }
 

@@ -42,8 +42,10 @@ namespace Game.Tests
             Engine.Run(1f);
             Assert.True(PhotonNetwork.isMasterClient);
             Assert.Equal("Temp", PhotonNetwork.room.CustomProperties["SL"]);
+            Assert.Equal("JoinedRoom", Object.FindObjectOfType<UITurnbased>()._ConnectionState.text);
             mHost.Execute("remote join Bob");
             Engine.Run(5f);
+            Assert.Null(Object.FindObjectOfType<UITurnbased>());
             SoccerTurnManager turns = Object.FindObjectOfType<SoccerTurnManager>();
             MatchLogic match = Object.FindObjectOfType<MatchLogic>();
             for (int kick = 0; kick < 6; kick++)
