@@ -12,12 +12,9 @@ public class PrototypePlayer : MonoBehaviour
 
     public event Action<PrototypePlayer> OnApproachAnimationComplete;
 
-    public KickType pKickType { get; private set; }
-
     /// <summary>Back to the start of the run-up, with the ball; inStart begins the approach.</summary>
     public void ResetAndStart(KickType inKickType, bool inStart)
     {
-        pKickType = inKickType;
         CancelInvoke("ApproachComplete");
         FlickKickTakeover(false);
         if (inStart)

@@ -4,9 +4,4 @@ public class FriendInfo
     public string UserId { get; internal set; }
     public bool IsOnline { get; internal set; }
     public string Room { get; internal set; }
-
-    public bool IsInRoom
-    {
-        get { return !string.IsNullOrEmpty(Room); }
-    }
 }

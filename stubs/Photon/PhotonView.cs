@@ -21,11 +21,6 @@ public class PhotonView : Photon.MonoBehaviour
         }
     }
 
-    public bool isMine
-    {
-        get { return ownerId == PhotonNetwork.player.ID || (ownerId == 0 && PhotonNetwork.isMasterClient); }
-    }
-
     public void TransferOwnership(int newOwnerId)
     {
         ownerId = newOwnerId;
