@@ -22,6 +22,11 @@ public class SinglePlayerLogic : StateBase
         MatchLogic.OnDeinit -= HandleMatchEnded;
     }
 
+    void OnDestroy()
+    {
+        MatchLogic.OnDeinit -= HandleMatchEnded;
+    }
+
     private void HandleMatchEnded()
     {
         MatchStateData state = StageManager.matchStateData;
