@@ -177,11 +177,11 @@ namespace Play
 
         /// <summary>
         /// The career match and the game's states: the stage, quest and booster managers; the stadium (goal with its
-        /// net, keeper, ball, kicker, camera, billboards with their config, crowd meter, lights and shadows); the
-        /// match logic; and the state machine with its states, which enters the main menu as the game boots. As the
-        /// art's buttons do, the main menu's Play button goes to "Single Player", its Terms button shows the EULA, the
-        /// top bar's energy button shows the lives panel and the result panel's Continue button goes back to the menu;
-        /// the menu shows in the main menu state only.
+        /// net, keeper, ball, kicker, camera, billboards with their config, crowd meter, lights, scoreboard, pitch and
+        /// shadows); the match logic; and the state machine with its states, which enters the main menu as the game
+        /// boots. As the art's buttons do, the main menu's Play button goes to "Single Player", its Terms button shows
+        /// the EULA, the top bar's energy button shows the lives panel and the result panel's Continue button goes back
+        /// to the menu; the menu and the top bar show in the main menu state only.
         /// </summary>
         public static void BuildMatch()
         {
@@ -219,6 +219,12 @@ namespace Play
             Create<VUMeter>("Crowd", stadium);
             Create<AmbientLightSetter>("Light", stadium);
             Create<StadiumLightFlicker>("Floodlights", stadium, f => f.gameObject.AddComponent<MeshRenderer>());
+            Create<RendererMaterialsFlipper>("Scoreboard", stadium, f =>
+            {
+                f._MatTextureMapping = new RendererMaterialsFlipper.MaterialTextureMapping { _Renderer = f.gameObject.AddComponent<MeshRenderer>(), _Materials = new[] { new Material((Shader)null) { name = "scoreboard_1" }, new Material((Shader)null) { name = "scoreboard_2" } } };
+                f._PlayOnAwake = true;
+            });
+            Create<Saturation>("Pitch", stadium, p => p.saturationMaterial = new[] { new Material((Shader)null) { name = "grass" } });
             Create<BackAndForth>("Cameraman", stadium, m => { m.distanceLeft = 2f; m.moveTime = 3f; m.gameObject.AddComponent<Rigidbody>().isKinematic = true; });
             MatchLogic match = Create<MatchLogic>("MatchLogic", null, m => m.scenarioLogic = Create<ScenarioLogic>("ScenarioLogic", m.transform, s =>
             {
