@@ -161,6 +161,8 @@ namespace Game.Tests
             EulaPanel eula = Object.FindObjectOfType<EulaPanel>();
             Assert.True(eula.isShown);
             Assert.False(eula.agreeButton.activeSelf);
+            // Closed, as a shown lives panel keeps listening to the store past this test's scene.
+            Run("click UIRoot/LivesPanel/CloseButton");
         }
 
         private class TestCutScene : CutSceneBase
