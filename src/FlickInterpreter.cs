@@ -11,8 +11,6 @@ public class FlickInterpreter : MonoBehaviour
     public float _MinLengthInches = 0.2f;
     public float _CurlPerInch = 2f;
 
-    public FlickInterpState pState { get; private set; }
-
     public event Action<CurlData> OnCurlDataUpdated;
 
     public KickData Interpret(FlickData inFlick, float inGoalLineZ)
@@ -37,21 +35,10 @@ public class FlickInterpreter : MonoBehaviour
         // The bend is how far the flick's middle point strays from the straight line, in inches (right is positive).
         Vector3 middle = inFlick.dataPoints[inFlick.dataPoints.Count / 2].screenPos - first;
         float bend = (middle.x * travel.y - middle.y * travel.x) / travel.magnitude / FlickTracker.DPI;
-        pState = FlickInterpState.PreKickImpact;
         if (OnCurlDataUpdated != null)
         {
             OnCurlDataUpdated(new CurlData { curlForce = new Vector2(bend * _CurlPerInch, 0f) });
         }
         return kick;
-    }
-
-    public void OnKickImpact()
-    {
-        pState = FlickInterpState.PostKickImpact;
-    }
-
-    public void ResetState()
-    {
-        pState = FlickInterpState.Idle;
     }
 }

@@ -40,7 +40,6 @@ public class KickHandler : MonoBehaviour
         Vector3 velocity = (kick.worldTarget - inBall.position) / flightTime - Physics.gravity * (0.5f * flightTime);
         inBall.isKinematic = false;
         inBall.velocity = velocity;
-        _FlickInterpreter.OnKickImpact();
         if (OnKickImpactApplied != null)
         {
             OnKickImpactApplied(velocity);

@@ -35,11 +35,6 @@ public class ScenarioLogic : MonoBehaviour
         get { return _KickHandler; }
     }
 
-    public ScenarioData pScenario
-    {
-        get { return mScenario; }
-    }
-
     public bool AcceptingSwipes
     {
         get { return mAcceptingSwipes; }
@@ -75,7 +70,6 @@ public class ScenarioLogic : MonoBehaviour
         _Ball.startPos = inScenario.ballPosition;
         _Ball.Reset();
         _KickHandler.transform.position = inScenario.playerPosition;
-        _KickHandler.TheFlickInterpreter.ResetState();
         goalieController.SetGoalieDifficulty(inScenario.goalieDifficulty);
         goalieController.ResetGoalie();
         if (OnScenarioStart != null)
@@ -91,7 +85,7 @@ public class ScenarioLogic : MonoBehaviour
         return StageManager.matchStateData.goalStreak;
     }
 
-    public float GetMultiplier()
+    private float GetMultiplier()
     {
         int streak = GetStreakBonus();
         return streak >= 3 ? Mathf.Min(streak - 1, 5) : 1f;
