@@ -240,8 +240,6 @@ namespace SelneRa.Gameplay.TurnBased
 			}
 		}
 
-		public virtual void OnRoomFull() { }
-		public virtual void OnPlayerJoin(CGNetworkPlayer player) { }
 		public virtual void OnTurnBegins(int turn)
 		{
 			if (turn == 1 && IsMasterClient)
@@ -250,6 +248,8 @@ namespace SelneRa.Gameplay.TurnBased
 			}
 		}
 
+		public virtual void OnRoomFull() { }
+		public virtual void OnPlayerJoin(CGNetworkPlayer player) { }
 		public virtual void OnTurnCompleted(int turn) { }
 		public virtual void OnPlayerTurnBegins(int playerId) { }
 		public virtual void OnPlayerTurnEnds(int playerId) { }
