@@ -208,7 +208,8 @@ namespace Play
 
         /// <summary>
         /// The debug build's performance panels, registered as the prefabs SceneObjects.Show loads, with a button under
-        /// the given parent that opens each. Their buttons and their rows' buttons call their handlers, as the art's do.
+        /// the given parent that opens each. Their buttons and their rows' buttons call their handlers, and their
+        /// "all" switches start on, as the art's do.
         /// </summary>
         private static void BuildDebugPerformance(Transform buttons)
         {
@@ -216,7 +217,11 @@ namespace Play
                 row => OnClickUp<SelneRa.DebugPerformance.SceneObject>(row, "_Name", r => r.OnChangeState()), null);
             DebugPanel<SelneRa.DebugPerformance.SceneCameras, SelneRa.DebugPerformance.SceneCamera>(buttons, "Cameras", "c", "PfUiSceneObjects-Cameras",
                 row => OnClickUp<SelneRa.DebugPerformance.SceneCamera>(row, "_GameObjectBtn", r => r.OnChangeState()),
-                panel => OnClickUp<SelneRa.DebugPerformance.SceneCameras>(panel, "StateAllButton", p => p.OnChangeStateAll()));
+                panel =>
+            {
+                panel._Active = panel._ReceiveSahdows = true;
+                OnClickUp<SelneRa.DebugPerformance.SceneCameras>(panel, "StateAllButton", p => p.OnChangeStateAll());
+            });
             DebugPanel<SelneRa.DebugPerformance.SceneRenderers, SelneRa.DebugPerformance.SceneRenderer>(buttons, "Renderers", "r", "PfUiSceneObjects-Renderers", row =>
             {
                 OnClickUp<SelneRa.DebugPerformance.SceneRenderer>(row, "_GameObjectBtn", r => r.OnChangeState());
@@ -224,6 +229,8 @@ namespace Play
                 OnClickUp<SelneRa.DebugPerformance.SceneRenderer>(row, "_CastShadowsBtn", r => r.OnChangeCastShadows());
             }, panel =>
             {
+                panel._Active = panel._ReceiveSahdows = true;
+                panel._ShadowCasting = UnityEngine.Rendering.ShadowCastingMode.On;
                 OnClickUp<SelneRa.DebugPerformance.SceneRenderers>(panel, "StateAllButton", p => p.OnChangeStateAll());
                 OnClickUp<SelneRa.DebugPerformance.SceneRenderers>(panel, "ReceiveShadowsAllButton", p => p.OnChangeReceiveShadowsAll());
                 OnClickUp<SelneRa.DebugPerformance.SceneRenderers>(panel, "CastShadowsAllButton", p => p.OnChangeCastShadowsAll());
@@ -231,6 +238,7 @@ namespace Play
             DebugPanel<SelneRa.DebugPerformance.SceneScripts, SelneRa.DebugPerformance.SceneScript>(buttons, "Scripts", "s", "PfUiSceneObjects-Scripts",
                 row => OnClickUp<SelneRa.DebugPerformance.SceneScript>(row, "_GameObjectBtn", r => r.OnChangeEnableState()), panel =>
             {
+                panel._Active = true;
                 OnClickUp<SelneRa.DebugPerformance.SceneScripts>(panel, "_EnableAllBtn", p => p.OnClickDesableAll());
                 OnClickUp<SelneRa.DebugPerformance.SceneScripts>(panel, "StopCoroutinesButton", p => p.OnClickStopAllCoroutines());
             });
