@@ -41,6 +41,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void OutfitIsKeptInTheSavedDataAndReloadedFromIt()
+        {
+            Mannequin mannequin = Singleton<Mannequin>.Instance;
+            mannequin.shoes = LockerRoomLogic.articleCat.shoes[1];
+            Assert.Equal("shoes_speed", UserData.GetString("shoes", null));
+
+            UserData.AddData("shoes", "shoes_classic");
+            UserData.AddData("shirt", "no_such_shirt");
+            mannequin.LoadOutfitDataFromDatabase();
+            Assert.Equal("Classic Boots", mannequin.shoes.name);
+            Assert.Equal("Home Shirt", mannequin.shirt.name);
+        }
+
+        [Fact]
         public void AcceptingAChallengeHidesTheMannequin()
         {
             GuiSingleton<LockerRoomPanel>.Instance._LockerLogic.OnAcceptingChallenge();
