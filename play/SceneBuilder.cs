@@ -1,6 +1,7 @@
 // The start's part of the engine: builds in code the objects the startup scene holds (scenes are not written as asset files).
 using System;
 using System.Reflection;
+using SelneRa.DebugPerformance;
 using UnityEngine;
 using UnityEngine.Host;
 
@@ -213,40 +214,40 @@ namespace Play
         /// </summary>
         private static void BuildDebugPerformance(Transform buttons)
         {
-            DebugPanel<SelneRa.DebugPerformance.SceneObjects, SelneRa.DebugPerformance.SceneObject>(buttons, "Objects", "o", "PfUiSceneObjects",
-                row => OnClickUp<SelneRa.DebugPerformance.SceneObject>(row, "_Name", r => r.OnChangeState()), null);
-            DebugPanel<SelneRa.DebugPerformance.SceneCameras, SelneRa.DebugPerformance.SceneCamera>(buttons, "Cameras", "c", "PfUiSceneObjects-Cameras",
-                row => OnClickUp<SelneRa.DebugPerformance.SceneCamera>(row, "_GameObjectBtn", r => r.OnChangeState()),
+            DebugPanel<SceneObjects, SceneObject>(buttons, "Objects", "o", "PfUiSceneObjects",
+                row => OnClickUp<SceneObject>(row, "_Name", r => r.OnChangeState()), null);
+            DebugPanel<SceneCameras, SceneCamera>(buttons, "Cameras", "c", "PfUiSceneObjects-Cameras",
+                row => OnClickUp<SceneCamera>(row, "_GameObjectBtn", r => r.OnChangeState()),
                 panel =>
             {
                 panel._Active = panel._ReceiveSahdows = true;
-                OnClickUp<SelneRa.DebugPerformance.SceneCameras>(panel, "StateAllButton", p => p.OnChangeStateAll());
+                OnClickUp<SceneCameras>(panel, "StateAllButton", p => p.OnChangeStateAll());
             });
-            DebugPanel<SelneRa.DebugPerformance.SceneRenderers, SelneRa.DebugPerformance.SceneRenderer>(buttons, "Renderers", "r", "PfUiSceneObjects-Renderers", row =>
+            DebugPanel<SceneRenderers, SceneRenderer>(buttons, "Renderers", "r", "PfUiSceneObjects-Renderers", row =>
             {
-                OnClickUp<SelneRa.DebugPerformance.SceneRenderer>(row, "_GameObjectBtn", r => r.OnChangeState());
-                OnClickUp<SelneRa.DebugPerformance.SceneRenderer>(row, "_ReceiveShadowsBtn", r => r.OnChangeReceiveShadows());
-                OnClickUp<SelneRa.DebugPerformance.SceneRenderer>(row, "_CastShadowsBtn", r => r.OnChangeCastShadows());
+                OnClickUp<SceneRenderer>(row, "_GameObjectBtn", r => r.OnChangeState());
+                OnClickUp<SceneRenderer>(row, "_ReceiveShadowsBtn", r => r.OnChangeReceiveShadows());
+                OnClickUp<SceneRenderer>(row, "_CastShadowsBtn", r => r.OnChangeCastShadows());
             }, panel =>
             {
                 panel._Active = panel._ReceiveSahdows = true;
                 panel._ShadowCasting = UnityEngine.Rendering.ShadowCastingMode.On;
-                OnClickUp<SelneRa.DebugPerformance.SceneRenderers>(panel, "StateAllButton", p => p.OnChangeStateAll());
-                OnClickUp<SelneRa.DebugPerformance.SceneRenderers>(panel, "ReceiveShadowsAllButton", p => p.OnChangeReceiveShadowsAll());
-                OnClickUp<SelneRa.DebugPerformance.SceneRenderers>(panel, "CastShadowsAllButton", p => p.OnChangeCastShadowsAll());
+                OnClickUp<SceneRenderers>(panel, "StateAllButton", p => p.OnChangeStateAll());
+                OnClickUp<SceneRenderers>(panel, "ReceiveShadowsAllButton", p => p.OnChangeReceiveShadowsAll());
+                OnClickUp<SceneRenderers>(panel, "CastShadowsAllButton", p => p.OnChangeCastShadowsAll());
             });
-            DebugPanel<SelneRa.DebugPerformance.SceneScripts, SelneRa.DebugPerformance.SceneScript>(buttons, "Scripts", "s", "PfUiSceneObjects-Scripts",
-                row => OnClickUp<SelneRa.DebugPerformance.SceneScript>(row, "_GameObjectBtn", r => r.OnChangeEnableState()), panel =>
+            DebugPanel<SceneScripts, SceneScript>(buttons, "Scripts", "s", "PfUiSceneObjects-Scripts",
+                row => OnClickUp<SceneScript>(row, "_GameObjectBtn", r => r.OnChangeEnableState()), panel =>
             {
                 panel._Active = true;
-                OnClickUp<SelneRa.DebugPerformance.SceneScripts>(panel, "_EnableAllBtn", p => p.OnClickDesableAll());
-                OnClickUp<SelneRa.DebugPerformance.SceneScripts>(panel, "StopCoroutinesButton", p => p.OnClickStopAllCoroutines());
+                OnClickUp<SceneScripts>(panel, "_EnableAllBtn", p => p.OnClickDesableAll());
+                OnClickUp<SceneScripts>(panel, "StopCoroutinesButton", p => p.OnClickStopAllCoroutines());
             });
         }
 
         /// <summary>One debug panel P with its row template R (rows go in its scroll group), registered as a prefab.</summary>
         private static void DebugPanel<P, R>(Transform buttons, string button, string tag, string prefab, Action<R> wireRow, Action<P> wirePanel)
-            where P : SelneRa.DebugPerformance.SceneObjects where R : Component
+            where P : SceneObjects where R : Component
         {
             P panel = Create<P>(prefab, null, p =>
             {
@@ -260,7 +261,7 @@ namespace Play
             OnClickUp<P>(panel, "CloseButton", p => p.Hide());
             wirePanel?.Invoke(panel);
             Engine.RegisterPrefab(prefab, panel.gameObject);
-            OnClick(Child(buttons, button), () => SelneRa.DebugPerformance.SceneObjects.Show(tag));
+            OnClick(Child(buttons, button), () => SceneObjects.Show(tag));
         }
 
         /// <summary>A click on the named child (made when absent) calls the handler on the T above it; being on the

@@ -14,7 +14,7 @@ namespace UnityEngine
         {
             for (int i = 0; i < texts.Length; i++)
             {
-                if (GUI.enabled && i != selected && Host.Gui.Take(texts[i]))
+                if (GUI.enabled && Host.Gui.Take(texts[i]))
                 {
                     selected = i;
                 }
