@@ -1,6 +1,7 @@
 // The start's part of the engine: builds in code the objects the startup scene holds (scenes are not written as asset files).
 using System;
 using System.Reflection;
+using SelneRa.DebugPerformance;
 using UnityEngine;
 using UnityEngine.Host;
 
@@ -89,8 +90,8 @@ namespace Play
             Create<TimeController>("TimeController");
             BuildServices();
             BuildUi();
-            BuildLockerRoomAndDebugPanels();
             BuildMatch();
+            BuildLockerRoomAndDebugPanels();
             BuildMultiplayer();
         }
 
@@ -218,93 +219,6 @@ namespace Play
                 map._Grid = Create<UIGrid>("Stages", map.transform);
                 map._SlotTemplate = Create<MapItemSlot>("Stage", map.transform, slot => slot.gameObject.SetActive(false));
             });
-        }
-
-        /// <summary>
-        /// The locker room (its logic loads the article catalogue; the mannequin wears the debug IMGUI menu, the logic
-        /// shows the catalogue dump), its panel, the jersey manager with a colour tile per jersey colour, a more-games
-        /// row per game the shipped MoreGamesData.xml shows on this platform, and the debug performance panels.
-        /// </summary>
-        public static void BuildLockerRoomAndDebugPanels()
-        {
-            Transform root = UnityEngine.Object.FindObjectOfType<UIRoot>().transform;
-            LockerRoomLogic locker = Create<LockerRoomLogic>("LockerRoom");
-            Create<MannequinUI>("MannequinUI", locker._Mannequin.transform, m => m.mann = locker._Mannequin);
-            Create<SerObjGUI>("SerObjGUI", locker.transform);
-            Create<LockerRoomPanel>("LockerRoomPanel", root, p => p._LockerLogic = locker).Init();
-            Create<JerseyManager>("JerseyManager");
-            Transform tiles = Child(root, "JerseyColors");
-            foreach (CustomJerseyColor color in Enum.GetValues(typeof(CustomJerseyColor)))
-            {
-                Create<CustomJerseyColorSlot>(color.ToString(), tiles, s => s.jerseyColor = color);
-            }
-            MoreGamesData data = Utilities.DeserializeFromXml<MoreGamesData>(Resources.Load<TextAsset>("MoreGamesData").text, "MoreGamesData", true);
-            Transform games = Child(root, "MoreGames");
-            foreach (MoreGames game in data.info.Find(i => i.Platform == SelneRa.PlatformUtilities.GetCurrentPlatform()).MoreGames.FindAll(g => g.ShowGame))
-            {
-                MoreGameItem row = Create<MoreGameItem>(game.Name, games);
-                row._Bkg.gameObject.AddComponent<UITexture>();
-                row.SetGameData(game);
-                row.CheckIfAppInstalled();
-            }
-            BuildDebugPerformance(Child(root, "DebugPerformance"));
-        }
-
-        /// <summary>
-        /// The debug build's performance panels, registered as the prefabs SceneObjects.Show loads, with a button under
-        /// the given parent that opens each. Their buttons and their rows' buttons call their handlers, as the art's do.
-        /// </summary>
-        private static void BuildDebugPerformance(Transform buttons)
-        {
-            DebugPanel<SelneRa.DebugPerformance.SceneObjects, SelneRa.DebugPerformance.SceneObject>(buttons, "Objects", "o", "PfUiSceneObjects",
-                row => OnClickUp<SelneRa.DebugPerformance.SceneObject>(row, "_Name", r => r.OnChangeState()), null);
-            DebugPanel<SelneRa.DebugPerformance.SceneCameras, SelneRa.DebugPerformance.SceneCamera>(buttons, "Cameras", "c", "PfUiSceneObjects-Cameras",
-                row => OnClickUp<SelneRa.DebugPerformance.SceneCamera>(row, "_GameObjectBtn", r => r.OnChangeState()),
-                panel => OnClickUp<SelneRa.DebugPerformance.SceneCameras>(panel, "StateAllButton", p => p.OnChangeStateAll()));
-            DebugPanel<SelneRa.DebugPerformance.SceneRenderers, SelneRa.DebugPerformance.SceneRenderer>(buttons, "Renderers", "r", "PfUiSceneObjects-Renderers", row =>
-            {
-                OnClickUp<SelneRa.DebugPerformance.SceneRenderer>(row, "_GameObjectBtn", r => r.OnChangeState());
-                OnClickUp<SelneRa.DebugPerformance.SceneRenderer>(row, "_ReceiveShadowsBtn", r => r.OnChangeReceiveShadows());
-                OnClickUp<SelneRa.DebugPerformance.SceneRenderer>(row, "_CastShadowsBtn", r => r.OnChangeCastShadows());
-            }, panel =>
-            {
-                OnClickUp<SelneRa.DebugPerformance.SceneRenderers>(panel, "StateAllButton", p => p.OnChangeStateAll());
-                OnClickUp<SelneRa.DebugPerformance.SceneRenderers>(panel, "ReceiveShadowsAllButton", p => p.OnChangeReceiveShadowsAll());
-                OnClickUp<SelneRa.DebugPerformance.SceneRenderers>(panel, "CastShadowsAllButton", p => p.OnChangeCastShadowsAll());
-            });
-            DebugPanel<SelneRa.DebugPerformance.SceneScripts, SelneRa.DebugPerformance.SceneScript>(buttons, "Scripts", "s", "PfUiSceneObjects-Scripts",
-                row => OnClickUp<SelneRa.DebugPerformance.SceneScript>(row, "_GameObjectBtn", r => r.OnChangeEnableState()), panel =>
-            {
-                OnClickUp<SelneRa.DebugPerformance.SceneScripts>(panel, "_EnableAllBtn", p => p.OnClickDesableAll());
-                OnClickUp<SelneRa.DebugPerformance.SceneScripts>(panel, "StopCoroutinesButton", p => p.OnClickStopAllCoroutines());
-            });
-        }
-
-        /// <summary>One debug panel P with its row template R (rows go in its scroll group), registered as a prefab.</summary>
-        private static void DebugPanel<P, R>(Transform buttons, string button, string tag, string prefab, Action<R> wireRow, Action<P> wirePanel)
-            where P : SelneRa.DebugPerformance.SceneObjects where R : Component
-        {
-            P panel = Create<P>(prefab, null, p =>
-            {
-                p._Grid = Create<UnityEngine.UI.LayoutGroup>("_ScrollGroup", p.transform);
-                p._ScrollGroup = p._Grid.gameObject;
-                p._Template = Create<R>("_Template", p.transform).gameObject;
-            });
-            wireRow(panel._Template.GetComponent<R>());
-            OnClickUp<P>(panel, "RefreshButton", p => p.OnClickRefresh());
-            OnClickUp<P>(panel, "_VisibilityBtn", p => p.OnClickVisibility());
-            OnClickUp<P>(panel, "CloseButton", p => p.Hide());
-            wirePanel?.Invoke(panel);
-            Engine.RegisterPrefab(prefab, panel.gameObject);
-            OnClick(Child(buttons, button), () => SelneRa.DebugPerformance.SceneObjects.Show(tag));
-        }
-
-        /// <summary>A click on the named child (made when absent) calls the handler on the T above it; being on the
-        /// clicked object, it holds in copies too.</summary>
-        private static void OnClickUp<T>(Component owner, string child, Action<T> call) where T : Component
-        {
-            Transform button = owner.transform.Find(child) ?? Child(owner, child);
-            UIEventListener.Get(button.gameObject).onClick = go => call(go.GetComponentInParent<T>());
         }
 
         /// <summary>
@@ -447,6 +361,101 @@ namespace Play
             box.center = center;
             box.size = size;
             return box;
+        }
+
+        /// <summary>
+        /// The locker room (its logic loads the article catalogue; the mannequin wears the debug IMGUI menu, the logic
+        /// shows the catalogue dump), its panel, the jersey manager with a colour tile per jersey colour, a more-games
+        /// row per game the shipped MoreGamesData.xml shows on this platform, and the debug performance panels.
+        /// </summary>
+        public static void BuildLockerRoomAndDebugPanels()
+        {
+            Transform root = UnityEngine.Object.FindObjectOfType<UIRoot>().transform;
+            LockerRoomLogic locker = Create<LockerRoomLogic>("LockerRoom");
+            Create<MannequinUI>("MannequinUI", locker._Mannequin.transform, m => m.mann = locker._Mannequin);
+            Create<SerObjGUI>("SerObjGUI", locker.transform);
+            Create<LockerRoomPanel>("LockerRoomPanel", root, p => p._LockerLogic = locker).Init();
+            Create<JerseyManager>("JerseyManager");
+            Transform tiles = Child(root, "JerseyColors");
+            foreach (CustomJerseyColor color in Enum.GetValues(typeof(CustomJerseyColor)))
+            {
+                Create<CustomJerseyColorSlot>(color.ToString(), tiles, s => s.jerseyColor = color);
+            }
+            MoreGamesData data = Utilities.DeserializeFromXml<MoreGamesData>(Resources.Load<TextAsset>("MoreGamesData").text, "MoreGamesData", true);
+            Transform games = Child(root, "MoreGames");
+            foreach (MoreGames game in data.info.Find(i => i.Platform == SelneRa.PlatformUtilities.GetCurrentPlatform()).MoreGames.FindAll(g => g.ShowGame))
+            {
+                MoreGameItem row = Create<MoreGameItem>(game.Name, games);
+                row._Bkg.gameObject.AddComponent<UITexture>();
+                row.SetGameData(game);
+                row.CheckIfAppInstalled();
+            }
+            BuildDebugPerformance(Child(root, "DebugPerformance"));
+        }
+
+        /// <summary>
+        /// The debug build's performance panels, registered as the prefabs SceneObjects.Show loads, with a button under
+        /// the given parent that opens each. Their buttons and their rows' buttons call their handlers, and their
+        /// "all" switches start on, as the art's do.
+        /// </summary>
+        private static void BuildDebugPerformance(Transform buttons)
+        {
+            DebugPanel<SceneObjects, SceneObject>(buttons, "Objects", "o", "PfUiSceneObjects",
+                row => OnClickUp<SceneObject>(row, "_Name", r => r.OnChangeState()), null);
+            DebugPanel<SceneCameras, SceneCamera>(buttons, "Cameras", "c", "PfUiSceneObjects-Cameras",
+                row => OnClickUp<SceneCamera>(row, "_GameObjectBtn", r => r.OnChangeState()),
+                panel =>
+            {
+                panel._Active = panel._ReceiveSahdows = true;
+                OnClickUp<SceneCameras>(panel, "StateAllButton", p => p.OnChangeStateAll());
+            });
+            DebugPanel<SceneRenderers, SceneRenderer>(buttons, "Renderers", "r", "PfUiSceneObjects-Renderers", row =>
+            {
+                OnClickUp<SceneRenderer>(row, "_GameObjectBtn", r => r.OnChangeState());
+                OnClickUp<SceneRenderer>(row, "_ReceiveShadowsBtn", r => r.OnChangeReceiveShadows());
+                OnClickUp<SceneRenderer>(row, "_CastShadowsBtn", r => r.OnChangeCastShadows());
+            }, panel =>
+            {
+                panel._Active = panel._ReceiveSahdows = true;
+                panel._ShadowCasting = UnityEngine.Rendering.ShadowCastingMode.On;
+                OnClickUp<SceneRenderers>(panel, "StateAllButton", p => p.OnChangeStateAll());
+                OnClickUp<SceneRenderers>(panel, "ReceiveShadowsAllButton", p => p.OnChangeReceiveShadowsAll());
+                OnClickUp<SceneRenderers>(panel, "CastShadowsAllButton", p => p.OnChangeCastShadowsAll());
+            });
+            DebugPanel<SceneScripts, SceneScript>(buttons, "Scripts", "s", "PfUiSceneObjects-Scripts",
+                row => OnClickUp<SceneScript>(row, "_GameObjectBtn", r => r.OnChangeEnableState()), panel =>
+            {
+                panel._Active = true;
+                OnClickUp<SceneScripts>(panel, "_EnableAllBtn", p => p.OnClickDesableAll());
+                OnClickUp<SceneScripts>(panel, "StopCoroutinesButton", p => p.OnClickStopAllCoroutines());
+            });
+        }
+
+        /// <summary>One debug panel P with its row template R (rows go in its scroll group), registered as a prefab.</summary>
+        private static void DebugPanel<P, R>(Transform buttons, string button, string tag, string prefab, Action<R> wireRow, Action<P> wirePanel)
+            where P : SceneObjects where R : Component
+        {
+            P panel = Create<P>(prefab, null, p =>
+            {
+                p._Grid = Create<UnityEngine.UI.LayoutGroup>("_ScrollGroup", p.transform);
+                p._ScrollGroup = p._Grid.gameObject;
+                p._Template = Create<R>("_Template", p.transform).gameObject;
+            });
+            wireRow(panel._Template.GetComponent<R>());
+            OnClickUp<P>(panel, "RefreshButton", p => p.OnClickRefresh());
+            OnClickUp<P>(panel, "_VisibilityBtn", p => p.OnClickVisibility());
+            OnClickUp<P>(panel, "CloseButton", p => p.Hide());
+            wirePanel?.Invoke(panel);
+            Engine.RegisterPrefab(prefab, panel.gameObject);
+            OnClick(Child(buttons, button), () => SceneObjects.Show(tag));
+        }
+
+        /// <summary>A click on the named child (made when absent) calls the handler on the T above it; being on the
+        /// clicked object, it holds in copies too.</summary>
+        private static void OnClickUp<T>(Component owner, string child, Action<T> call) where T : Component
+        {
+            Transform button = owner.transform.Find(child) ?? Child(owner, child);
+            UIEventListener.Get(button.gameObject).onClick = go => call(go.GetComponentInParent<T>());
         }
 
         /// <summary>The lives panel, its buttons calling its handlers.</summary>
