@@ -21,6 +21,7 @@ public class CareerMap : GuiSingleton<CareerMap>
 			if (i == mSlots.Count)
 			{
 				mSlots.Add(NGUITools.AddChild(_Grid.gameObject, _SlotTemplate.gameObject).GetComponent<MapItemSlot>());
+				mSlots[i].gameObject.SetActive(true);
 			}
 			mSlots[i].SetItemSlot(stages[i]);
 			mSlots[i].UpdateSlot();
