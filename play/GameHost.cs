@@ -134,6 +134,10 @@ namespace Play
             {
                 text.Append(" label=\"").Append(label.text).Append('"');
             }
+            foreach (AnimationState clip in t.GetComponents<Animation>().SelectMany(a => a.Cast<AnimationState>()).Where(c => c.enabled))
+            {
+                text.Append(" anim=").Append(clip.name);
+            }
             foreach (UIProgressBar bar in t.GetComponents<UIProgressBar>())
             {
                 text.Append(" value=").Append(bar.value.ToString("0.##", CultureInfo.InvariantCulture));

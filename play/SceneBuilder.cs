@@ -91,6 +91,7 @@ namespace Play
             BuildUi();
             BuildLockerRoomAndDebugPanels();
             BuildMatch();
+            BuildHud();
         }
 
         /// <summary>The game's services, saved data and debug console with its commands.</summary>
@@ -402,6 +403,148 @@ namespace Play
             box.center = center;
             box.size = size;
             return box;
+        }
+
+        /// <summary>
+        /// The match HUD, as the match scene holds it: the objective boxes (with the target score), the round's
+        /// objectives popup, shot feedback (its texts fade out as the art's tweens do), the shot tally, the multiplier
+        /// badge (a clip per multiplier), the round-complete popup and the booster bar (a slot per priced booster and
+        /// the retake button) with the booster seller. The HUD shows while the match is played; each round's start
+        /// sets the boxes and opens the popup. The career map state shows the map and the stage cards.
+        /// </summary>
+        public static void BuildHud()
+        {
+            Transform root = GuiManager.Instance.transform.parent;
+            ScenarioLogic scenario = UnityEngine.Object.FindObjectOfType<MatchLogic>().scenarioLogic;
+            Transform hud = Child(root, "Hud");
+            UiTargetObjective objectives = Create<UiTargetObjective>("Objectives", hud, p =>
+            {
+                p._ScenarioLogic = scenario;
+                p._TableObjectives = new Objectives { _Objectives = new System.Collections.Generic.List<CGWidget>(), _ObjectiveComplete = new System.Collections.Generic.List<UISprite>() };
+                p._GridObjective = Create<UIGrid>("Boxes", p.transform);
+                for (int i = 1; i <= 3; i++)
+                {
+                    CGWidget box = Create<CGWidget>("Box" + i, p._GridObjective.transform, b => b.gameObject.AddComponent<BoxCollider>());
+                    p._TableObjectives._Objectives.Add(box);
+                    p._TableObjectives._ObjectiveComplete.Add(Create<UISprite>("Done", box.transform, d => d.spriteName = "Tick"));
+                }
+                p._ObjIncrementalStar = new Anim3D[0];
+                Create<TargetScorePanel>("TargetScore", p.transform);
+            });
+            UiObjectivePanel popup = Create<UiObjectivePanel>("ObjectivesPopup", hud, p =>
+            {
+                p._ScenarioLogic = scenario;
+                for (int i = 1; i <= 3; i++)
+                {
+                    Transform slot = Child(p, "Objective" + i);
+                    typeof(UiObjectivePanel).GetField("_Objective_" + i + "_Label").SetValue(p, Create<UILabel>("Count", slot));
+                    typeof(UiObjectivePanel).GetField("_Objective_" + i + "_Sprite").SetValue(p, Create<UISprite>("Icon", slot));
+                }
+                p._InfoWidget = Create<CGWidget>("Hint", Child(p, "Info"));
+            });
+            ShotFeedbackPanel feedback = Create<ShotFeedbackPanel>("ShotFeedback", hud, p =>
+            {
+                p._Particles = Create<ScoreParticles3D>("ScoreParticles", p.transform, s => s.gameObject.SetActive(false)).gameObject;
+                p.successObject = Child(p, "Success").gameObject;
+                p.goalLabel = Create<UILabel>("GoalText", p.successObject.transform);
+                p.missLabel = Create<UILabel>("MissText", p.transform);
+                FadeOut(p.successObject, p.HandleOnSuccessAnimFinished);
+                FadeOut(p.missLabel.gameObject, p.HandleOnMissAnimFinished);
+            });
+            feedback.Deinit();
+            ShotRecordPanel record = Create<ShotRecordPanel>("ShotRecord", hud, p => p.labelAnimateIn = p.labelAnimateOut = new UITweener[0]);
+            MultiplierPanel multiplier = Create<MultiplierPanel>("Multiplier", hud, p =>
+            {
+                p._Multiplier = Child(p, "Badge").gameObject;
+                Anim3D badge = p._Multiplier.AddComponent<Anim3D>();
+                p._Multiplier.AddComponent<Animation>().wrapMode = WrapMode.ClampForever;
+                foreach (string clip in new[] { "OriginalP", "2X", "3X", "4X", "5X" })
+                {
+                    badge._Anims.Add(Clip(clip, 0.5f, null));
+                }
+            });
+            BonusPopUp bonus = Create<BonusPopUp>("RoundPopup", hud);
+            PowerUpPanel boosters = Create<PowerUpPanel>("Boosters", hud, p =>
+            {
+                p._BoosterPanel = Create<UITable>("Slots", p.transform);
+                for (int i = 1; i <= 3; i++)
+                {
+                    Create<PowerupSlot>("Booster", Child(p._BoosterPanel, "Slot" + i), s =>
+                    {
+                        s.buttonCollider = s.gameObject.AddComponent<BoxCollider>();
+                        s._Charges = Create<UILabel>("Charges", Child(s, "ChargesBadge"));
+                    });
+                }
+                Create<MulliganPanel>("Retake", p.transform, m =>
+                {
+                    m.type = PowerupType.Retake;
+                    m.mulliganAnimateIn = m.mulliganAnimateOut = new UITweener[0];
+                });
+            });
+            SelneRa.SoccerHeroes.Gameplay.Booster.BoosterManager seller = Create<SelneRa.SoccerHeroes.Gameplay.Booster.BoosterManager>("BoosterManager", hud, b => b._PowerUpPanel = boosters);
+            GuiPanel[] panels = { objectives, feedback, record, multiplier, boosters };
+            foreach (GuiPanel panel in new GuiPanel[] { objectives, feedback, record, multiplier, boosters, popup, bonus })
+            {
+                panel.Hide(false);
+            }
+
+            int round = -1;
+            ScenarioLogic.OnScenarioStart += (name, climax) =>
+            {
+                Show(bonus, false);
+                if (StageManager.matchStateData.currentScenario == 0 || StageManager.pCurrentRound != round)
+                {
+                    round = StageManager.pCurrentRound;
+                    RoundData data = QuestManager.Instance.GetRoundData() ?? new RoundData();
+                    objectives.SetObjectives(data._Goals, data._Score, data._CollectStarsCount, data._CollectData);
+                    popup.Show();
+                }
+            };
+            scenario.OnScenarioComplete += (s, climax, goal) =>
+            {
+                if (QuestManager.Instance.CanStartNextRound())
+                {
+                    bonus.ShowRoundComplete();
+                }
+            };
+            ScenarioLogic.OnGoal += (s, factor, position, range) => feedback.HandleOnGoal();
+            ScenarioLogic.OnMiss += s => feedback.HandleOnMiss();
+            BullyFSM.pInstance.OnStateChange += () =>
+            {
+                string state = BullyFSM.pInstance.current.name;
+                foreach (GuiPanel panel in panels)
+                {
+                    Show(panel, state == States.SinglePlayer);
+                }
+                if (state == States.SinglePlayer)
+                {
+                    record.Init();
+                    seller.ReadyBoosters();
+                }
+                Show(popup, state == States.SinglePlayer && popup.isShown);
+                if (state == States.CareerMap)
+                {
+                    CareerMap.Instance.ShowMap();
+                    UiStageSelection.Instance.ShowStageSelection(state);
+                }
+                else
+                {
+                    CareerMap.HideMap();
+                    UiStageSelection.HideStageSelection();
+                }
+            };
+            Create<StateBase>(States.CareerMap, BullyFSM.pInstance.transform);
+            OnClick(Child(root.Find("MainMenu"), "CareerMapButton"), () => BullyFSM.pInstance.ChangeState(States.CareerMap));
+            OnClick(Child(CareerMap.Instance, "BackButton"), () => BullyFSM.pInstance.ChangeState(States.MainMenu));
+        }
+
+        /// <summary>A 1.5 s fade of the object whose end calls the handler, as the art's tweens do.</summary>
+        private static void FadeOut(GameObject go, EventDelegate.Callback finished)
+        {
+            TweenAlpha fade = go.AddComponent<TweenAlpha>();
+            fade.duration = 1.5f;
+            fade.enabled = false;
+            fade.onFinished.Add(new EventDelegate(finished));
         }
 
         /// <summary>The lives panel, its buttons calling its handlers.</summary>

@@ -131,7 +131,7 @@ public class MulliganPanel : GuiPanel {
 			}
 			else if (type != PowerupType.Undefined)
 			{
-				priceLabel.gameObject.SetActive(false);
+				priceLabel.gameObject.SetActive(true);
 				freeLabel.gameObject.SetActive(false);
 				if (powerUpData._CostDetail.Count > powerUpData.GetUsedCount())
 				{
@@ -154,7 +154,7 @@ public class MulliganPanel : GuiPanel {
 						}
 						if (_CashIcon != null)
 						{
-							_CashIcon.SetVisibility(false);
+							_CashIcon.SetVisibility(true);
 						}
 					}
 				}
@@ -164,8 +164,8 @@ public class MulliganPanel : GuiPanel {
 
 	public void UpdateUI()
 	{
-		// This only stops the refresh coroutine and never starts it.
 		StopCoroutine("UpdateUiCoroutine");
+		StartCoroutine("UpdateUiCoroutine");
 	}
 
 	void Start()

@@ -11,6 +11,10 @@ public class UIEventListener : MonoBehaviour
 
     void OnPress(bool isPressed)
     {
+        if (onPress != null)
+        {
+            onPress(gameObject, isPressed);
+        }
         if (isPressed && onClickBegin != null)
         {
             onClickBegin(gameObject);
@@ -34,4 +38,8 @@ public class UIEventListener : MonoBehaviour
         }
         return listener;
     }
+
+    public delegate void BoolDelegate(GameObject go, bool state);
+
+    public BoolDelegate onPress;
 }

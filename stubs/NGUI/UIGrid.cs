@@ -45,4 +45,16 @@ public class UIGrid : MonoBehaviour
         yield return new WaitForEndOfFrame();
         Reposition();
     }
+
+    /// <summary>Set to lay the children out on the next Update.</summary>
+    public bool repositionNow;
+
+    void Update()
+    {
+        if (repositionNow)
+        {
+            repositionNow = false;
+            Reposition();
+        }
+    }
 }

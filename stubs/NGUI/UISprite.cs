@@ -18,4 +18,6 @@ public class UISprite : UIWidget
         get { return mType; }
         set { mType = value; }
     }
+
+    public float fillAmount = 1f;
 }
