@@ -25,10 +25,10 @@ namespace SelneRa.SoccerHeroes.Gameplay.Booster
 			MulliganPanel.OnPowerUpActivated -= HandleBoosterClicked;
 		}
 
-		/// <summary>Puts the priced boosters in the panel's slots (passive ones switch on at once) and shows their prices.</summary>
+		/// <summary>Puts the priced boosters the player fires in the panel's slots and shows their prices.</summary>
 		public void ReadyBoosters()
 		{
-			List<BoosterRuleSet> boosters = PowerupManager.Instance.pPowerUpUsageDetails.ConvertAll(d => new BoosterRuleSet { _Key = d._SpriteName, _Type = d._Type, _IsActiveBooster = d._IsActiveBooster });
+			List<BoosterRuleSet> boosters = PowerupManager.Instance.pPowerUpUsageDetails.FindAll(d => d._IsActiveBooster).ConvertAll(d => new BoosterRuleSet { _Key = d._SpriteName, _Type = d._Type, _IsActiveBooster = d._IsActiveBooster });
 			_PowerUpPanel.UpdateAllPowerupSlots(boosters);
 			_PowerUpPanel.UpdateAllPowerUpSlots();
 		}
