@@ -414,9 +414,10 @@ namespace Play
         /// <summary>
         /// The match HUD, as the match scene holds it: the objective boxes (with the target score), the round's
         /// objectives popup, shot feedback (its texts fade out as the art's tweens do), the shot tally, the multiplier
-        /// badge (a clip per multiplier), the round-complete popup and the booster bar (a slot per priced booster and
+        /// badge (a clip per multiplier), the round-complete popup and the booster bar (a slot per booster the player fires and
         /// the retake button) with the booster seller. The HUD shows while the match is played; each round's start
-        /// sets the boxes and opens the popup. The career map state shows the map and the stage cards.
+        /// sets the boxes and opens the popup. The career map state shows the map and the stage cards. A tap on the
+        /// tutorial panel closes it (ending its tutorial).
         /// </summary>
         public static void BuildHud()
         {
@@ -473,7 +474,7 @@ namespace Play
             PowerUpPanel boosters = Create<PowerUpPanel>("Boosters", hud, p =>
             {
                 p._BoosterPanel = Create<UITable>("Slots", p.transform);
-                for (int i = 1; i <= 3; i++)
+                for (int i = 1; i <= 2; i++)
                 {
                     Create<PowerupSlot>("Booster", Child(p._BoosterPanel, "Slot" + i), s =>
                     {
@@ -542,6 +543,7 @@ namespace Play
             Create<StateBase>(States.CareerMap, BullyFSM.pInstance.transform);
             OnClick(Child(root.Find("MainMenu"), "CareerMapButton"), () => BullyFSM.pInstance.ChangeState(States.CareerMap));
             OnClick(Child(CareerMap.Instance, "BackButton"), () => BullyFSM.pInstance.ChangeState(States.MainMenu));
+            OnClick(GuiManager.Instance.tutorialPanel, () => GuiManager.Instance.tutorialPanel.Hide());
         }
 
         /// <summary>A 1.5 s fade of the object whose end calls the handler, as the art's tweens do.</summary>
