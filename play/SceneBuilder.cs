@@ -88,6 +88,7 @@ namespace Play
             Create<TimeController>("TimeController");
             BuildServices();
             BuildUi();
+            BuildSocial();
         }
 
         /// <summary>The game's services, saved data and debug console with its commands.</summary>
@@ -194,6 +195,81 @@ namespace Play
                 button = widget.gameObject.AddComponent<UIButton>();
             }
             button.onClick.Add(new EventDelegate(call));
+        }
+
+        /// <summary>
+        /// The social screens: the friend manager; the play-with-friends screen (tab "Friends": the friends list,
+        /// tab "Inbox": the challenges) with the profile and add-friends screens; the bottom bar, whose buttons open
+        /// the friends, the challenges, the gifts panel and the inbox. Rows are copies of their menu's template, their
+        /// buttons calling the row's handlers, as the art's do. The panels start hidden; the bottom bar is shown.
+        /// </summary>
+        public static void BuildSocial()
+        {
+            Transform root = UnityEngine.Object.FindObjectOfType<UIRoot>().transform;
+            Create<FriendManager>("FriendManager");
+            UiBottomBar bar = Create<UiBottomBar>("BottomBar", root);
+            UiPlayWithFriends friends = Create<UiPlayWithFriends>("PlayWithFriends", root, panel =>
+            {
+                panel._ChallengesCount = Child(panel, "_ChallengesCount").gameObject.AddComponent<UILabel>();
+                panel._ChallengesUI = Create<UiChallenges>("Inbox", panel.transform, challenges =>
+                {
+                    challenges._Menu = Menu<UiChallengesMenu, UiChallengeItem>("ChallengesMenu", challenges.transform, row =>
+                    {
+                        OnRowClick<UiChallengeItem>(row._NudgeBtn.gameObject, item => item.OnClickNudge());
+                        OnRowClick<UiChallengeItem>(Child(row, "DeleteButton").gameObject, item => item.OnClickDelete());
+                    }, menu => menu._ChallengesUI = challenges);
+                });
+                panel._Tabs = new[] { panel._ChallengesUI.gameObject };
+            });
+            GiftsSendAndRequest gifts = Create<GiftsSendAndRequest>("GiftsPanel", root, panel =>
+            {
+                panel._SelectAll = Child(panel, "_SelectAll").gameObject.AddComponent<UICheckbox>();
+                panel._Menu = Menu<GiftsSendAndRequestMenu, GiftsSendAndRequestItem>("GiftsMenu", panel.transform, row =>
+                {
+                    row._InviteItems = new System.Collections.Generic.List<GiftItem> { GiftSlot(row, "Friend1"), GiftSlot(row, "Friend2") };
+                });
+                panel._Menu._SelectAll = panel._SelectAll;
+            });
+            UiInbox inbox = Create<UiInbox>("Inbox", root, panel => panel._Tabs = new[] { Child(panel, "Message").gameObject });
+            OnClick(Child(bar, "FriendsButton"), () => UiPlayWithFriends.ShowUI("Friends"));
+            OnClick(Child(bar, "ChallengesButton"), () => UiPlayWithFriends.ShowUI("Inbox"));
+            OnClick(Child(bar, "GiftsButton"), () => gifts.Show());
+            OnClick(Child(bar, "InboxButton"), () => UiInbox.ShowInbox("Message"));
+            foreach (GuiPanel panel in new GuiPanel[] { friends, gifts, inbox, Create<UiProfile>("Profile", root), Create<UiAddFriends>("AddFriends", root) })
+            {
+                panel.Init();
+                OnClick(Child(panel, "CloseButton"), () => panel.Hide());
+            }
+        }
+
+        /// <summary>A menu whose rows are copies of its template (a TRow with a CGWidget), laid out in a view of ten
+        /// rows; setup wires the template's buttons, menuSetup the menu's own fields.</summary>
+        private static TMenu Menu<TMenu, TRow>(string name, Transform parent, Action<TRow> setup, Action<TMenu> menuSetup = null) where TMenu : CGUIMenu where TRow : Component
+        {
+            return Create<TMenu>(name, parent, menu =>
+            {
+                menuSetup?.Invoke(menu);
+                menu._ScrollView = Create<UIScrollView>("ScrollView", menu.transform);
+                menu._ScrollView.panel.baseClipRegion = new Vector4(0f, 0f, 600f, 1000f);
+                menu._Grid = Create<UIGrid>("Grid", menu._ScrollView.transform);
+                menu._Grid.cellHeight = 100f;
+                TRow row = Create<TRow>("Row", menu.transform);
+                row.gameObject.AddComponent<CGWidget>();
+                setup(row);
+                row.gameObject.SetActive(false);
+                menu._TemplateWidget = row.gameObject;
+            });
+        }
+
+        /// <summary>A button inside a row template: a click calls the handler on the row (copy) it is in.</summary>
+        private static void OnRowClick<TRow>(GameObject button, Action<TRow> call) where TRow : Component
+        {
+            UIEventListener.Get(button).onClick = go => call(go.GetComponentInParent<TRow>());
+        }
+
+        private static GiftItem GiftSlot(Component row, string name)
+        {
+            return Create<GiftItem>(name, row.transform, slot => slot._Picture = slot.gameObject.AddComponent<SelneRa.UI.UIProfilePicture2D>());
         }
 
         /// <summary>A blank clip of the given length whose end sends the given event (null: none), as the art's.</summary>

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The main menu's bottom bar; its challenges button carries a badge with the number of challenges.
+/// The main menu's bottom bar; its badge shows the number of challenges (hidden at none).
 /// </summary>
 public class UiBottomBar : GuiSingleton<UiBottomBar>
 {
@@ -13,7 +13,7 @@ public class UiBottomBar : GuiSingleton<UiBottomBar>
 		set
 		{
 			_ChallengesCount.text = value.ToString();
-			_ChallengesCount.transform.parent.gameObject.SetActive(value > 0);
+			_ChallengesCount.gameObject.SetActive(value > 0);
 		}
 	}
 }
