@@ -49,6 +49,13 @@ public static class Utilities
             return default(T);
         }
     }
+
+    /// <summary>A whole number with US thousands separators, as 12,500.</summary>
+    public static string GetNumInUSFormat(int inNumber)
+    {
+        return inNumber.ToString("N0", System.Globalization.CultureInfo.GetCultureInfo("en-US"));
+    }
+
     /// <summary>Puts the list's items in a random order, in place.</summary>
     public static void ShuffleList<T>(System.Collections.Generic.List<T> inList)
     {
