@@ -89,9 +89,9 @@ namespace Play
             Create<TimeController>("TimeController");
             BuildServices();
             BuildUi();
-            BuildSocial();
             BuildLockerRoomAndDebugPanels();
             BuildMatch();
+            BuildSocial();
         }
 
         /// <summary>The game's services, saved data and debug console with its commands.</summary>
@@ -428,16 +428,25 @@ namespace Play
         }
 
         /// <summary>
-        /// The social screens: the friend manager; the play-with-friends screen (tab "Friends": the friends list,
-        /// tab "Inbox": the challenges) with the profile and add-friends screens; the bottom bar, whose buttons open
-        /// the friends, the challenges, the gifts panel and the inbox. Rows are copies of their menu's template, their
-        /// buttons calling the row's handlers, as the art's do. The panels start hidden; the bottom bar is shown.
+        /// The social screens: the friend manager; the play-with-friends screen (state "ChallengeFriends"; tab
+        /// "Friends": the friends list, tab "Inbox": the challenges) with the profile and add-friends screens; the
+        /// main menu's bottom bar, whose buttons open the friends, the challenges, the gifts panel and the inbox; the
+        /// toasts (templates under UIRoot/Notifications; a click on one calls its handler). Rows are copies of their
+        /// menu's template, their buttons calling the row's handlers, as the art's do. The panels start hidden.
         /// </summary>
         public static void BuildSocial()
         {
             Transform root = UnityEngine.Object.FindObjectOfType<UIRoot>().transform;
+            BullyFSM fsm = BullyFSM.pInstance;
+            Create<StateBase>(States.ChallengeFriends, fsm.transform);
+            Create<PWFModeManager>("PWFModeManager");
+            Transform toasts = Child(root, "Notifications");
+            Toast<SelneRa.UiFriendOnlineNotification>("FriendOnline", toasts, toast => toast.OnNotificationClicked());
+            Toast<SelneRa.UiInboxNotification>("Inbox", toasts, toast => toast.OnNotificationClicked());
+            Toast<SelneRa.UiOfflineChallengeNotification>("OfflineChallenge", toasts, toast => toast.OnNotificationClicked());
             Create<FriendManager>("FriendManager");
             UiBottomBar bar = Create<UiBottomBar>("BottomBar", root);
+            fsm.OnStateChange += () => Show(bar, fsm.current.name == States.MainMenu);
             UiPlayWithFriends friends = Create<UiPlayWithFriends>("PlayWithFriends", root, panel =>
             {
                 panel._ChallengesCount = Child(panel, "_ChallengesCount").gameObject.AddComponent<UILabel>();
@@ -461,8 +470,8 @@ namespace Play
                 panel._Menu._SelectAll = panel._SelectAll;
             });
             UiInbox inbox = Create<UiInbox>("Inbox", root, panel => panel._Tabs = new[] { Child(panel, "Message").gameObject });
-            OnClick(Child(bar, "FriendsButton"), () => UiPlayWithFriends.ShowUI("Friends"));
-            OnClick(Child(bar, "ChallengesButton"), () => UiPlayWithFriends.ShowUI("Inbox"));
+            OnClick(Child(bar, "FriendsButton"), () => { fsm.ChangeState(States.ChallengeFriends); UiPlayWithFriends.ShowUI("Friends"); });
+            OnClick(Child(bar, "ChallengesButton"), () => { fsm.ChangeState(States.ChallengeFriends); UiPlayWithFriends.ShowUI("Inbox"); });
             OnClick(Child(bar, "GiftsButton"), () => gifts.Show());
             OnClick(Child(bar, "InboxButton"), () => UiInbox.ShowInbox("Message"));
             foreach (GuiPanel panel in new GuiPanel[] { friends, gifts, inbox, Create<UiProfile>("Profile", root), Create<UiAddFriends>("AddFriends", root) })
@@ -470,6 +479,7 @@ namespace Play
                 panel.Init();
                 OnClick(Child(panel, "CloseButton"), () => panel.Hide());
             }
+            OnClick(friends.transform.Find("CloseButton"), () => fsm.ChangeState(States.MainMenu));
         }
 
         /// <summary>A menu whose rows are copies of its template (a TRow with a CGWidget), laid out in a view of ten
@@ -489,6 +499,15 @@ namespace Play
                 row.gameObject.SetActive(false);
                 menu._TemplateWidget = row.gameObject;
             });
+        }
+
+        /// <summary>An inactive toast template (the game makes copies); a click on a copy calls onClick on it.</summary>
+        private static T Toast<T>(string name, Transform parent, Action<T> onClick) where T : Component
+        {
+            T toast = Create<T>(name, parent);
+            toast.gameObject.SetActive(false);
+            OnRowClick(toast.gameObject, onClick);
+            return toast;
         }
 
         /// <summary>A button inside a row template: a click calls the handler on the row (copy) it is in.</summary>

@@ -37,7 +37,7 @@ namespace SelneRa
             }
             // The state is switched to MainMenu first, and then the inbox opens.
             BullyFSM.pInstance.ChangeState("MainMenu");
-            UiInbox.ShowInbox("Messgae");
+            UiInbox.ShowInbox("Message");
             CloseNotification();
         }
     }
