@@ -429,7 +429,7 @@ namespace Play
 
         /// <summary>
         /// The social screens: the friend manager; the play-with-friends screen (state "ChallengeFriends"; tab
-        /// "Friends": the friends list, tab "Inbox": the challenges) with the profile and add-friends screens; the
+        /// "Friends": the friends list, tab "Inbox": the challenges, tab "League": the friends' leaderboard) with the profile and add-friends screens; the
         /// main menu's bottom bar, whose buttons open the friends, the challenges, the gifts panel and the inbox; the
         /// toasts (templates under UIRoot/Notifications; a click on one calls its handler). Rows are copies of their
         /// menu's template, their buttons calling the row's handlers, as the art's do. The panels start hidden.
@@ -458,7 +458,8 @@ namespace Play
                         OnRowClick<UiChallengeItem>(Child(row, "DeleteButton").gameObject, item => item.OnClickDelete());
                     }, menu => menu._ChallengesUI = challenges);
                 });
-                panel._Tabs = new[] { panel._ChallengesUI.gameObject };
+                UiFriendsLeagueMenu league = Menu<UiFriendsLeagueMenu, CGWidget>("League", panel.transform, row => { });
+                panel._Tabs = new[] { panel._ChallengesUI.gameObject, league.gameObject };
             });
             GiftsSendAndRequest gifts = Create<GiftsSendAndRequest>("GiftsPanel", root, panel =>
             {
@@ -480,6 +481,11 @@ namespace Play
                 OnClick(Child(panel, "CloseButton"), () => panel.Hide());
             }
             OnClick(friends.transform.Find("CloseButton"), () => fsm.ChangeState(States.MainMenu));
+            foreach (GameObject tab in friends._Tabs)
+            {
+                string name = tab.name;
+                OnClick(Child(friends, name + "Tab"), () => UiPlayWithFriends.ShowUI(name));
+            }
         }
 
         /// <summary>A menu whose rows are copies of its template (a TRow with a CGWidget), laid out in a view of ten
@@ -494,7 +500,10 @@ namespace Play
                 menu._Grid = Create<UIGrid>("Grid", menu._ScrollView.transform);
                 menu._Grid.cellHeight = 100f;
                 TRow row = Create<TRow>("Row", menu.transform);
-                row.gameObject.AddComponent<CGWidget>();
+                if (row.GetComponent<CGWidget>() == null)
+                {
+                    row.gameObject.AddComponent<CGWidget>();
+                }
                 setup(row);
                 row.gameObject.SetActive(false);
                 menu._TemplateWidget = row.gameObject;

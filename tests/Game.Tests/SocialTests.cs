@@ -102,5 +102,24 @@ namespace Game.Tests
             Run("click UIRoot/BottomBar/GiftsButton", "");
             Assert.Equal(new[] { "Ann Cid" }, Rows("UIRoot/GiftsPanel/GiftsMenu/ScrollView/Grid"));
         }
+
+        [Fact]
+        public void FriendsLeaderboardNumbersItsRowsInOrderFromOneEachTime()
+        {
+            Run("click UIRoot/BottomBar/ChallengesButton", "click UIRoot/PlayWithFriends/LeagueTab");
+            UiFriendsLeagueMenu league = Find("UIRoot/PlayWithFriends/League").GetComponent<UiFriendsLeagueMenu>();
+            for (int pass = 0; pass < 2; pass++)
+            {
+                league.PopulateItems(new List<LBEntry>
+                {
+                    new LBEntry { rank = 4, score = 90, member = "Ann" },
+                    new LBEntry { rank = 9, score = 70, member = "Bob" },
+                    new LBEntry { rank = -1 },
+                    new LBEntry { rank = 20, score = 10, member = "Cid" },
+                });
+                Assert.Equal(new[] { "1. Ann 90", "2. Bob 70", "...", "3. Cid 10" }, Rows("UIRoot/PlayWithFriends/League/ScrollView/Grid"));
+                Engine.Frame();
+            }
+        }
     }
 }
