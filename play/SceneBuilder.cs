@@ -88,6 +88,7 @@ namespace Play
         {
             Create<TimeController>("TimeController");
             BuildServices();
+            BuildWeb();
             BuildUi();
             BuildSocial();
             BuildLockerRoomAndDebugPanels();
@@ -111,6 +112,16 @@ namespace Play
             Create<UiCurrencyConsole>("CurrencyConsole", console);
             Create<TutorialManager>("TutorialManager");
             Create<EnergyManager>("EnergyManager");
+        }
+
+        /// <summary>
+        /// The web client (its request processor) and the game's Facebook layer, which restores the local user's
+        /// session; their console commands: lb (leaderboards) and player.
+        /// </summary>
+        public static void BuildWeb()
+        {
+            SelneRa.WebRequestProcessor.Init();
+            Create<SelneRa.Facebook.FacebookManager>("FacebookManager");
         }
 
         /// <summary>

@@ -26,4 +26,10 @@ public class ProductConfig
             return mInstance;
         }
     }
+
+    public string ZonedLeaderboard;
+    public string BuddySystem;
+
+    /// <summary>The key the web requests are signed with; the backend checks them with the same key.</summary>
+    public string WebServiceSecret;
 }

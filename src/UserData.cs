@@ -178,4 +178,18 @@ public class UserData
     {
         return UnityEngine.Resources.Load<UnityEngine.Texture>("Flags/" + inCountry);
     }
+
+    /// <summary>The code other players add this player by; made once from this device's id when there is none yet.</summary>
+    public static string pBudyCode
+    {
+        get
+        {
+            if (string.IsNullOrEmpty(pInstance.BuddyCode))
+            {
+                pInstance.BuddyCode = Utilities.GetUniqueID().Substring(0, 8).ToUpperInvariant();
+                Save();
+            }
+            return pInstance.BuddyCode;
+        }
+    }
 }

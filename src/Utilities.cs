@@ -73,4 +73,28 @@ public static class Utilities
     {
         return string.IsNullOrEmpty(inUUID) || !System.Linq.Enumerable.All(inUUID, char.IsDigit);
     }
+
+    /// <summary>The global leaderboard's answer as the backend sends it: Base64 of the UTF-8 text.</summary>
+    public static string DecryptAndDecode(string inData)
+    {
+        return System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(inData));
+    }
+
+    /// <summary>This device's player id: made once and kept in PlayerPrefs.</summary>
+    public static string GetUniqueID()
+    {
+        if (!PlayerPrefs.HasKey("UniqueID"))
+        {
+            PlayerPrefs.SetString("UniqueID", Guid.NewGuid().ToString("N"));
+            PlayerPrefs.Save();
+        }
+        return PlayerPrefs.GetString("UniqueID");
+    }
+
+    /// <summary>The player's id on the backend: the Facebook user's id when signed in, else this device's.</summary>
+    public static string GetUUID()
+    {
+        SelneRa.Facebook.User user = SelneRa.Facebook.FacebookManager.pIsLoggedIn ? SelneRa.Facebook.FacebookManager.pCurrentUser : null;
+        return user != null ? user.ID : GetUniqueID();
+    }
 }

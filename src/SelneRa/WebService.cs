@@ -287,4 +287,30 @@ namespace SelneRa
             return sBuilder.ToString();
         }
     }
+
+    /// <summary>
+    /// What every web request is signed with: the time it is sent (ticks of the server clock) and the game's key from
+    /// its settings (ProductConfig.xml).
+    /// </summary>
+    public static class WebService
+    {
+        public static long pTicks
+        {
+            get { return ServerTime.pCurrentTime.Ticks; }
+        }
+
+        public static string pSecret
+        {
+            get { return ProductConfig.pInstance.WebServiceSecret; }
+        }
+
+        /// <summary>Posts the data (as JSON) to the service, signed for the player; inHandler hears the answer.</summary>
+        public static void Post(string inURL, object inData, WebServiceEventHandler inHandler, object inUserData)
+        {
+            WebRequest request = new WebRequest(inURL, inHandler, inUserData);
+            request.AddUUID(Utilities.GetUUID());
+            request.AddData(JsonFx.Json.JsonWriter.Serialize(inData));
+            request.Execute(WebRequestType.POST);
+        }
+    }
 }

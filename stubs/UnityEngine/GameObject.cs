@@ -279,5 +279,8 @@ namespace UnityEngine
         {
             return Engine.GameObjects().Where(go => go.activeInHierarchy && go.tag == tag).ToArray();
         }
+
+        /// <summary>The editor's static flag (for baking); kept, nothing reads it at run time.</summary>
+        public bool isStatic { get; set; }
     }
 }
