@@ -140,22 +140,6 @@ public class UserData
     /// <summary>Career matches started, every attempt counted.</summary>
     public int TotalCareerAttempts;
 
-    /// <summary>Blocks (or, with inBlock false, unblocks) a player; saved with the next Save.</summary>
-    public static void UpdateBlockedList(string inUUID, bool inBlock = true)
-    {
-        pInstance.BlockedUsers.Remove(inUUID);
-        if (inBlock)
-        {
-            pInstance.BlockedUsers.Add(inUUID);
-        }
-    }
-
-    /// <summary>The flag of a country (its art: a blank texture of that name).</summary>
-    public static UnityEngine.Texture GetCountryFlag(string inCountry)
-    {
-        return UnityEngine.Resources.Load<UnityEngine.Texture>("Flags/" + inCountry);
-    }
-
     public static bool HasObjectExist(string inKey)
     {
         return HasKey(inKey);
@@ -177,5 +161,35 @@ public class UserData
         }
         AddSoftCurrency(-inAmount, true);
         return true;
+    }
+
+    /// <summary>Blocks (or, with inBlock false, unblocks) a player; saved with the next Save.</summary>
+    public static void UpdateBlockedList(string inUUID, bool inBlock = true)
+    {
+        pInstance.BlockedUsers.Remove(inUUID);
+        if (inBlock)
+        {
+            pInstance.BlockedUsers.Add(inUUID);
+        }
+    }
+
+    /// <summary>The flag of a country (its art: a blank texture of that name).</summary>
+    public static UnityEngine.Texture GetCountryFlag(string inCountry)
+    {
+        return UnityEngine.Resources.Load<UnityEngine.Texture>("Flags/" + inCountry);
+    }
+
+    /// <summary>The code other players add this player by; made once from this device's id when there is none yet.</summary>
+    public static string pBudyCode
+    {
+        get
+        {
+            if (string.IsNullOrEmpty(pInstance.BuddyCode))
+            {
+                pInstance.BuddyCode = Utilities.GetUniqueID().Substring(0, 8).ToUpperInvariant();
+                Save();
+            }
+            return pInstance.BuddyCode;
+        }
     }
 }
