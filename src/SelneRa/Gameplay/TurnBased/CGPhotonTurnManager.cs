@@ -84,7 +84,7 @@ namespace SelneRa.Gameplay.TurnBased
 		public virtual void DeInit()
 		{
 			mIsRunning = false;
-			if (CGTurnBasedGameplay.Manager == this)
+			if ((object)CGTurnBasedGameplay.Manager == this)
 			{
 				CGTurnBasedGameplay.Manager = null;
 			}
