@@ -319,10 +319,11 @@ namespace Play
         }
 
         /// <summary>
-        /// The multiplayer states: "Multiplayer" (the turn-based match, on the match's objects) and "OneVsOne" (the stage cards join an arena's tournament room, the post-match
-        /// screen's button asks for a new match). The main menu's buttons enter them, as the art's do; the 1v1 button
-        /// also shows the stage cards. Registered prefabs: the turn-based interface the state loads from its bundle,
-        /// each player's networked ball tracker and the room's networked keeper.
+        /// The multiplayer states: "Multiplayer" (the turn-based match, on the match's objects) and "OneVsOne" (the
+        /// stage cards join an arena's tournament room; the post-match screen, hidden until shown, has the new-match
+        /// button). The main menu's buttons enter them, as the art's do; the 1v1 button also shows the stage cards.
+        /// Registered prefabs: the turn-based interface the state loads from its bundle, each player's networked ball
+        /// tracker and the room's networked keeper.
         /// </summary>
         public static void BuildMultiplayer()
         {
@@ -333,6 +334,7 @@ namespace Play
             Transform root = GuiManager.Instance.transform.parent;
             UiOneVsOnePostMatch postMatch = Create<UiOneVsOnePostMatch>("OneVsOnePostMatch", root);
             OnClick(Child(postMatch, "NewMatchButton"), postMatch.OnNewMatchClicked);
+            postMatch.Hide(false);
             Transform menu = root.Find("MainMenu");
             OnClick(Child(menu, "MultiplayerButton"), () => fsm.ChangeState(States.Multiplayer));
             OnClick(Child(menu, "OneVsOneButton"), () =>
