@@ -64,14 +64,19 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void SilentTurnsEndByTheTurnTimer()
+        public void SilentTurnsEndByTheTurnTimerAndTheKeeperSwipesInTheOthersTurn()
         {
             SoccerTurnManager turns = StartTurnBasedMatch();
             Assert.Equal(1, turns.Turn);
             Engine.Run(10.5f);
             Assert.Equal(2, turns.Turn);
+            mHost.Execute("swipe 640 100 900 330 0.3");
+            Engine.Frame();
+            Animator keeper = Object.FindObjectOfType<GoalieController>().animator;
+            Assert.Equal(-1f, keeper.GetFloat("BallPosX"));
+            Assert.True(keeper.GetBool("ReactToBall"));
             Assert.Equal(0, StageManager.matchStateData.misses);
-            Engine.Run(10.5f);
+            Engine.Run(10f);
             Assert.Equal(3, turns.Turn);
             mHost.Execute("remote move 2");
             Engine.Run(1f);
