@@ -90,8 +90,9 @@ namespace Play
             Create<TimeController>("TimeController");
             BuildServices();
             BuildUi();
-            BuildMatch();
             BuildLockerRoomAndDebugPanels();
+            BuildMatch();
+            BuildHud();
         }
 
         /// <summary>The game's services, saved data and debug console with its commands.</summary>
@@ -163,6 +164,8 @@ namespace Play
             OnClick(Child(logs._LogWindow, "CopyButton"), logs.CopyStack);
             OnClick(Child(root, "LogsButton"), () => logs.Show());
             Create<UiDebugInfo>("DebugInfo");
+            BuildMiniGames(root);
+            BuildStages(root);
             Create<GuiManager>("GuiManager", root, gui =>
             {
                 gui.popupPanel = popup;
@@ -176,6 +179,141 @@ namespace Play
                 gui.purchaseConfirmationPanel = confirmation;
             });
             Engine.RegisterPrefab("Panel - RewardPopUp", Create<RewardPopupPanel>("Panel - RewardPopUp", null, p => p.gameObject.SetActive(false)).gameObject);
+        }
+
+        /// <summary>
+        /// The mini-games: the free-kick entry panel with its manager (its buttons call its handlers; closing hides it)
+        /// and the gesture-tracing panel, whose server's recogniser holds the shipped templates (its serialized data).
+        /// </summary>
+        public static void BuildMiniGames(Transform root)
+        {
+            Create<SelneRa.FreeKickManager>("FreeKickManager");
+            MiniGamePanel mini = Create<MiniGamePanel>("MiniGamePanel", root);
+            OnClick(Child(mini, "PlayButton"), mini.HandleOnFreeKickPlayClicked);
+            OnClick(Child(mini, "CloseButton"), mini.HandleOnCloseClicked);
+            mini.OnClickClosed += () => mini.Hide();
+            Create<GesturePanel>("GesturePanel", root, panel =>
+            {
+                panel._PointTemplate = Create<GesturePoint>("Point", panel.transform, point => point.sprites = new[] { point.gameObject.AddComponent<UISprite>() });
+                panel._PointTemplate.gameObject.SetActive(false);
+                panel._PopFx = Create<ParticleSystem>("PopFx", panel.transform);
+                panel._PopFx.gameObject.SetActive(false);
+                panel._Server = Create<GestureServer>("GestureServer", panel.transform);
+                JsonUtility.FromJsonOverwrite(Resources.Load<TextAsset>("GestureTemplates").text, panel._Server.recognizer);
+            });
+        }
+
+        /// <summary>
+        /// The stage screens: the stage selection with its card template (a card per arena when shown) and the career
+        /// map with its slot template (a slot per stage).
+        /// </summary>
+        public static void BuildStages(Transform root)
+        {
+            Create<UiStageSelection>("StageSelection", root, panel =>
+            {
+                panel._Grid = Create<UIGrid>("Cards", panel.transform);
+                panel._CardTemplate = Create<UiStageInfo>("Card", panel.transform, card => card.gameObject.SetActive(false));
+            });
+            Create<CareerMap>("CareerMap", root, map =>
+            {
+                map._Grid = Create<UIGrid>("Stages", map.transform);
+                map._SlotTemplate = Create<MapItemSlot>("Stage", map.transform, slot => slot.gameObject.SetActive(false));
+            });
+        }
+
+        /// <summary>
+        /// The locker room (its logic loads the article catalogue; the mannequin wears the debug IMGUI menu, the logic
+        /// shows the catalogue dump), its panel, the jersey manager with a colour tile per jersey colour, a more-games
+        /// row per game the shipped MoreGamesData.xml shows on this platform, and the debug performance panels.
+        /// </summary>
+        public static void BuildLockerRoomAndDebugPanels()
+        {
+            Transform root = UnityEngine.Object.FindObjectOfType<UIRoot>().transform;
+            LockerRoomLogic locker = Create<LockerRoomLogic>("LockerRoom");
+            Create<MannequinUI>("MannequinUI", locker._Mannequin.transform, m => m.mann = locker._Mannequin);
+            Create<SerObjGUI>("SerObjGUI", locker.transform);
+            Create<LockerRoomPanel>("LockerRoomPanel", root, p => p._LockerLogic = locker).Init();
+            Create<JerseyManager>("JerseyManager");
+            Transform tiles = Child(root, "JerseyColors");
+            foreach (CustomJerseyColor color in Enum.GetValues(typeof(CustomJerseyColor)))
+            {
+                Create<CustomJerseyColorSlot>(color.ToString(), tiles, s => s.jerseyColor = color);
+            }
+            MoreGamesData data = Utilities.DeserializeFromXml<MoreGamesData>(Resources.Load<TextAsset>("MoreGamesData").text, "MoreGamesData", true);
+            Transform games = Child(root, "MoreGames");
+            foreach (MoreGames game in data.info.Find(i => i.Platform == SelneRa.PlatformUtilities.GetCurrentPlatform()).MoreGames.FindAll(g => g.ShowGame))
+            {
+                MoreGameItem row = Create<MoreGameItem>(game.Name, games);
+                row._Bkg.gameObject.AddComponent<UITexture>();
+                row.SetGameData(game);
+                row.CheckIfAppInstalled();
+            }
+            BuildDebugPerformance(Child(root, "DebugPerformance"));
+        }
+
+        /// <summary>
+        /// The debug build's performance panels, registered as the prefabs SceneObjects.Show loads, with a button under
+        /// the given parent that opens each. Their buttons and their rows' buttons call their handlers, and their
+        /// "all" switches start on, as the art's do.
+        /// </summary>
+        private static void BuildDebugPerformance(Transform buttons)
+        {
+            DebugPanel<SceneObjects, SceneObject>(buttons, "Objects", "o", "PfUiSceneObjects",
+                row => OnClickUp<SceneObject>(row, "_Name", r => r.OnChangeState()), null);
+            DebugPanel<SceneCameras, SceneCamera>(buttons, "Cameras", "c", "PfUiSceneObjects-Cameras",
+                row => OnClickUp<SceneCamera>(row, "_GameObjectBtn", r => r.OnChangeState()),
+                panel =>
+            {
+                panel._Active = panel._ReceiveSahdows = true;
+                OnClickUp<SceneCameras>(panel, "StateAllButton", p => p.OnChangeStateAll());
+            });
+            DebugPanel<SceneRenderers, SceneRenderer>(buttons, "Renderers", "r", "PfUiSceneObjects-Renderers", row =>
+            {
+                OnClickUp<SceneRenderer>(row, "_GameObjectBtn", r => r.OnChangeState());
+                OnClickUp<SceneRenderer>(row, "_ReceiveShadowsBtn", r => r.OnChangeReceiveShadows());
+                OnClickUp<SceneRenderer>(row, "_CastShadowsBtn", r => r.OnChangeCastShadows());
+            }, panel =>
+            {
+                panel._Active = panel._ReceiveSahdows = true;
+                panel._ShadowCasting = UnityEngine.Rendering.ShadowCastingMode.On;
+                OnClickUp<SceneRenderers>(panel, "StateAllButton", p => p.OnChangeStateAll());
+                OnClickUp<SceneRenderers>(panel, "ReceiveShadowsAllButton", p => p.OnChangeReceiveShadowsAll());
+                OnClickUp<SceneRenderers>(panel, "CastShadowsAllButton", p => p.OnChangeCastShadowsAll());
+            });
+            DebugPanel<SceneScripts, SceneScript>(buttons, "Scripts", "s", "PfUiSceneObjects-Scripts",
+                row => OnClickUp<SceneScript>(row, "_GameObjectBtn", r => r.OnChangeEnableState()), panel =>
+            {
+                panel._Active = true;
+                OnClickUp<SceneScripts>(panel, "_EnableAllBtn", p => p.OnClickDesableAll());
+                OnClickUp<SceneScripts>(panel, "StopCoroutinesButton", p => p.OnClickStopAllCoroutines());
+            });
+        }
+
+        /// <summary>One debug panel P with its row template R (rows go in its scroll group), registered as a prefab.</summary>
+        private static void DebugPanel<P, R>(Transform buttons, string button, string tag, string prefab, Action<R> wireRow, Action<P> wirePanel)
+            where P : SceneObjects where R : Component
+        {
+            P panel = Create<P>(prefab, null, p =>
+            {
+                p._Grid = Create<UnityEngine.UI.LayoutGroup>("_ScrollGroup", p.transform);
+                p._ScrollGroup = p._Grid.gameObject;
+                p._Template = Create<R>("_Template", p.transform).gameObject;
+            });
+            wireRow(panel._Template.GetComponent<R>());
+            OnClickUp<P>(panel, "RefreshButton", p => p.OnClickRefresh());
+            OnClickUp<P>(panel, "_VisibilityBtn", p => p.OnClickVisibility());
+            OnClickUp<P>(panel, "CloseButton", p => p.Hide());
+            wirePanel?.Invoke(panel);
+            Engine.RegisterPrefab(prefab, panel.gameObject);
+            OnClick(Child(buttons, button), () => SceneObjects.Show(tag));
+        }
+
+        /// <summary>A click on the named child (made when absent) calls the handler on the T above it; being on the
+        /// clicked object, it holds in copies too.</summary>
+        private static void OnClickUp<T>(Component owner, string child, Action<T> call) where T : Component
+        {
+            Transform button = owner.transform.Find(child) ?? Child(owner, child);
+            UIEventListener.Get(button.gameObject).onClick = go => call(go.GetComponentInParent<T>());
         }
 
         /// <summary>
@@ -283,98 +421,147 @@ namespace Play
         }
 
         /// <summary>
-        /// The locker room (its logic loads the article catalogue; the mannequin wears the debug IMGUI menu, the logic
-        /// shows the catalogue dump), its panel, the jersey manager with a colour tile per jersey colour, a more-games
-        /// row per game the shipped MoreGamesData.xml shows on this platform, and the debug performance panels.
+        /// The match HUD, as the match scene holds it: the objective boxes (with the target score), the round's
+        /// objectives popup, shot feedback (its texts fade out as the art's tweens do), the shot tally, the multiplier
+        /// badge (a clip per multiplier), the round-complete popup and the booster bar (a slot per booster the player fires and
+        /// the retake button) with the booster seller. The HUD shows while the match is played; each round's start
+        /// sets the boxes and opens the popup. The career map state shows the map and the stage cards. A tap on the
+        /// tutorial panel closes it (ending its tutorial).
         /// </summary>
-        public static void BuildLockerRoomAndDebugPanels()
+        public static void BuildHud()
         {
-            Transform root = UnityEngine.Object.FindObjectOfType<UIRoot>().transform;
-            LockerRoomLogic locker = Create<LockerRoomLogic>("LockerRoom");
-            Create<MannequinUI>("MannequinUI", locker._Mannequin.transform, m => m.mann = locker._Mannequin);
-            Create<SerObjGUI>("SerObjGUI", locker.transform);
-            Create<LockerRoomPanel>("LockerRoomPanel", root, p => p._LockerLogic = locker).Init();
-            Create<JerseyManager>("JerseyManager");
-            Transform tiles = Child(root, "JerseyColors");
-            foreach (CustomJerseyColor color in Enum.GetValues(typeof(CustomJerseyColor)))
+            Transform root = GuiManager.Instance.transform.parent;
+            ScenarioLogic scenario = UnityEngine.Object.FindObjectOfType<MatchLogic>().scenarioLogic;
+            Transform hud = Child(root, "Hud");
+            UiTargetObjective objectives = Create<UiTargetObjective>("Objectives", hud, p =>
             {
-                Create<CustomJerseyColorSlot>(color.ToString(), tiles, s => s.jerseyColor = color);
+                p._ScenarioLogic = scenario;
+                p._TableObjectives = new Objectives { _Objectives = new System.Collections.Generic.List<CGWidget>(), _ObjectiveComplete = new System.Collections.Generic.List<UISprite>() };
+                p._GridObjective = Create<UIGrid>("Boxes", p.transform);
+                for (int i = 1; i <= 3; i++)
+                {
+                    CGWidget box = Create<CGWidget>("Box" + i, p._GridObjective.transform, b => b.gameObject.AddComponent<BoxCollider>());
+                    p._TableObjectives._Objectives.Add(box);
+                    p._TableObjectives._ObjectiveComplete.Add(Create<UISprite>("Done", box.transform, d => d.spriteName = "Tick"));
+                }
+                p._ObjIncrementalStar = new Anim3D[0];
+                Create<TargetScorePanel>("TargetScore", p.transform);
+            });
+            UiObjectivePanel popup = Create<UiObjectivePanel>("ObjectivesPopup", hud, p =>
+            {
+                p._ScenarioLogic = scenario;
+                for (int i = 1; i <= 3; i++)
+                {
+                    Transform slot = Child(p, "Objective" + i);
+                    typeof(UiObjectivePanel).GetField("_Objective_" + i + "_Label").SetValue(p, Create<UILabel>("Count", slot));
+                    typeof(UiObjectivePanel).GetField("_Objective_" + i + "_Sprite").SetValue(p, Create<UISprite>("Icon", slot));
+                }
+                p._InfoWidget = Create<CGWidget>("Hint", Child(p, "Info"));
+            });
+            ShotFeedbackPanel feedback = Create<ShotFeedbackPanel>("ShotFeedback", hud, p =>
+            {
+                p._Particles = Create<ScoreParticles3D>("ScoreParticles", p.transform, s => s.gameObject.SetActive(false)).gameObject;
+                p.successObject = Child(p, "Success").gameObject;
+                p.goalLabel = Create<UILabel>("GoalText", p.successObject.transform);
+                p.missLabel = Create<UILabel>("MissText", p.transform);
+                FadeOut(p.successObject, p.HandleOnSuccessAnimFinished);
+                FadeOut(p.missLabel.gameObject, p.HandleOnMissAnimFinished);
+            });
+            feedback.Deinit();
+            ShotRecordPanel record = Create<ShotRecordPanel>("ShotRecord", hud, p => p.labelAnimateIn = p.labelAnimateOut = new UITweener[0]);
+            MultiplierPanel multiplier = Create<MultiplierPanel>("Multiplier", hud, p =>
+            {
+                p._Multiplier = Child(p, "Badge").gameObject;
+                Anim3D badge = p._Multiplier.AddComponent<Anim3D>();
+                p._Multiplier.AddComponent<Animation>().wrapMode = WrapMode.ClampForever;
+                foreach (string clip in new[] { "OriginalP", "2X", "3X", "4X", "5X" })
+                {
+                    badge._Anims.Add(Clip(clip, 0.5f, null));
+                }
+            });
+            BonusPopUp bonus = Create<BonusPopUp>("RoundPopup", hud);
+            PowerUpPanel boosters = Create<PowerUpPanel>("Boosters", hud, p =>
+            {
+                p._BoosterPanel = Create<UITable>("Slots", p.transform);
+                for (int i = 1; i <= 2; i++)
+                {
+                    Create<PowerupSlot>("Booster", Child(p._BoosterPanel, "Slot" + i), s =>
+                    {
+                        s.buttonCollider = s.gameObject.AddComponent<BoxCollider>();
+                        s._Charges = Create<UILabel>("Charges", Child(s, "ChargesBadge"));
+                    });
+                }
+                Create<MulliganPanel>("Retake", p.transform, m =>
+                {
+                    m.type = PowerupType.Retake;
+                    m.mulliganAnimateIn = m.mulliganAnimateOut = new UITweener[0];
+                });
+            });
+            SelneRa.SoccerHeroes.Gameplay.Booster.BoosterManager seller = Create<SelneRa.SoccerHeroes.Gameplay.Booster.BoosterManager>("BoosterManager", hud, b => b._PowerUpPanel = boosters);
+            GuiPanel[] panels = { objectives, feedback, record, multiplier, boosters };
+            foreach (GuiPanel panel in new GuiPanel[] { objectives, feedback, record, multiplier, boosters, popup, bonus })
+            {
+                panel.Hide(false);
             }
-            MoreGamesData data = Utilities.DeserializeFromXml<MoreGamesData>(Resources.Load<TextAsset>("MoreGamesData").text, "MoreGamesData", true);
-            Transform games = Child(root, "MoreGames");
-            foreach (MoreGames game in data.info.Find(i => i.Platform == SelneRa.PlatformUtilities.GetCurrentPlatform()).MoreGames.FindAll(g => g.ShowGame))
+
+            int round = -1;
+            ScenarioLogic.OnScenarioStart += (name, climax) =>
             {
-                MoreGameItem row = Create<MoreGameItem>(game.Name, games);
-                row._Bkg.gameObject.AddComponent<UITexture>();
-                row.SetGameData(game);
-                row.CheckIfAppInstalled();
-            }
-            BuildDebugPerformance(Child(root, "DebugPerformance"));
+                Show(bonus, false);
+                if (StageManager.matchStateData.currentScenario == 0 || StageManager.pCurrentRound != round)
+                {
+                    round = StageManager.pCurrentRound;
+                    RoundData data = QuestManager.Instance.GetRoundData() ?? new RoundData();
+                    objectives.SetObjectives(data._Goals, data._Score, data._CollectStarsCount, data._CollectData);
+                    popup.Show();
+                }
+            };
+            scenario.OnScenarioComplete += (s, climax, goal) =>
+            {
+                if (QuestManager.Instance.CanStartNextRound())
+                {
+                    bonus.ShowRoundComplete();
+                }
+            };
+            ScenarioLogic.OnGoal += (s, factor, position, range) => feedback.HandleOnGoal();
+            ScenarioLogic.OnMiss += s => feedback.HandleOnMiss();
+            BullyFSM.pInstance.OnStateChange += () =>
+            {
+                string state = BullyFSM.pInstance.current.name;
+                foreach (GuiPanel panel in panels)
+                {
+                    Show(panel, state == States.SinglePlayer);
+                }
+                if (state == States.SinglePlayer)
+                {
+                    record.Init();
+                    seller.ReadyBoosters();
+                }
+                Show(popup, state == States.SinglePlayer && popup.isShown);
+                if (state == States.CareerMap)
+                {
+                    CareerMap.Instance.ShowMap();
+                    UiStageSelection.Instance.ShowStageSelection(state);
+                }
+                else
+                {
+                    CareerMap.HideMap();
+                    UiStageSelection.HideStageSelection();
+                }
+            };
+            Create<StateBase>(States.CareerMap, BullyFSM.pInstance.transform);
+            OnClick(Child(root.Find("MainMenu"), "CareerMapButton"), () => BullyFSM.pInstance.ChangeState(States.CareerMap));
+            OnClick(Child(CareerMap.Instance, "BackButton"), () => BullyFSM.pInstance.ChangeState(States.MainMenu));
+            OnClick(GuiManager.Instance.tutorialPanel, () => GuiManager.Instance.tutorialPanel.Hide());
         }
 
-        /// <summary>
-        /// The debug build's performance panels, registered as the prefabs SceneObjects.Show loads, with a button under
-        /// the given parent that opens each. Their buttons and their rows' buttons call their handlers, and their
-        /// "all" switches start on, as the art's do.
-        /// </summary>
-        private static void BuildDebugPerformance(Transform buttons)
+        /// <summary>A 1.5 s fade of the object whose end calls the handler, as the art's tweens do.</summary>
+        private static void FadeOut(GameObject go, EventDelegate.Callback finished)
         {
-            DebugPanel<SceneObjects, SceneObject>(buttons, "Objects", "o", "PfUiSceneObjects",
-                row => OnClickUp<SceneObject>(row, "_Name", r => r.OnChangeState()), null);
-            DebugPanel<SceneCameras, SceneCamera>(buttons, "Cameras", "c", "PfUiSceneObjects-Cameras",
-                row => OnClickUp<SceneCamera>(row, "_GameObjectBtn", r => r.OnChangeState()),
-                panel =>
-            {
-                panel._Active = panel._ReceiveSahdows = true;
-                OnClickUp<SceneCameras>(panel, "StateAllButton", p => p.OnChangeStateAll());
-            });
-            DebugPanel<SceneRenderers, SceneRenderer>(buttons, "Renderers", "r", "PfUiSceneObjects-Renderers", row =>
-            {
-                OnClickUp<SceneRenderer>(row, "_GameObjectBtn", r => r.OnChangeState());
-                OnClickUp<SceneRenderer>(row, "_ReceiveShadowsBtn", r => r.OnChangeReceiveShadows());
-                OnClickUp<SceneRenderer>(row, "_CastShadowsBtn", r => r.OnChangeCastShadows());
-            }, panel =>
-            {
-                panel._Active = panel._ReceiveSahdows = true;
-                panel._ShadowCasting = UnityEngine.Rendering.ShadowCastingMode.On;
-                OnClickUp<SceneRenderers>(panel, "StateAllButton", p => p.OnChangeStateAll());
-                OnClickUp<SceneRenderers>(panel, "ReceiveShadowsAllButton", p => p.OnChangeReceiveShadowsAll());
-                OnClickUp<SceneRenderers>(panel, "CastShadowsAllButton", p => p.OnChangeCastShadowsAll());
-            });
-            DebugPanel<SceneScripts, SceneScript>(buttons, "Scripts", "s", "PfUiSceneObjects-Scripts",
-                row => OnClickUp<SceneScript>(row, "_GameObjectBtn", r => r.OnChangeEnableState()), panel =>
-            {
-                panel._Active = true;
-                OnClickUp<SceneScripts>(panel, "_EnableAllBtn", p => p.OnClickDesableAll());
-                OnClickUp<SceneScripts>(panel, "StopCoroutinesButton", p => p.OnClickStopAllCoroutines());
-            });
-        }
-
-        /// <summary>One debug panel P with its row template R (rows go in its scroll group), registered as a prefab.</summary>
-        private static void DebugPanel<P, R>(Transform buttons, string button, string tag, string prefab, Action<R> wireRow, Action<P> wirePanel)
-            where P : SceneObjects where R : Component
-        {
-            P panel = Create<P>(prefab, null, p =>
-            {
-                p._Grid = Create<UnityEngine.UI.LayoutGroup>("_ScrollGroup", p.transform);
-                p._ScrollGroup = p._Grid.gameObject;
-                p._Template = Create<R>("_Template", p.transform).gameObject;
-            });
-            wireRow(panel._Template.GetComponent<R>());
-            OnClickUp<P>(panel, "RefreshButton", p => p.OnClickRefresh());
-            OnClickUp<P>(panel, "_VisibilityBtn", p => p.OnClickVisibility());
-            OnClickUp<P>(panel, "CloseButton", p => p.Hide());
-            wirePanel?.Invoke(panel);
-            Engine.RegisterPrefab(prefab, panel.gameObject);
-            OnClick(Child(buttons, button), () => SceneObjects.Show(tag));
-        }
-
-        /// <summary>A click on the named child (made when absent) calls the handler on the T above it; being on the
-        /// clicked object, it holds in copies too.</summary>
-        private static void OnClickUp<T>(Component owner, string child, Action<T> call) where T : Component
-        {
-            Transform button = owner.transform.Find(child) ?? Child(owner, child);
-            UIEventListener.Get(button.gameObject).onClick = go => call(go.GetComponentInParent<T>());
+            TweenAlpha fade = go.AddComponent<TweenAlpha>();
+            fade.duration = 1.5f;
+            fade.enabled = false;
+            fade.onFinished.Add(new EventDelegate(finished));
         }
 
         /// <summary>The lives panel, its buttons calling its handlers.</summary>

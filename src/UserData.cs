@@ -134,6 +134,9 @@ public class UserData
     /// <summary>The league (zone) the player plays in; none yet for a new player.</summary>
     public string Zone = string.Empty;
 
+    /// <summary>Career matches started, every attempt counted.</summary>
+    public int TotalCareerAttempts;
+
     public static bool HasObjectExist(string inKey)
     {
         return HasKey(inKey);
