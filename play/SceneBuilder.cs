@@ -321,9 +321,9 @@ namespace Play
         /// The career match and the game's states: the stage, quest and booster managers; the stadium (goal with its
         /// net, keeper, ball, kicker, camera, billboards with their config, crowd meter, lights, scoreboard, pitch and
         /// shadows); the match logic; and the state machine with its states, which enters the main menu as the game
-        /// boots. As the art's buttons do, the main menu's Play button goes to "Single Player", its Terms button shows
-        /// the EULA, the top bar's energy button shows the lives panel and the result panel's Continue button goes back
-        /// to the menu; the menu and the top bar show in the main menu state only.
+        /// boots. As the art's buttons do, the main menu's Play button goes to "Single Player" with a career match, its
+        /// Terms button shows the EULA, the top bar's energy button shows the lives panel and the result panel's Continue
+        /// button goes back to the menu; the menu and the top bar show in the main menu state only.
         /// </summary>
         public static void BuildMatch()
         {
@@ -395,7 +395,11 @@ namespace Play
                 Show(UiTopBar.Instance, inMenu);
                 Show(result, fsm.current.name == States.PostMatch || fsm.current.name == States.PostMatchFail);
             };
-            OnClick(Child(menu.transform, "PlayButton"), () => fsm.ChangeState(States.SinglePlayer));
+            OnClick(Child(menu.transform, "PlayButton"), () =>
+            {
+                StageManager.CurrentMatchType = MatchData.Type.Career;
+                fsm.ChangeState(States.SinglePlayer);
+            });
             OnClick(Child(menu.transform, "TermsButton"), () => root.GetComponentInChildren<EulaPanel>(true).ShowEula());
             OnClick(Child(result, "ContinueButton"), () => fsm.ChangeState(States.MainMenu));
             OnClick(UiTopBar.Instance._EnergyBtn.transform, () => GuiManager.Instance._BuyLivesPanel.Show());
