@@ -455,10 +455,12 @@ namespace Play
 
         /// <summary>
         /// The social screens: the friend manager; the play-with-friends screen (state "ChallengeFriends"; tab
-        /// "Friends": the friends list, tab "Inbox": the challenges, tab "League": the friends' leaderboard) with the profile and add-friends screens; the
-        /// main menu's bottom bar, whose buttons open the friends, the challenges, the gifts panel and the inbox; the
-        /// toasts (templates under UIRoot/Notifications; a click on one calls its handler). Rows are copies of their
-        /// menu's template, their buttons calling the row's handlers, as the art's do. The panels start hidden.
+        /// "Friends": the friends list, "Inbox": the challenges, "League": the friends' leaderboard; a button per tab)
+        /// with the profile and add-friends screens; the main menu's bottom bar, whose buttons open the friends, the
+        /// challenges, the gifts panel (the gift button's badge counts the senders of Facebook requests) and the inbox;
+        /// the toasts (templates under UIRoot/Notifications; the friend manager shows the buddy-request one, a click on
+        /// one calls its handler). Rows are copies of their menu's template, their buttons calling the row's handlers,
+        /// as the art's do. The panels start hidden.
         /// </summary>
         public static void BuildSocial()
         {
@@ -467,25 +469,57 @@ namespace Play
             Create<StateBase>(States.ChallengeFriends, fsm.transform);
             Create<PWFModeManager>("PWFModeManager");
             Transform toasts = Child(root, "Notifications");
-            Toast<SelneRa.UiFriendOnlineNotification>("FriendOnline", toasts, toast => toast.OnNotificationClicked());
-            Toast<SelneRa.UiInboxNotification>("Inbox", toasts, toast => toast.OnNotificationClicked());
-            Toast<SelneRa.UiOfflineChallengeNotification>("OfflineChallenge", toasts, toast => toast.OnNotificationClicked());
-            Create<FriendManager>("FriendManager");
+            Toast<SelneRa.UiFriendOnlineNotification>("FriendOnline", toasts, null, toast => toast.OnNotificationClicked());
+            Toast<SelneRa.UiInboxNotification>("Inbox", toasts, null, toast => toast.OnNotificationClicked());
+            Toast<SelneRa.UiOfflineChallengeNotification>("OfflineChallenge", toasts, null, toast => toast.OnNotificationClicked());
+            SelneRa.UiFriendRequestNotification request = Toast<SelneRa.UiFriendRequestNotification>("FriendRequest", toasts, toast =>
+                toast._MultipleFriendRequest = Create<CGWidget>("_MultipleFriendRequest", toast.transform, widget => widget.gameObject.AddComponent<Anim3D>()), null);
+            OnClickUp<SelneRa.UiFriendRequestNotification>(request, "AcceptButton", toast => toast.OnClickAccept());
+            OnClickUp<SelneRa.UiFriendRequestNotification>(request, "RejectButton", toast => toast.OnClickReject());
+            Create<FriendManager>("FriendManager", null, manager => manager._FriendRequestToast = request);
+            UiAddFriends addFriends = Create<UiAddFriends>("AddFriends", root);
             UiBottomBar bar = Create<UiBottomBar>("BottomBar", root);
             fsm.OnStateChange += () => Show(bar, fsm.current.name == States.MainMenu);
             UiPlayWithFriends friends = Create<UiPlayWithFriends>("PlayWithFriends", root, panel =>
             {
                 panel._ChallengesCount = Child(panel, "_ChallengesCount").gameObject.AddComponent<UILabel>();
+                panel._FriendsUI = Create<UiFriends>("Friends", panel.transform, tab =>
+                {
+                    tab.gameObject.SetActive(false);
+                    tab._FriendsMenu = Menu<UiFriendsMenu, UiFriendItem>("FriendsMenu", tab.transform, row =>
+                    {
+                        row._Icon.gameObject.AddComponent<SelneRa.UI.UIProfilePicture2D>();
+                        UnityEngine.Object.Destroy(row._AddFriends.gameObject);
+                        row._AddFriends = addFriends;
+                        OnClickUp<UiFriendItem>(row, "_BlockBtn", item => item.OnClickBlock());
+                        OnClickUp<UiFriendItem>(row, "_UnblockBtn", item => item.OnClickUnblock());
+                        OnClickUp<UiFriendItem>(row, "_ChallengeBtn", item => item.OnClickChallenge());
+                        OnClickUp<UiFriendItem>(row, "ProfileButton", item => item.OnClickShowProfile());
+                        row._BlockBtn.SetActive(false);
+                        row._UnblockBtn.SetActive(false);
+                        row._GapWidget.SetActive(false);
+                        row._LoadingGear.SetActive(false);
+                        Wire(row.gameObject.AddComponent<UiInvitableFriendItem>());
+                        row.GetComponent<UiInvitableFriendItem>()._Container.SetActive(false);
+                        OnClickUp<UiInvitableFriendItem>(row, "InviteButton", item => item.OnClickInvite());
+                    }, menu => menu._FriendsUI = tab);
+                    tab._Grid = tab._FriendsMenu._Grid;
+                });
+                OnClick(Child(panel._FriendsUI, "EditButton"), panel._FriendsUI.OnClickEdit);
+                OnClick(Child(panel._FriendsUI, "DoneButton"), panel._FriendsUI.OnClickDone);
+                OnClick(Child(panel._FriendsUI, "AddFriendsButton"), panel._FriendsUI.OnClickAddFriends);
+                OnClick(Child(panel._FriendsUI, "InviteButton"), panel._FriendsUI.OnClickInvite);
+                OnClick(panel._FriendsUI._FBConnectButton.transform, panel._FriendsUI.HandleOnFacebookPressed);
                 panel._ChallengesUI = Create<UiChallenges>("Inbox", panel.transform, challenges =>
                 {
                     challenges._Menu = Menu<UiChallengesMenu, UiChallengeItem>("ChallengesMenu", challenges.transform, row =>
                     {
-                        OnRowClick<UiChallengeItem>(row._NudgeBtn.gameObject, item => item.OnClickNudge());
-                        OnRowClick<UiChallengeItem>(Child(row, "DeleteButton").gameObject, item => item.OnClickDelete());
+                        OnClickUp<UiChallengeItem>(row, "_NudgeBtn", item => item.OnClickNudge());
+                        OnClickUp<UiChallengeItem>(row, "DeleteButton", item => item.OnClickDelete());
                     }, menu => menu._ChallengesUI = challenges);
                 });
                 UiFriendsLeagueMenu league = Menu<UiFriendsLeagueMenu, CGWidget>("League", panel.transform, row => { });
-                panel._Tabs = new[] { panel._ChallengesUI.gameObject, league.gameObject };
+                panel._Tabs = new[] { panel._FriendsUI.gameObject, panel._ChallengesUI.gameObject, league.gameObject };
             });
             GiftsSendAndRequest gifts = Create<GiftsSendAndRequest>("GiftsPanel", root, panel =>
             {
@@ -499,9 +533,10 @@ namespace Play
             UiInbox inbox = Create<UiInbox>("Inbox", root, panel => panel._Tabs = new[] { Child(panel, "Message").gameObject });
             OnClick(Child(bar, "FriendsButton"), () => { fsm.ChangeState(States.ChallengeFriends); UiPlayWithFriends.ShowUI("Friends"); });
             OnClick(Child(bar, "ChallengesButton"), () => { fsm.ChangeState(States.ChallengeFriends); UiPlayWithFriends.ShowUI("Inbox"); });
-            OnClick(Child(bar, "GiftsButton"), () => gifts.Show());
+            GiftButton giftButton = Create<GiftButton>("GiftsButton", bar.transform, button => button._Count = Create<UILabel>("Count", Child(button, "Badge")));
+            OnClick(giftButton, () => gifts.Show());
             OnClick(Child(bar, "InboxButton"), () => UiInbox.ShowInbox("Message"));
-            foreach (GuiPanel panel in new GuiPanel[] { friends, gifts, inbox, Create<UiProfile>("Profile", root), Create<UiAddFriends>("AddFriends", root) })
+            foreach (GuiPanel panel in new GuiPanel[] { friends, gifts, inbox, Create<UiProfile>("Profile", root), addFriends })
             {
                 panel.Init();
                 OnClick(Child(panel, "CloseButton"), () => panel.Hide());
@@ -537,18 +572,15 @@ namespace Play
         }
 
         /// <summary>An inactive toast template (the game makes copies); a click on a copy calls onClick on it.</summary>
-        private static T Toast<T>(string name, Transform parent, Action<T> onClick) where T : Component
+        private static T Toast<T>(string name, Transform parent, Action<T> setup, Action<T> onClick) where T : Component
         {
-            T toast = Create<T>(name, parent);
+            T toast = Create<T>(name, parent, setup);
             toast.gameObject.SetActive(false);
-            OnRowClick(toast.gameObject, onClick);
+            if (onClick != null)
+            {
+                UIEventListener.Get(toast.gameObject).onClick = go => onClick(go.GetComponent<T>());
+            }
             return toast;
-        }
-
-        /// <summary>A button inside a row template: a click calls the handler on the row (copy) it is in.</summary>
-        private static void OnRowClick<TRow>(GameObject button, Action<TRow> call) where TRow : Component
-        {
-            UIEventListener.Get(button).onClick = go => call(go.GetComponentInParent<TRow>());
         }
 
         private static GiftItem GiftSlot(Component row, string name)

@@ -5,10 +5,11 @@ using UnityEngine;
 
 /// <summary>
 /// The play-with-friends screen. Its tabs are child objects named after them ("Friends": the friends list,
-/// "Inbox": the challenges); one is shown at a time.
+/// "Inbox": the challenges); one is shown at a time. The friends list is built again each time its tab opens.
 /// </summary>
 public class UiPlayWithFriends : GuiSingleton<UiPlayWithFriends>
 {
+	public UiFriends _FriendsUI;
 	public UiChallenges _ChallengesUI;
 	public GameObject[] _Tabs;
 	public UILabel _ChallengesCount;
@@ -19,6 +20,10 @@ public class UiPlayWithFriends : GuiSingleton<UiPlayWithFriends>
 		foreach (GameObject tab in Instance._Tabs)
 		{
 			tab.SetActive(tab.name == inTab);
+		}
+		if (Instance._FriendsUI.gameObject.activeSelf)
+		{
+			Instance._FriendsUI.AddFriends();
 		}
 	}
 

@@ -25,5 +25,7 @@ namespace SelneRa
         public string _LevelIDKey = "level_id";
         public string _AttemptNumber = "attempt_number";
         public string _LevelStart = "level_start";
+        public string _FriendRequestViaBuddyCode_Event = "friend_request_via_buddy_code";
+        public string _FriensRequestAccepted_Params = "friend_request";
     }
 }

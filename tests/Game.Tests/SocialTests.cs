@@ -100,7 +100,9 @@ namespace Game.Tests
             FriendManager.AddFriend("103", "B3", "Cid");
             UserData.UpdateBlockedList("102");
             Run("click UIRoot/BottomBar/GiftsButton", "");
-            Assert.Equal(new[] { "Ann Cid" }, Rows("UIRoot/GiftsPanel/GiftsMenu/ScrollView/Grid"));
+            List<string> rows = Rows("UIRoot/GiftsPanel/GiftsMenu/ScrollView/Grid");
+            Assert.Equal(2, rows.Count);
+            Assert.Equal(new[] { "Ann", "Cid", "Kim", "Sam" }, rows.SelectMany(row => row.Split(' ')).OrderBy(name => name));
         }
 
         [Fact]
