@@ -459,8 +459,8 @@ namespace Play
         /// with the profile and add-friends screens; the main menu's bottom bar, whose buttons open the friends, the
         /// challenges, the gifts panel (the gift button's badge counts the senders of Facebook requests) and the inbox;
         /// the toasts (templates under UIRoot/Notifications; the friend manager shows the buddy-request one, a click on
-        /// one calls its handler). Rows are copies of their menu's template, their buttons calling the row's handlers,
-        /// as the art's do. The panels start hidden.
+        /// one calls its handler); the avatars of the career map (its stage slots are map slots). Rows are copies of
+        /// their menu's template, their buttons calling the row's handlers, as the art's do. The panels start hidden.
         /// </summary>
         public static void BuildSocial()
         {
@@ -541,6 +541,15 @@ namespace Play
                 panel.Init();
                 OnClick(Child(panel, "CloseButton"), () => panel.Hide());
             }
+            CareerMap map = GuiSingleton<CareerMap>.Instance;
+            map._SlotTemplate.gameObject.AddComponent<SelneRa.SoccerHeroes.UI.MapSlot>();
+            Create<SelneRa.SoccerHeroes.UI.UIMapAvatarController>("Avatars", map.transform, avatars =>
+            {
+                avatars._PlayerAvatar = Avatar<SelneRa.SoccerHeroes.UI.UIPlayerAvatar>("Player", avatars.transform);
+                avatars._PlayerAvatar.gameObject.AddComponent<Animator>();
+                avatars._FriendAvatarTemplate = Avatar<SelneRa.SoccerHeroes.UI.UIFriendAvatar>("Friend", avatars.transform);
+                avatars._FriendAvatarTemplate.gameObject.SetActive(false);
+            });
             OnClick(friends.transform.Find("CloseButton"), () => fsm.ChangeState(States.MainMenu));
             foreach (GameObject tab in friends._Tabs)
             {
@@ -581,6 +590,13 @@ namespace Play
                 UIEventListener.Get(toast.gameObject).onClick = go => onClick(go.GetComponent<T>());
             }
             return toast;
+        }
+
+        /// <summary>A map avatar showing its user's picture.</summary>
+        private static T Avatar<T>(string name, Transform parent) where T : SelneRa.SoccerHeroes.UI.UIMapAvatar
+        {
+            return Create<T>(name, parent, avatar => typeof(SelneRa.SoccerHeroes.UI.UIMapAvatar).GetField("mProfilePicture", BindingFlags.Instance | BindingFlags.NonPublic)
+                .SetValue(avatar, avatar.gameObject.AddComponent<SelneRa.UI.UIProfilePicture2D>()));
         }
 
         private static GiftItem GiftSlot(Component row, string name)

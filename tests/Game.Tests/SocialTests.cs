@@ -1,26 +1,49 @@
+using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using Play;
 using SelneRa;
+using SelneRa.Facebook;
+using SelneRa.SoccerHeroes.UI;
 using UnityEngine;
 using UnityEngine.Host;
 using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Friends, challenges, gifts and the social toasts, as play builds them.</summary>
-    public class SocialTests : SceneTest
+    /// <summary>Friends, challenges, gifts, the social toasts and the map avatars, as play builds them, with the backend
+    /// stand-in started in process on a free loopback port (the game's settings point at it).</summary>
+    public class SocialTests : SceneTest, IDisposable
     {
+        private const string Friends = "UIRoot/PlayWithFriends/Friends/";
+        private const string FriendRows = Friends + "FriendsMenu/ScrollView/Grid";
         private const string Challenges = "UIRoot/PlayWithFriends/Inbox/ChallengesMenu/ScrollView/Grid";
+        private const string RequestToast = "UIRoot/Notifications/FriendRequest(Clone)";
 
         private readonly GameHost mHost = new GameHost(new StringWriter());
+        private readonly GameServer.Server mServer = new GameServer.Server(ProductConfig.pInstance.WebServiceSecret);
 
         public SocialTests()
         {
             PlayerPrefs.DeleteAll();
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            ProductConfig.pInstance.BuddySystem = "http://127.0.0.1:" + port + "/buddy";
+            mServer.Start(port);
             SceneBuilder.BuildStartup();
             Engine.Frame();
+        }
+
+        void IDisposable.Dispose()
+        {
+            mServer.Dispose();
+            Dispose();
         }
 
         private void Run(params string[] lines)
@@ -31,23 +54,60 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>Runs frames until the condition holds (web answers come back on a frame), at most 10 s.</summary>
+        private static void Until(Func<bool> done)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!done())
+            {
+                Assert.True(watch.Elapsed.TotalSeconds < 10, "timed out");
+                System.Threading.Thread.Sleep(5);
+                Engine.Frame();
+            }
+        }
+
         private static Transform Find(string path)
         {
             int slash = path.IndexOf('/');
             return Engine.Roots().First(r => r.name == path.Substring(0, slash)).transform.Find(path.Substring(slash + 1));
         }
 
+        private static List<Transform> Active(string grid)
+        {
+            return Find(grid).Cast<Transform>().Where(row => row.gameObject.activeSelf).ToList();
+        }
+
         /// <summary>The texts of the active rows under a menu's grid.</summary>
         private static List<string> Rows(string grid)
         {
-            return Find(grid).Cast<Transform>().Where(row => row.gameObject.activeSelf)
-                .Select(row => string.Join(" ", row.GetComponentsInChildren<UILabel>().Select(label => label.text).Where(text => text != ""))).ToList();
+            return Active(grid).Select(row => string.Join(" ", row.GetComponentsInChildren<UILabel>().Select(label => label.text).Where(text => text != ""))).ToList();
         }
 
-        /// <summary>A copy of the toast template at the path, given its notification and shown.</summary>
+        /// <summary>The friend rows of the friends list (named uuid-buddycode), in order.</summary>
+        private static List<string> FriendNames()
+        {
+            return Active(FriendRows).Select(row => row.name).Where(name => name.Contains('-')).ToList();
+        }
+
+        private static void Played(string uuid, int games)
+        {
+            PlayerPrefs.SetString("PWFStats_" + uuid, "{\"Wins\":" + games + ",\"Losses\":0,\"Draws\":0}");
+        }
+
+        /// <summary>Another player (by buddy code) asks this one to be friends at the backend.</summary>
+        private static void RequestFrom(string code)
+        {
+            string me = UserData.pBudyCode;
+            UserData.pInstance.BuddyCode = code;
+            bool answered = false;
+            WSBuddySystem.SendBuddyRequest((e, d, u) => answered = true, me);
+            Until(() => answered);
+            UserData.pInstance.BuddyCode = me;
+        }
+
         private static T Toast<T>(string template, Notification notification) where T : NotificationsBase
         {
-            T toast = Object.Instantiate(Find(template).GetComponent<T>(), Find(template).parent);
+            T toast = UnityEngine.Object.Instantiate(Find(template).GetComponent<T>(), Find(template).parent);
             toast.SendMessage("Init", notification);
             toast.gameObject.SetActive(true);
             Engine.Frame();
@@ -55,10 +115,70 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void SentChallengeIsListedAndDeleteRemovesIt()
+        public void FriendsAreListedMostPlayedFirstAndBlockingMovesOneAfterTheOthers()
         {
-            PWFModeManager.SaveToSentChallenges(new List<CGChallengeData> { new CGChallengeData { ChallengeID = "c1", OpponentName = "Bob" } });
-            Run("click UIRoot/BottomBar/ChallengesButton");
+            Played("101", 1);
+            Played("102", 5);
+            Played("103", 3);
+            FriendManager.AddFriend("101", "B1", "Ann");
+            FriendManager.AddFriend("102", "B2", "Bob");
+            FriendManager.AddFriend("103", "B3", "Cid");
+            Run("click UIRoot/BottomBar/FriendsButton", "");
+            Until(() => FriendNames().Count == 5);
+            Assert.Equal(new[] { "102-B2", "103-B3", "101-B1" }, FriendNames().Take(3));
+            Assert.Equal(new[] { "Ravi", "Lena" }.OrderBy(n => n), FacebookManager.Instance.InvitableFriends.Select(u => u.FirstName).OrderBy(n => n));
+
+            Run("click " + Friends + "EditButton", "click " + FriendRows + "/102-B2/_BlockBtn", "click " + Friends + "DoneButton");
+            Run("click UIRoot/PlayWithFriends/InboxTab", "click UIRoot/PlayWithFriends/FriendsTab", "");
+            Assert.Equal(new[] { "103-B3", "101-B1" }, FriendNames().Take(2));
+            Assert.Equal("102-B2", FriendNames().Last());
+            Assert.Contains("102", UserData.pInstance.BlockedUsers);
+
+            Run("click " + Friends + "EditButton", "click " + FriendRows + "/102-B2/_UnblockBtn", "click " + Friends + "DoneButton");
+            Run("click UIRoot/PlayWithFriends/InboxTab", "click UIRoot/PlayWithFriends/FriendsTab", "");
+            Assert.Equal("102-B2", FriendNames().First());
+            Assert.Empty(UserData.pInstance.BlockedUsers);
+        }
+
+        [Fact]
+        public void BuddyRequestToastAcceptsAddingTheFriendRejectsAndShowsAFailure()
+        {
+            RequestFrom("ZOE");
+            Run("click UIRoot/BottomBar/FriendsButton");
+            Until(() => Find(RequestToast) != null);
+            Assert.Equal(FacebookManager.pCurrentUser.FirstName + " wants to be your friend", Find(RequestToast + "/_Text").GetComponent<UILabel>().text);
+            Run("click " + RequestToast + "/AcceptButton");
+            Until(() => FriendManager.IsFriendByBuddyCode("ZOE"));
+            Until(() => Find(RequestToast) == null);
+
+            RequestFrom("ANN");
+            Run("click UIRoot/PlayWithFriends/InboxTab", "click UIRoot/PlayWithFriends/FriendsTab");
+            Until(() => Find(RequestToast) != null);
+            Run("click " + RequestToast + "/RejectButton");
+            Until(() => Find(RequestToast) == null);
+            string waiting = null;
+            WSBuddySystem.GetBuddyRequests((e, d, u) => waiting = d);
+            Until(() => waiting != null);
+            Assert.Equal("[]", waiting);
+            Assert.False(FriendManager.IsFriendByBuddyCode("ANN"));
+
+            RequestFrom("KIM");
+            Run("click UIRoot/PlayWithFriends/InboxTab", "click UIRoot/PlayWithFriends/FriendsTab");
+            Until(() => Find(RequestToast) != null);
+            bool deleted = false;
+            WSBuddySystem.DeleteBuddyRequests((e, d, u) => deleted = true, "KIM");
+            Until(() => deleted);
+            Run("click " + RequestToast + "/AcceptButton");
+            Until(() => GuiManager.Instance.popupPanel.isShown);
+            Assert.Equal("buddy_accept_failed", GuiManager.Instance.popupPanel._Message.text);
+            Assert.False(FriendManager.IsFriendByBuddyCode("KIM"));
+        }
+
+        [Fact]
+        public void ChallengeSentFromAFriendsRowIsListedAndDeleteRemovesIt()
+        {
+            FriendManager.AddFriend("102", "B2", "Bob");
+            Run("click UIRoot/BottomBar/FriendsButton", "click " + FriendRows + "/102-B2/_ChallengeBtn", "click UIRoot/PlayWithFriends/InboxTab");
             Assert.Equal(States.ChallengeFriends, BullyFSM.pInstance.current.name);
             Assert.Equal(new[] { "Waiting for Bob to play" }, Rows(Challenges));
 
@@ -106,6 +226,24 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void GiftBadgeCountsTheDistinctSendersOfNewAndOfAcceptedRequests()
+        {
+            UILabel count = Find("UIRoot/BottomBar/GiftsButton/Badge/Count").GetComponent<UILabel>();
+            Engine.Run(61f, 30f);
+            Assert.True(count.gameObject.activeInHierarchy);
+            Assert.Equal("2", count.text);
+
+            List<Request> requests = FacebookManager.Instance.pRequestList;
+            requests.Clear();
+            requests.Add(new Request { fromID = "1" });
+            requests.Add(new Request { fromID = "1" });
+            requests.Add(new Request { fromID = "1", isAccepted = true });
+            requests.Add(new Request { fromID = "2", isAccepted = true });
+            count.transform.parent.parent.SendMessage("OnReadRequests", true);
+            Assert.Equal("3", count.text);
+        }
+
+        [Fact]
         public void FriendsLeaderboardNumbersItsRowsInOrderFromOneEachTime()
         {
             Run("click UIRoot/BottomBar/ChallengesButton", "click UIRoot/PlayWithFriends/LeagueTab");
@@ -122,6 +260,22 @@ namespace Game.Tests
                 Assert.Equal(new[] { "1. Ann 90", "2. Bob 70", "...", "3. Cid 10" }, Rows("UIRoot/PlayWithFriends/League/ScrollView/Grid"));
                 Engine.Frame();
             }
+        }
+
+        [Fact]
+        public void AvatarsStandOnTheirMapSlots()
+        {
+            GuiSingleton<CareerMap>.Instance.ShowMap();
+            MapSlot[] slots = GuiSingleton<CareerMap>.Instance.GetComponentsInChildren<MapSlot>();
+            UIFriendAvatar.SetSlot(slots[1], "101");
+            UIFriendAvatar friend = slots[1].GetComponentInChildren<UIFriendAvatar>();
+            Assert.Equal("101", friend.pUserID);
+
+            UIPlayerAvatar.SetSlot(slots[0]);
+            Assert.Same(slots[0].transform, UIMapAvatarController.pPlayer.transform.parent);
+            Assert.Equal(UIMapAvatarController.pPlayer._InState, UIMapAvatarController.pPlayer.GetComponent<Animator>().GetInteger(UIPlayerAvatar.AnimParamKey_SetState));
+            UIPlayerAvatar.Hide();
+            Assert.Equal(UIMapAvatarController.pPlayer._OutState, UIMapAvatarController.pPlayer.GetComponent<Animator>().GetInteger(UIPlayerAvatar.AnimParamKey_SetState));
         }
     }
 }
