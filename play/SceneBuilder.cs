@@ -122,6 +122,9 @@ namespace Play
         {
             SelneRa.WebRequestProcessor.Init();
             Create<SelneRa.Facebook.FacebookManager>("FacebookManager");
+            Transform console = GameObject.Find("Console").transform;
+            Create<LeaderboardConsole>("LeaderboardConsole", console);
+            Create<PlayerConsole>("PlayerConsole", console);
         }
 
         /// <summary>

@@ -221,9 +221,9 @@ public class LeaderboardConsole : BaseBehaviour, IConsole {
 
 				UiConsole.WriteLine("getting my rank in global leaderboard");
 				if(args.Length == 3) {
-					WSLeague.GetGlobalLeaderboardRank(OnGetGlobalLeaderboard, leaderboardName, args[2], null);
+					WSLeague.GetGlobalLeaderboardRank(OnGetGlobalLeaderboard, leaderboardName, null, null);
 				} else {
-					WSLeague.GetGlobalLeaderboardRank(OnGetGlobalLeaderboard, leaderboardName, args[2], args[3]);
+					WSLeague.GetGlobalLeaderboardRank(OnGetGlobalLeaderboard, leaderboardName, args[3], null);
 				}
 			}
 		}
@@ -239,7 +239,7 @@ public class LeaderboardConsole : BaseBehaviour, IConsole {
 
 				int page = int.Parse(args[2]);
 				UiConsole.WriteLine("getting global leaderboard leaders for page : " + page);
-				WSLeague.GetGlobalLeaderboardLeaders(OnGetGlobalLeaderboardLeaders, leaderboardName, page, args[3]);
+				WSLeague.GetGlobalLeaderboardLeaders(OnGetGlobalLeaderboardLeaders, leaderboardName, page, null);
 
 			} else {
 				UiConsole.WriteLine("Error: enter page. \nUsage : lb leaders d/w 1");

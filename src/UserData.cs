@@ -192,4 +192,14 @@ public class UserData
             return pInstance.BuddyCode;
         }
     }
+
+    /// <summary>The player's country code (upper case), as leaderboards show it.</summary>
+    public string Country = "NoCountry";
+
+    /// <summary>Starts the player's data afresh and saves it.</summary>
+    public static void ResetPlayerData()
+    {
+        mInstance = new UserData();
+        Save();
+    }
 }
