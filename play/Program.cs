@@ -11,6 +11,7 @@ namespace Play
         {
             Engine.SetDataPath(Path.Combine(AppContext.BaseDirectory, "data"));
             SceneBuilder.BuildStartup();
+            SceneBuilder.BuildEvent();
             Engine.Frame(1f / GameHost.FrameRate);
             GameHost host = new GameHost(Console.Out);
             string line;

@@ -425,6 +425,39 @@ namespace Play
             return box;
         }
 
+        /// <summary>
+        /// The special event: its manager (it loads event_data.xml; its button sits on the main menu, which is the
+        /// UiDVMainMenu panel), its entry panel, and the map (a button per match) and pre-level panels the code loads,
+        /// registered as prefabs. The pre-level panel is not in the scene: the manager loads it on the first match
+        /// pressed. The event button calls the manager's handler, as the art's does. Play builds it with the startup
+        /// scene; it is apart because the manager asks the backend for the player's rank as it starts.
+        /// </summary>
+        public static void BuildEvent()
+        {
+            Transform root = GuiManager.Instance.transform.parent;
+            Transform menu = root.Find("MainMenu");
+            menu.gameObject.AddComponent<UiDVMainMenu>();
+            EventEntryPanel entry = Create<EventEntryPanel>("EventEntryPanel", root);
+            entry.Init();
+            EventManager events = Create<EventManager>("EventManager", null, m =>
+            {
+                m._EntryPanel = entry;
+                m._EventButton = Child(menu, "EventButton").gameObject;
+            });
+            UnityEngine.Object.Destroy(events._PreLevelUI.gameObject);
+            events._PreLevelUI = null;
+            OnClick(events._EventButton.transform, events.HandleOnEventClicked);
+            Engine.RegisterPrefab("eventui.unity3d/Panel - EventMap", Create<EventMapPanel>("Panel - EventMap", null, p =>
+            {
+                p.gameObject.SetActive(false);
+                for (int i = 0; i < 3; i++)
+                {
+                    p._MatchButtons.Add(Child(p, "Match" + i).gameObject);
+                }
+            }).gameObject);
+            Engine.RegisterPrefab("prelevelpanel.unity3d/Panel - PreLevelUI-DV", Create<PreLevelPanel>("Panel - PreLevelUI-DV", null, p => p.gameObject.SetActive(false)).gameObject);
+        }
+
         /// <summary>The lives panel, its buttons calling its handlers.</summary>
         private static LivesRefillPanel LivesPanel(Transform root)
         {

@@ -428,6 +428,10 @@ public class EventManager : Singleton<EventManager>
 			mIsLoadingPreLevelUI = true;
 			ResourceManager.Load ("prelevelpanel.unity3d/Panel - PreLevelUI-DV", OnPreLevelUILoaded, ResourceManager.ResourceType.Object,userData:null,forceOldFallback:true);
 		}
+		else
+		{
+			InitPreLevelPanel ();
+		}
 	}
 
 	void OnNoInternetPopupOkClick(){

@@ -28,4 +28,11 @@ public class GuestPlayerData{
 	public string Country = "NoCountry";
 
 
+
+    /// <summary>Whole seconds of server time left until the daily leaderboards reset (at midnight UTC).</summary>
+    [JsonIgnore]
+    public long dailyLBReset
+    {
+        get { return (long)(ServerTime.pCurrentTime.Date.AddDays(1) - ServerTime.pCurrentTime).TotalSeconds; }
+    }
 }

@@ -14,4 +14,15 @@ public class PersistentData
     {
         return inMatchIndex >= 0 && inMatchIndex < _LevelAttempts.Count ? _LevelAttempts[inMatchIndex] : 0;
     }
+
+    /// <summary>The tutorials the player has finished, by name.</summary>
+    public List<string> _CompletedTutorials = new List<string>();
+
+    public void MarkTutorialComplete(string inName)
+    {
+        if (!_CompletedTutorials.Contains(inName))
+        {
+            _CompletedTutorials.Add(inName);
+        }
+    }
 }

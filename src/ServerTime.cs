@@ -12,4 +12,7 @@ public static class ServerTime
             return DateTime.UtcNow;
         }
     }
+
+    /// <summary>The player's record on the server.</summary>
+    public static GuestPlayerData pGuestData = new GuestPlayerData();
 }

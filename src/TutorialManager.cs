@@ -47,4 +47,10 @@ public class TutorialManager : Singleton<TutorialManager>
             OnTutorialFinsihed(mCurrent);
         }
     }
+
+    /// <summary>Whether the named tutorial was finished (or all are marked complete).</summary>
+    public bool IsTutorialComplete(string inName)
+    {
+        return _TutorialsComplete || Data.Persistent._CompletedTutorials.Contains(inName);
+    }
 }

@@ -202,4 +202,12 @@ public class UserData
         mInstance = new UserData();
         Save();
     }
+
+    /// <summary>The player's records of the special event's matches, in map order.</summary>
+    public List<MatchInfo> pEventProgress { get; set; } = new List<MatchInfo>();
+
+    public static void ResetEventProgress()
+    {
+        pInstance.pEventProgress.Clear();
+    }
 }

@@ -81,5 +81,32 @@ namespace SelneRa
         {
             Resources.UnloadUnusedAssets();
         }
+
+        /// <summary>An asset bundle (.unity3d) loads as an object, any other file as text.</summary>
+        public static ResourceType GetResourceType(string inURL)
+        {
+            return inURL.EndsWith(".unity3d") ? ResourceType.Object : ResourceType.Text;
+        }
+
+        public static bool IsCached(string inURL, ResourceType inType)
+        {
+            return mLoaded.ContainsKey(inURL);
+        }
+
+        /// <summary>Whether the app holds the asset itself (no download needed).</summary>
+        public static bool IsShippedWithApp(string inURL)
+        {
+            return Resources.Load(inURL) != null;
+        }
+
+        /// <summary>Keeps a loaded bundle for later loads: what is loaded stays cached here already.</summary>
+        public static void CacheBundle(string inURL)
+        {
+        }
+
+        /// <summary>Stops a pending load: loads here end at once, so none is pending.</summary>
+        public static void Kill(string inURL)
+        {
+        }
     }
 }

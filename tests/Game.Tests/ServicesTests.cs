@@ -19,7 +19,7 @@ namespace Game.Tests
         }
 
         /// <summary>Types a line as play does and returns what was written out.</summary>
-        private static string Type(string line)
+        internal static string Type(string line)
         {
             TextWriter console = Console.Out;
             StringWriter output = new StringWriter();
