@@ -1,6 +1,7 @@
 // The start's part of the engine: builds in code the objects the startup scene holds (scenes are not written as asset files).
 using System;
 using System.Reflection;
+using SelneRa.DebugPerformance;
 using UnityEngine;
 using UnityEngine.Host;
 
@@ -93,6 +94,8 @@ namespace Play
             BuildSocial();
             BuildLockerRoomAndDebugPanels();
             BuildMatch();
+            BuildHud();
+            BuildMultiplayer();
         }
 
         /// <summary>The game's services, saved data and debug console with its commands.</summary>
@@ -266,37 +269,45 @@ namespace Play
 
         /// <summary>
         /// The debug build's performance panels, registered as the prefabs SceneObjects.Show loads, with a button under
-        /// the given parent that opens each. Their buttons and their rows' buttons call their handlers, as the art's do.
+        /// the given parent that opens each. Their buttons and their rows' buttons call their handlers, and their
+        /// "all" switches start on, as the art's do.
         /// </summary>
         private static void BuildDebugPerformance(Transform buttons)
         {
-            DebugPanel<SelneRa.DebugPerformance.SceneObjects, SelneRa.DebugPerformance.SceneObject>(buttons, "Objects", "o", "PfUiSceneObjects",
-                row => OnClickUp<SelneRa.DebugPerformance.SceneObject>(row, "_Name", r => r.OnChangeState()), null);
-            DebugPanel<SelneRa.DebugPerformance.SceneCameras, SelneRa.DebugPerformance.SceneCamera>(buttons, "Cameras", "c", "PfUiSceneObjects-Cameras",
-                row => OnClickUp<SelneRa.DebugPerformance.SceneCamera>(row, "_GameObjectBtn", r => r.OnChangeState()),
-                panel => OnClickUp<SelneRa.DebugPerformance.SceneCameras>(panel, "StateAllButton", p => p.OnChangeStateAll()));
-            DebugPanel<SelneRa.DebugPerformance.SceneRenderers, SelneRa.DebugPerformance.SceneRenderer>(buttons, "Renderers", "r", "PfUiSceneObjects-Renderers", row =>
+            DebugPanel<SceneObjects, SceneObject>(buttons, "Objects", "o", "PfUiSceneObjects",
+                row => OnClickUp<SceneObject>(row, "_Name", r => r.OnChangeState()), null);
+            DebugPanel<SceneCameras, SceneCamera>(buttons, "Cameras", "c", "PfUiSceneObjects-Cameras",
+                row => OnClickUp<SceneCamera>(row, "_GameObjectBtn", r => r.OnChangeState()),
+                panel =>
             {
-                OnClickUp<SelneRa.DebugPerformance.SceneRenderer>(row, "_GameObjectBtn", r => r.OnChangeState());
-                OnClickUp<SelneRa.DebugPerformance.SceneRenderer>(row, "_ReceiveShadowsBtn", r => r.OnChangeReceiveShadows());
-                OnClickUp<SelneRa.DebugPerformance.SceneRenderer>(row, "_CastShadowsBtn", r => r.OnChangeCastShadows());
+                panel._Active = panel._ReceiveSahdows = true;
+                OnClickUp<SceneCameras>(panel, "StateAllButton", p => p.OnChangeStateAll());
+            });
+            DebugPanel<SceneRenderers, SceneRenderer>(buttons, "Renderers", "r", "PfUiSceneObjects-Renderers", row =>
+            {
+                OnClickUp<SceneRenderer>(row, "_GameObjectBtn", r => r.OnChangeState());
+                OnClickUp<SceneRenderer>(row, "_ReceiveShadowsBtn", r => r.OnChangeReceiveShadows());
+                OnClickUp<SceneRenderer>(row, "_CastShadowsBtn", r => r.OnChangeCastShadows());
             }, panel =>
             {
-                OnClickUp<SelneRa.DebugPerformance.SceneRenderers>(panel, "StateAllButton", p => p.OnChangeStateAll());
-                OnClickUp<SelneRa.DebugPerformance.SceneRenderers>(panel, "ReceiveShadowsAllButton", p => p.OnChangeReceiveShadowsAll());
-                OnClickUp<SelneRa.DebugPerformance.SceneRenderers>(panel, "CastShadowsAllButton", p => p.OnChangeCastShadowsAll());
+                panel._Active = panel._ReceiveSahdows = true;
+                panel._ShadowCasting = UnityEngine.Rendering.ShadowCastingMode.On;
+                OnClickUp<SceneRenderers>(panel, "StateAllButton", p => p.OnChangeStateAll());
+                OnClickUp<SceneRenderers>(panel, "ReceiveShadowsAllButton", p => p.OnChangeReceiveShadowsAll());
+                OnClickUp<SceneRenderers>(panel, "CastShadowsAllButton", p => p.OnChangeCastShadowsAll());
             });
-            DebugPanel<SelneRa.DebugPerformance.SceneScripts, SelneRa.DebugPerformance.SceneScript>(buttons, "Scripts", "s", "PfUiSceneObjects-Scripts",
-                row => OnClickUp<SelneRa.DebugPerformance.SceneScript>(row, "_GameObjectBtn", r => r.OnChangeEnableState()), panel =>
+            DebugPanel<SceneScripts, SceneScript>(buttons, "Scripts", "s", "PfUiSceneObjects-Scripts",
+                row => OnClickUp<SceneScript>(row, "_GameObjectBtn", r => r.OnChangeEnableState()), panel =>
             {
-                OnClickUp<SelneRa.DebugPerformance.SceneScripts>(panel, "_EnableAllBtn", p => p.OnClickDesableAll());
-                OnClickUp<SelneRa.DebugPerformance.SceneScripts>(panel, "StopCoroutinesButton", p => p.OnClickStopAllCoroutines());
+                panel._Active = true;
+                OnClickUp<SceneScripts>(panel, "_EnableAllBtn", p => p.OnClickDesableAll());
+                OnClickUp<SceneScripts>(panel, "StopCoroutinesButton", p => p.OnClickStopAllCoroutines());
             });
         }
 
         /// <summary>One debug panel P with its row template R (rows go in its scroll group), registered as a prefab.</summary>
         private static void DebugPanel<P, R>(Transform buttons, string button, string tag, string prefab, Action<R> wireRow, Action<P> wirePanel)
-            where P : SelneRa.DebugPerformance.SceneObjects where R : Component
+            where P : SceneObjects where R : Component
         {
             P panel = Create<P>(prefab, null, p =>
             {
@@ -310,7 +321,7 @@ namespace Play
             OnClickUp<P>(panel, "CloseButton", p => p.Hide());
             wirePanel?.Invoke(panel);
             Engine.RegisterPrefab(prefab, panel.gameObject);
-            OnClick(Child(buttons, button), () => SelneRa.DebugPerformance.SceneObjects.Show(tag));
+            OnClick(Child(buttons, button), () => SceneObjects.Show(tag));
         }
 
         /// <summary>A click on the named child (made when absent) calls the handler on the T above it; being on the
@@ -325,9 +336,9 @@ namespace Play
         /// The career match and the game's states: the stage, quest and booster managers; the stadium (goal with its
         /// net, keeper, ball, kicker, camera, billboards with their config, crowd meter, lights, scoreboard, pitch and
         /// shadows); the match logic; and the state machine with its states, which enters the main menu as the game
-        /// boots. As the art's buttons do, the main menu's Play button goes to "Single Player", its Terms button shows
-        /// the EULA, the top bar's energy button shows the lives panel and the result panel's Continue button goes back
-        /// to the menu; the menu and the top bar show in the main menu state only.
+        /// boots. As the art's buttons do, the main menu's Play button goes to "Single Player" with a career match, its
+        /// Terms button shows the EULA, the top bar's energy button shows the lives panel and the result panel's Continue
+        /// button goes back to the menu; the menu and the top bar show in the main menu state only.
         /// </summary>
         public static void BuildMatch()
         {
@@ -399,10 +410,52 @@ namespace Play
                 Show(UiTopBar.Instance, inMenu);
                 Show(result, fsm.current.name == States.PostMatch || fsm.current.name == States.PostMatchFail);
             };
-            OnClick(Child(menu.transform, "PlayButton"), () => fsm.ChangeState(States.SinglePlayer));
+            OnClick(Child(menu.transform, "PlayButton"), () =>
+            {
+                StageManager.CurrentMatchType = MatchData.Type.Career;
+                fsm.ChangeState(States.SinglePlayer);
+            });
             OnClick(Child(menu.transform, "TermsButton"), () => root.GetComponentInChildren<EulaPanel>(true).ShowEula());
             OnClick(Child(result, "ContinueButton"), () => fsm.ChangeState(States.MainMenu));
             OnClick(UiTopBar.Instance._EnergyBtn.transform, () => GuiManager.Instance._BuyLivesPanel.Show());
+        }
+
+        /// <summary>
+        /// The multiplayer states: "Multiplayer" (the turn-based match, on the match's objects) and "OneVsOne" (the stage cards join an arena's tournament room, the post-match
+        /// screen's button asks for a new match). The main menu's buttons enter them, as the art's do; the 1v1 button
+        /// also shows the stage cards. Registered prefabs: the turn-based interface the state loads from its bundle,
+        /// each player's networked ball tracker and the room's networked keeper.
+        /// </summary>
+        public static void BuildMultiplayer()
+        {
+            MatchLogic match = UnityEngine.Object.FindObjectOfType<MatchLogic>();
+            BullyFSM fsm = BullyFSM.pInstance;
+            Create<TurnbasedMultiplayerLogic>(States.Multiplayer, fsm.transform, s => s._MatchLogic = match);
+            Create<OneVsOneStateLogic>(States.OneVsOne, fsm.transform);
+            Transform root = GuiManager.Instance.transform.parent;
+            UiOneVsOnePostMatch postMatch = Create<UiOneVsOnePostMatch>("OneVsOnePostMatch", root);
+            OnClick(Child(postMatch, "NewMatchButton"), postMatch.OnNewMatchClicked);
+            Transform menu = root.Find("MainMenu");
+            OnClick(Child(menu, "MultiplayerButton"), () => fsm.ChangeState(States.Multiplayer));
+            OnClick(Child(menu, "OneVsOneButton"), () =>
+            {
+                fsm.ChangeState(States.OneVsOne);
+                UiStageSelection.Instance.ShowStageSelection(States.OneVsOne);
+            });
+            Engine.RegisterPrefab(TurnbasedMultiplayerLogic.TurnbasedUIPath, Create<UITurnbased>("UITurnbased", null, ui => ui._ConnectionState = Create<UnityEngine.UI.Text>("ConnectionState", ui.transform)).gameObject);
+            Engine.RegisterPrefab(SoccerTurnManager.BallTrackerGO, Create<CGPhotonView>(SoccerTurnManager.BallTrackerGO, null, view =>
+            {
+                view._OnInstantiated = "OnBallTrackerInstantiated";
+                view.gameObject.AddComponent<BallTracker>();
+                view.gameObject.AddComponent<MeshRenderer>();
+                Box(Child(view, "Ball"), Vector3.zero, Vector3.one * 0.22f).gameObject.AddComponent<Rigidbody>();
+            }).gameObject);
+            Engine.RegisterPrefab(SoccerTurnManager.Goalie, Create<CGPhotonView>(SoccerTurnManager.Goalie, null, view =>
+            {
+                view._OnInstantiated = "OnGoalieInRoom";
+                view.gameObject.AddComponent<PlayerControlledGolie>();
+                Box(view, new Vector3(0f, 0.95f, 0f), new Vector3(1f, 1.9f, 0.4f));
+            }).gameObject);
         }
 
         private static void Show(GuiPanel panel, bool show)
@@ -456,6 +509,150 @@ namespace Play
                 }
             }).gameObject);
             Engine.RegisterPrefab("prelevelpanel.unity3d/Panel - PreLevelUI-DV", Create<PreLevelPanel>("Panel - PreLevelUI-DV", null, p => p.gameObject.SetActive(false)).gameObject);
+        }
+
+        /// <summary>
+        /// The match HUD, as the match scene holds it: the objective boxes (with the target score), the round's
+        /// objectives popup, shot feedback (its texts fade out as the art's tweens do), the shot tally, the multiplier
+        /// badge (a clip per multiplier), the round-complete popup and the booster bar (a slot per booster the player fires and
+        /// the retake button) with the booster seller. The HUD shows while the match is played; each round's start
+        /// sets the boxes and opens the popup. The career map state shows the map and the stage cards. A tap on the
+        /// tutorial panel closes it (ending its tutorial).
+        /// </summary>
+        public static void BuildHud()
+        {
+            Transform root = GuiManager.Instance.transform.parent;
+            ScenarioLogic scenario = UnityEngine.Object.FindObjectOfType<MatchLogic>().scenarioLogic;
+            Transform hud = Child(root, "Hud");
+            UiTargetObjective objectives = Create<UiTargetObjective>("Objectives", hud, p =>
+            {
+                p._ScenarioLogic = scenario;
+                p._TableObjectives = new Objectives { _Objectives = new System.Collections.Generic.List<CGWidget>(), _ObjectiveComplete = new System.Collections.Generic.List<UISprite>() };
+                p._GridObjective = Create<UIGrid>("Boxes", p.transform);
+                for (int i = 1; i <= 3; i++)
+                {
+                    CGWidget box = Create<CGWidget>("Box" + i, p._GridObjective.transform, b => b.gameObject.AddComponent<BoxCollider>());
+                    p._TableObjectives._Objectives.Add(box);
+                    p._TableObjectives._ObjectiveComplete.Add(Create<UISprite>("Done", box.transform, d => d.spriteName = "Tick"));
+                }
+                p._ObjIncrementalStar = new Anim3D[0];
+                Create<TargetScorePanel>("TargetScore", p.transform);
+            });
+            UiObjectivePanel popup = Create<UiObjectivePanel>("ObjectivesPopup", hud, p =>
+            {
+                p._ScenarioLogic = scenario;
+                for (int i = 1; i <= 3; i++)
+                {
+                    Transform slot = Child(p, "Objective" + i);
+                    typeof(UiObjectivePanel).GetField("_Objective_" + i + "_Label").SetValue(p, Create<UILabel>("Count", slot));
+                    typeof(UiObjectivePanel).GetField("_Objective_" + i + "_Sprite").SetValue(p, Create<UISprite>("Icon", slot));
+                }
+                p._InfoWidget = Create<CGWidget>("Hint", Child(p, "Info"));
+            });
+            ShotFeedbackPanel feedback = Create<ShotFeedbackPanel>("ShotFeedback", hud, p =>
+            {
+                p._Particles = Create<ScoreParticles3D>("ScoreParticles", p.transform, s => s.gameObject.SetActive(false)).gameObject;
+                p.successObject = Child(p, "Success").gameObject;
+                p.goalLabel = Create<UILabel>("GoalText", p.successObject.transform);
+                p.missLabel = Create<UILabel>("MissText", p.transform);
+                FadeOut(p.successObject, p.HandleOnSuccessAnimFinished);
+                FadeOut(p.missLabel.gameObject, p.HandleOnMissAnimFinished);
+            });
+            feedback.Deinit();
+            ShotRecordPanel record = Create<ShotRecordPanel>("ShotRecord", hud, p => p.labelAnimateIn = p.labelAnimateOut = new UITweener[0]);
+            MultiplierPanel multiplier = Create<MultiplierPanel>("Multiplier", hud, p =>
+            {
+                p._Multiplier = Child(p, "Badge").gameObject;
+                Anim3D badge = p._Multiplier.AddComponent<Anim3D>();
+                p._Multiplier.AddComponent<Animation>().wrapMode = WrapMode.ClampForever;
+                foreach (string clip in new[] { "OriginalP", "2X", "3X", "4X", "5X" })
+                {
+                    badge._Anims.Add(Clip(clip, 0.5f, null));
+                }
+            });
+            BonusPopUp bonus = Create<BonusPopUp>("RoundPopup", hud);
+            PowerUpPanel boosters = Create<PowerUpPanel>("Boosters", hud, p =>
+            {
+                p._BoosterPanel = Create<UITable>("Slots", p.transform);
+                for (int i = 1; i <= 2; i++)
+                {
+                    Create<PowerupSlot>("Booster", Child(p._BoosterPanel, "Slot" + i), s =>
+                    {
+                        s.buttonCollider = s.gameObject.AddComponent<BoxCollider>();
+                        s._Charges = Create<UILabel>("Charges", Child(s, "ChargesBadge"));
+                    });
+                }
+                Create<MulliganPanel>("Retake", p.transform, m =>
+                {
+                    m.type = PowerupType.Retake;
+                    m.mulliganAnimateIn = m.mulliganAnimateOut = new UITweener[0];
+                });
+            });
+            SelneRa.SoccerHeroes.Gameplay.Booster.BoosterManager seller = Create<SelneRa.SoccerHeroes.Gameplay.Booster.BoosterManager>("BoosterManager", hud, b => b._PowerUpPanel = boosters);
+            GuiPanel[] panels = { objectives, feedback, record, multiplier, boosters };
+            foreach (GuiPanel panel in new GuiPanel[] { objectives, feedback, record, multiplier, boosters, popup, bonus })
+            {
+                panel.Hide(false);
+            }
+
+            int round = -1;
+            ScenarioLogic.OnScenarioStart += (name, climax) =>
+            {
+                Show(bonus, false);
+                if (StageManager.matchStateData.currentScenario == 0 || StageManager.pCurrentRound != round)
+                {
+                    round = StageManager.pCurrentRound;
+                    RoundData data = QuestManager.Instance.GetRoundData() ?? new RoundData();
+                    objectives.SetObjectives(data._Goals, data._Score, data._CollectStarsCount, data._CollectData);
+                    popup.Show();
+                }
+            };
+            scenario.OnScenarioComplete += (s, climax, goal) =>
+            {
+                if (QuestManager.Instance.CanStartNextRound())
+                {
+                    bonus.ShowRoundComplete();
+                }
+            };
+            ScenarioLogic.OnGoal += (s, factor, position, range) => feedback.HandleOnGoal();
+            ScenarioLogic.OnMiss += s => feedback.HandleOnMiss();
+            BullyFSM.pInstance.OnStateChange += () =>
+            {
+                string state = BullyFSM.pInstance.current.name;
+                foreach (GuiPanel panel in panels)
+                {
+                    Show(panel, state == States.SinglePlayer);
+                }
+                if (state == States.SinglePlayer)
+                {
+                    record.Init();
+                    seller.ReadyBoosters();
+                }
+                Show(popup, state == States.SinglePlayer && popup.isShown);
+                if (state == States.CareerMap)
+                {
+                    CareerMap.Instance.ShowMap();
+                    UiStageSelection.Instance.ShowStageSelection(state);
+                }
+                else
+                {
+                    CareerMap.HideMap();
+                    UiStageSelection.HideStageSelection();
+                }
+            };
+            Create<StateBase>(States.CareerMap, BullyFSM.pInstance.transform);
+            OnClick(Child(root.Find("MainMenu"), "CareerMapButton"), () => BullyFSM.pInstance.ChangeState(States.CareerMap));
+            OnClick(Child(CareerMap.Instance, "BackButton"), () => BullyFSM.pInstance.ChangeState(States.MainMenu));
+            OnClick(GuiManager.Instance.tutorialPanel, () => GuiManager.Instance.tutorialPanel.Hide());
+        }
+
+        /// <summary>A 1.5 s fade of the object whose end calls the handler, as the art's tweens do.</summary>
+        private static void FadeOut(GameObject go, EventDelegate.Callback finished)
+        {
+            TweenAlpha fade = go.AddComponent<TweenAlpha>();
+            fade.duration = 1.5f;
+            fade.enabled = false;
+            fade.onFinished.Add(new EventDelegate(finished));
         }
 
         /// <summary>The lives panel, its buttons calling its handlers.</summary>
