@@ -416,8 +416,7 @@ namespace Play
         /// objectives popup, shot feedback (its texts fade out as the art's tweens do), the shot tally, the multiplier
         /// badge (a clip per multiplier), the round-complete popup and the booster bar (a slot per booster the player fires and
         /// the retake button) with the booster seller. The HUD shows while the match is played; each round's start
-        /// sets the boxes and opens the popup. The career map state shows the map and the stage cards. A tap on the
-        /// tutorial panel closes it (ending its tutorial).
+        /// sets the boxes and opens the popup. The career map state shows the map and the stage cards.
         /// </summary>
         public static void BuildHud()
         {
@@ -543,7 +542,6 @@ namespace Play
             Create<StateBase>(States.CareerMap, BullyFSM.pInstance.transform);
             OnClick(Child(root.Find("MainMenu"), "CareerMapButton"), () => BullyFSM.pInstance.ChangeState(States.CareerMap));
             OnClick(Child(CareerMap.Instance, "BackButton"), () => BullyFSM.pInstance.ChangeState(States.MainMenu));
-            OnClick(GuiManager.Instance.tutorialPanel, () => GuiManager.Instance.tutorialPanel.Hide());
         }
 
         /// <summary>A 1.5 s fade of the object whose end calls the handler, as the art's tweens do.</summary>

@@ -1,5 +1,7 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using SelneRa.SoccerHeroes.Gameplay.Booster;
 using Play;
 using UnityEngine;
 using UnityEngine.Host;
@@ -23,6 +25,23 @@ namespace Game.Tests
             }
             Engine.Frame();
             mHost = new GameHost(mOutput);
+        }
+
+        private const string Corner = "swipe 640 100 800 330 0.3";
+        private const string Wide = "swipe 640 100 1100 600 0.3";
+        private const string Slot = "click UIRoot/Hud/Boosters/Slots/Slot";
+
+        private static T Find<T>() where T : Object
+        {
+            return Resources.FindObjectsOfTypeAll<T>()[0];
+        }
+
+        private void Run(params string[] lines)
+        {
+            foreach (string line in lines)
+            {
+                mHost.Execute(line);
+            }
         }
 
         private string Screen()
@@ -129,6 +148,108 @@ namespace Game.Tests
             Assert.Equal(1, played);
             mHost.Execute("click UIRoot/MiniGamePanel/CloseButton");
             Assert.False(panel.isShown);
+        }
+    
+        [Fact]
+        public void MatchHudShowsTheRoundsObjectivesTheScoreAndFeedbackAsShotsGoIn()
+        {
+            Run("click UIRoot/MainMenu/PlayButton", "wait 4");
+            UiObjectivePanel popup = Find<UiObjectivePanel>();
+            UiTargetObjective hud = Find<UiTargetObjective>();
+            ShotFeedbackPanel feedback = Find<ShotFeedbackPanel>();
+            Assert.True(popup.isShown);
+            Assert.Equal("2", popup._Objective_1_Label.text);
+            Assert.Equal("2", hud._TableObjectives._Objectives[0]._Label.text);
+            Assert.Equal("600", hud.GetComponentInChildren<TargetScorePanel>().targetScoreLabel.text);
+
+            Run(Corner, "wait 0.8");
+            Assert.Equal("1", hud._TableObjectives._Objectives[0]._Label.text);
+            Assert.Equal("0300", hud._Score.text);
+            Assert.Equal("Goal!", feedback.goalLabel.text);
+            Assert.Equal("[ffffff]1 / 3", Find<ShotRecordPanel>().scoreLabel.text);
+            Assert.Contains("GoalText label=\"Goal!\"", Screen());
+
+            Run("wait 1.2", Wide, "wait 2");
+            Assert.Contains(feedback.missLabel.text, new[] { "Miss!", "Try again!", "Oops!" });
+            Assert.False(popup.isShown);
+            Assert.False(feedback.successObject.activeSelf);
+        }
+
+        [Fact]
+        public void MultiplierBadgeShowsAfterThreeGoalsInARow()
+        {
+            Animation badge = Find<MultiplierPanel>()._Multiplier.GetComponent<Animation>();
+            Run("click UIRoot/MainMenu/PlayButton", "wait 4", Corner, "wait 2", Corner, "wait 2");
+            Assert.True(badge.IsPlaying("OriginalP"));
+            Run(Corner, "wait 1");
+            Assert.True(badge.IsPlaying("2X"));
+        }
+
+        [Fact]
+        public void BoosterSlotBuysWithItsCurrencyAndRefusesWithoutEnough()
+        {
+            UserData.pInstance.SoftCurrency = 150;
+            UserData.pInstance.HardCurrency = 4;
+            Run("click UIRoot/MainMenu/PlayButton", "wait 4");
+            Assert.Equal("5", Find<MulliganPanel>().priceLabel.text);
+            Run(Slot + "1/Booster");
+            Assert.True(PowerupManager.PowerupIsActive(PowerupType.GoldenBall));
+            Assert.Equal(50, UserData.pInstance.SoftCurrency);
+
+            Run(Slot + "2/Booster");
+            Assert.False(PowerupManager.PowerupIsActive(PowerupType.Retake));
+            Assert.Equal(4, UserData.pInstance.HardCurrency);
+        }
+
+        [Fact]
+        public void SlotsLockWhenUnaffordableOrActiveAndOwnedChargesGoFirstForFree()
+        {
+            UserData.pInstance.SoftCurrency = 0;
+            Run("click UIRoot/MainMenu/PlayButton", "wait 4");
+            PowerupSlot golden = Find<PowerUpPanel>()._PowerUpSlots[0];
+            Assert.Equal(PowerupType.GoldenBall, golden.type);
+            Assert.Equal(Color.grey, golden._LockedWidget._Sprite.color);
+            Assert.False(BoosterManager.Purchase(PowerupType.GoldenBall, golden._Price));
+
+            UserData.pInstance.PlayerOwnedItems["GoldenBall"] = "1";
+            golden.UpdateUI();
+            Assert.Equal(Color.white, golden._LockedWidget._Sprite.color);
+            Assert.Equal(0, golden._Price);
+            Assert.Equal("1", golden._Charges.text);
+            Run(Slot + "1/Booster");
+            Assert.True(PowerupManager.PowerupIsActive(PowerupType.GoldenBall));
+            Assert.Equal(0, BoosterManager.GetQuantityForItem(PowerupType.GoldenBall));
+            Assert.Equal(Color.grey, golden._LockedWidget._Sprite.color);
+            Assert.Equal(200, BoosterManager.GetMinCostDetailsFor(PowerupType.GoldenBall)._Amount);
+        }
+
+        [Fact]
+        public void ObjectiveBoxesFollowGoalsScoreStarsThenCollectibles()
+        {
+            UiTargetObjective hud = Find<UiTargetObjective>();
+            List<QuestCollectData> items = new List<QuestCollectData> { new QuestCollectData { _Type = CollectibleType.STUDS, _CollectCount = 2 } };
+            hud.SetObjectives(0, 300, 2, items);
+            Assert.Equal(new[] { "Pele", "3-yellowBallIcon-MEDIUM", "Icon_STUDS" }, hud._TableObjectives._Objectives.Select(o => o._Sprite.spriteName));
+            hud.SetObjectives(1, 0, 0, items);
+            Assert.Equal(new[] { "PrizeSignedBallSmall", "Icon_STUDS" }, hud._TableObjectives._Objectives.Take(2).Select(o => o._Sprite.spriteName));
+            Assert.False(hud._TableObjectives._Objectives[2].gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void StreakPraiseGrowsWithTheStreakAndStaysOnTheLastRowPastTen()
+        {
+            ShotFeedbackPanel feedback = Find<ShotFeedbackPanel>();
+            feedback.Show(false);
+            StageManager.matchStateData.goalStreak = 3;
+            feedback.HandleOnGoal();
+            Assert.True(feedback.streakObject.activeSelf);
+            Assert.Equal("3", feedback.streakCountLabel.text);
+            StageManager.matchStateData.goalStreak = 4;
+            feedback.HandleOnGoal();
+            Assert.False(feedback.streakObject.activeSelf);
+            StageManager.matchStateData.goalStreak = 12;
+            feedback.HandleOnGoal();
+            Assert.Equal("Perfection!", feedback.goalLabel.text);
         }
     }
 }
