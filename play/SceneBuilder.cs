@@ -182,7 +182,8 @@ namespace Play
 
         /// <summary>
         /// The mini-games: the free-kick entry panel with its manager (its buttons call its handlers; closing hides it)
-        /// and the gesture-tracing panel, whose server's recogniser holds the shipped templates (its serialized data).
+        /// and the gesture-tracing panel (its close button hides it), whose server's recogniser holds the shipped templates
+        /// (its serialized data).
         /// </summary>
         public static void BuildMiniGames(Transform root)
         {
@@ -191,7 +192,7 @@ namespace Play
             OnClick(Child(mini, "PlayButton"), mini.HandleOnFreeKickPlayClicked);
             OnClick(Child(mini, "CloseButton"), mini.HandleOnCloseClicked);
             mini.OnClickClosed += () => mini.Hide();
-            Create<GesturePanel>("GesturePanel", root, panel =>
+            GesturePanel gestures = Create<GesturePanel>("GesturePanel", root, panel =>
             {
                 panel._PointTemplate = Create<GesturePoint>("Point", panel.transform, point => point.sprites = new[] { point.gameObject.AddComponent<UISprite>() });
                 panel._PointTemplate.gameObject.SetActive(false);
@@ -200,6 +201,7 @@ namespace Play
                 panel._Server = Create<GestureServer>("GestureServer", panel.transform);
                 JsonUtility.FromJsonOverwrite(Resources.Load<TextAsset>("GestureTemplates").text, panel._Server.recognizer);
             });
+            OnClick(Child(gestures, "CloseButton"), () => gestures.Hide());
         }
 
         /// <summary>
@@ -416,7 +418,8 @@ namespace Play
         /// objectives popup, shot feedback (its texts fade out as the art's tweens do), the shot tally, the multiplier
         /// badge (a clip per multiplier), the round-complete popup and the booster bar (a slot per booster the player fires and
         /// the retake button) with the booster seller. The HUD shows while the match is played; each round's start
-        /// sets the boxes and opens the popup. The career map state shows the map and the stage cards.
+        /// sets the boxes and opens the popup. The career map state shows the map and the stage cards. The main menu's
+        /// buttons open the career map and the mini-games; a tap on the tutorial panel closes it (ending its tutorial).
         /// </summary>
         public static void BuildHud()
         {
@@ -542,6 +545,9 @@ namespace Play
             Create<StateBase>(States.CareerMap, BullyFSM.pInstance.transform);
             OnClick(Child(root.Find("MainMenu"), "CareerMapButton"), () => BullyFSM.pInstance.ChangeState(States.CareerMap));
             OnClick(Child(CareerMap.Instance, "BackButton"), () => BullyFSM.pInstance.ChangeState(States.MainMenu));
+            OnClick(Child(root.Find("MainMenu"), "FreeKickButton"), () => root.GetComponentInChildren<MiniGamePanel>(true).Show());
+            OnClick(Child(root.Find("MainMenu"), "GestureButton"), () => root.GetComponentInChildren<GesturePanel>(true).Show());
+            OnClick(GuiManager.Instance.tutorialPanel, () => GuiManager.Instance.tutorialPanel.Hide());
         }
 
         /// <summary>A 1.5 s fade of the object whose end calls the handler, as the art's tweens do.</summary>
