@@ -1,6 +1,7 @@
 // The start's part of the engine: builds in code the objects the startup scene holds (scenes are not written as asset files).
 using System;
 using System.Reflection;
+using SelneRa.DebugPerformance;
 using UnityEngine;
 using UnityEngine.Host;
 
@@ -254,37 +255,45 @@ namespace Play
 
         /// <summary>
         /// The debug build's performance panels, registered as the prefabs SceneObjects.Show loads, with a button under
-        /// the given parent that opens each. Their buttons and their rows' buttons call their handlers, as the art's do.
+        /// the given parent that opens each. Their buttons and their rows' buttons call their handlers, and their
+        /// "all" switches start on, as the art's do.
         /// </summary>
         private static void BuildDebugPerformance(Transform buttons)
         {
-            DebugPanel<SelneRa.DebugPerformance.SceneObjects, SelneRa.DebugPerformance.SceneObject>(buttons, "Objects", "o", "PfUiSceneObjects",
-                row => OnClickUp<SelneRa.DebugPerformance.SceneObject>(row, "_Name", r => r.OnChangeState()), null);
-            DebugPanel<SelneRa.DebugPerformance.SceneCameras, SelneRa.DebugPerformance.SceneCamera>(buttons, "Cameras", "c", "PfUiSceneObjects-Cameras",
-                row => OnClickUp<SelneRa.DebugPerformance.SceneCamera>(row, "_GameObjectBtn", r => r.OnChangeState()),
-                panel => OnClickUp<SelneRa.DebugPerformance.SceneCameras>(panel, "StateAllButton", p => p.OnChangeStateAll()));
-            DebugPanel<SelneRa.DebugPerformance.SceneRenderers, SelneRa.DebugPerformance.SceneRenderer>(buttons, "Renderers", "r", "PfUiSceneObjects-Renderers", row =>
+            DebugPanel<SceneObjects, SceneObject>(buttons, "Objects", "o", "PfUiSceneObjects",
+                row => OnClickUp<SceneObject>(row, "_Name", r => r.OnChangeState()), null);
+            DebugPanel<SceneCameras, SceneCamera>(buttons, "Cameras", "c", "PfUiSceneObjects-Cameras",
+                row => OnClickUp<SceneCamera>(row, "_GameObjectBtn", r => r.OnChangeState()),
+                panel =>
             {
-                OnClickUp<SelneRa.DebugPerformance.SceneRenderer>(row, "_GameObjectBtn", r => r.OnChangeState());
-                OnClickUp<SelneRa.DebugPerformance.SceneRenderer>(row, "_ReceiveShadowsBtn", r => r.OnChangeReceiveShadows());
-                OnClickUp<SelneRa.DebugPerformance.SceneRenderer>(row, "_CastShadowsBtn", r => r.OnChangeCastShadows());
+                panel._Active = panel._ReceiveSahdows = true;
+                OnClickUp<SceneCameras>(panel, "StateAllButton", p => p.OnChangeStateAll());
+            });
+            DebugPanel<SceneRenderers, SceneRenderer>(buttons, "Renderers", "r", "PfUiSceneObjects-Renderers", row =>
+            {
+                OnClickUp<SceneRenderer>(row, "_GameObjectBtn", r => r.OnChangeState());
+                OnClickUp<SceneRenderer>(row, "_ReceiveShadowsBtn", r => r.OnChangeReceiveShadows());
+                OnClickUp<SceneRenderer>(row, "_CastShadowsBtn", r => r.OnChangeCastShadows());
             }, panel =>
             {
-                OnClickUp<SelneRa.DebugPerformance.SceneRenderers>(panel, "StateAllButton", p => p.OnChangeStateAll());
-                OnClickUp<SelneRa.DebugPerformance.SceneRenderers>(panel, "ReceiveShadowsAllButton", p => p.OnChangeReceiveShadowsAll());
-                OnClickUp<SelneRa.DebugPerformance.SceneRenderers>(panel, "CastShadowsAllButton", p => p.OnChangeCastShadowsAll());
+                panel._Active = panel._ReceiveSahdows = true;
+                panel._ShadowCasting = UnityEngine.Rendering.ShadowCastingMode.On;
+                OnClickUp<SceneRenderers>(panel, "StateAllButton", p => p.OnChangeStateAll());
+                OnClickUp<SceneRenderers>(panel, "ReceiveShadowsAllButton", p => p.OnChangeReceiveShadowsAll());
+                OnClickUp<SceneRenderers>(panel, "CastShadowsAllButton", p => p.OnChangeCastShadowsAll());
             });
-            DebugPanel<SelneRa.DebugPerformance.SceneScripts, SelneRa.DebugPerformance.SceneScript>(buttons, "Scripts", "s", "PfUiSceneObjects-Scripts",
-                row => OnClickUp<SelneRa.DebugPerformance.SceneScript>(row, "_GameObjectBtn", r => r.OnChangeEnableState()), panel =>
+            DebugPanel<SceneScripts, SceneScript>(buttons, "Scripts", "s", "PfUiSceneObjects-Scripts",
+                row => OnClickUp<SceneScript>(row, "_GameObjectBtn", r => r.OnChangeEnableState()), panel =>
             {
-                OnClickUp<SelneRa.DebugPerformance.SceneScripts>(panel, "_EnableAllBtn", p => p.OnClickDesableAll());
-                OnClickUp<SelneRa.DebugPerformance.SceneScripts>(panel, "StopCoroutinesButton", p => p.OnClickStopAllCoroutines());
+                panel._Active = true;
+                OnClickUp<SceneScripts>(panel, "_EnableAllBtn", p => p.OnClickDesableAll());
+                OnClickUp<SceneScripts>(panel, "StopCoroutinesButton", p => p.OnClickStopAllCoroutines());
             });
         }
 
         /// <summary>One debug panel P with its row template R (rows go in its scroll group), registered as a prefab.</summary>
         private static void DebugPanel<P, R>(Transform buttons, string button, string tag, string prefab, Action<R> wireRow, Action<P> wirePanel)
-            where P : SelneRa.DebugPerformance.SceneObjects where R : Component
+            where P : SceneObjects where R : Component
         {
             P panel = Create<P>(prefab, null, p =>
             {
@@ -298,7 +307,7 @@ namespace Play
             OnClickUp<P>(panel, "CloseButton", p => p.Hide());
             wirePanel?.Invoke(panel);
             Engine.RegisterPrefab(prefab, panel.gameObject);
-            OnClick(Child(buttons, button), () => SelneRa.DebugPerformance.SceneObjects.Show(tag));
+            OnClick(Child(buttons, button), () => SceneObjects.Show(tag));
         }
 
         /// <summary>A click on the named child (made when absent) calls the handler on the T above it; being on the
