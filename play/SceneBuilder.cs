@@ -425,10 +425,11 @@ namespace Play
         /// <summary>
         /// The match HUD, as the match scene holds it: the objective boxes (with the target score), the round's
         /// objectives popup, shot feedback (its texts fade out as the art's tweens do), the shot tally, the multiplier
-        /// badge (a clip per multiplier), the round-complete popup and the booster bar (a slot per booster the player fires and
-        /// the retake button) with the booster seller. The HUD shows while the match is played; each round's start
-        /// sets the boxes and opens the popup. The career map state shows the map and the stage cards. The main menu's
-        /// buttons open the career map and the mini-games; a tap on the tutorial panel closes it (ending its tutorial).
+        /// badge (a clip per multiplier), the round-complete popup and the booster bar (a slot per booster the player
+        /// fires and the retake button) with the booster seller. The HUD shows while the match is played; each round's
+        /// start sets the boxes and opens the popup; the climax shot shows the power-shot badge. The career map state
+        /// shows the map and the stage cards, the one-vs-one state the stage cards. The main menu's buttons open the
+        /// career map and the mini-games; a tap on the tutorial panel closes it (ending its tutorial).
         /// </summary>
         public static void BuildHud()
         {
@@ -525,6 +526,7 @@ namespace Play
                     bonus.ShowRoundComplete();
                 }
             };
+            MatchLogic.OnClimaxActivated += objectives.HandleOnClimaxActivated;
             ScenarioLogic.OnGoal += (s, factor, position, range) => feedback.HandleOnGoal();
             ScenarioLogic.OnMiss += s => feedback.HandleOnMiss();
             BullyFSM.pInstance.OnStateChange += () =>
@@ -543,11 +545,17 @@ namespace Play
                 if (state == States.CareerMap)
                 {
                     CareerMap.Instance.ShowMap();
-                    UiStageSelection.Instance.ShowStageSelection(state);
                 }
                 else
                 {
                     CareerMap.HideMap();
+                }
+                if (state == States.CareerMap || state == States.OneVsOne)
+                {
+                    UiStageSelection.Instance.ShowStageSelection(state);
+                }
+                else
+                {
                     UiStageSelection.HideStageSelection();
                 }
             };
