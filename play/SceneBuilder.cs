@@ -429,7 +429,8 @@ namespace Play
         /// fires and the retake button) with the booster seller. The HUD shows while the match is played; each round's
         /// start sets the boxes and opens the popup; the climax shot shows the power-shot badge. The career map state
         /// shows the map and the stage cards, the one-vs-one state the stage cards. The main menu's buttons open the
-        /// career map and the mini-games; a tap on the tutorial panel closes it (ending its tutorial).
+        /// career map and the mini-games; a tap on the tutorial panel closes it (ending its tutorial). The match's static
+        /// events reach the HUD while it is in the scene.
         /// </summary>
         public static void BuildHud()
         {
@@ -510,6 +511,10 @@ namespace Play
             int round = -1;
             ScenarioLogic.OnScenarioStart += (name, climax) =>
             {
+                if (!hud)
+                {
+                    return;
+                }
                 Show(bonus, false);
                 if (StageManager.matchStateData.currentScenario == 0 || StageManager.pCurrentRound != round)
                 {
@@ -526,9 +531,27 @@ namespace Play
                     bonus.ShowRoundComplete();
                 }
             };
-            MatchLogic.OnClimaxActivated += objectives.HandleOnClimaxActivated;
-            ScenarioLogic.OnGoal += (s, factor, position, range) => feedback.HandleOnGoal();
-            ScenarioLogic.OnMiss += s => feedback.HandleOnMiss();
+            MatchLogic.OnClimaxActivated += on =>
+            {
+                if (hud)
+                {
+                    objectives.HandleOnClimaxActivated(on);
+                }
+            };
+            ScenarioLogic.OnGoal += (s, factor, position, range) =>
+            {
+                if (hud)
+                {
+                    feedback.HandleOnGoal();
+                }
+            };
+            ScenarioLogic.OnMiss += s =>
+            {
+                if (hud)
+                {
+                    feedback.HandleOnMiss();
+                }
+            };
             BullyFSM.pInstance.OnStateChange += () =>
             {
                 string state = BullyFSM.pInstance.current.name;
