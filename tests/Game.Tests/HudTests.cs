@@ -176,6 +176,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void RoundPopupTellsARoundCompletedAndTheNextRoundsObjectivesFollow()
+        {
+            StageManager.currentMatch = 1;
+            Run("click UIRoot/MainMenu/PlayButton", "wait 4", "wait 3", Corner, "wait 1");
+            BonusPopUp bonus = Find<BonusPopUp>();
+            Assert.True(bonus.isShown);
+            Assert.Equal("Round 1 completed", bonus._ObjectiveCompleted.text);
+            Run("wait 1.5");
+            Assert.False(bonus.isShown);
+            UiObjectivePanel popup = Find<UiObjectivePanel>();
+            Assert.True(popup.isShown);
+            Assert.Equal("2", popup._RoundWidget._Label.text);
+        }
+
+        [Fact]
         public void MultiplierBadgeShowsAfterThreeGoalsInARow()
         {
             Animation badge = Find<MultiplierPanel>()._Multiplier.GetComponent<Animation>();
