@@ -201,6 +201,18 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ClimaxShotShowsThePowerShotBadgeAndItsTutorialUntilTapped()
+        {
+            TutorialManager._TutorialsComplete = false;
+            Run("click UIRoot/MainMenu/PlayButton", "wait 4", Corner, "wait 2", Corner, "wait 2.8");
+            Assert.True(Find<UiTargetObjective>()._PowerShot.gameObject.activeSelf);
+            Assert.True(TutorialManager.Instance.IsTutorialActive);
+            Run("click UIRoot/TutorialPanel");
+            Assert.False(TutorialManager.Instance.IsTutorialActive);
+            Assert.False(GuiManager.Instance.tutorialPanel.isShown);
+        }
+
+        [Fact]
         public void BoosterSlotBuysWithItsCurrencyAndRefusesWithoutEnough()
         {
             UserData.pInstance.SoftCurrency = 150;
