@@ -19,10 +19,6 @@ namespace Game.Tests
         {
             PlayerPrefs.DeleteAll();
             SceneBuilder.BuildStartup();
-            if (StageManager.Instance == null || !StageManager.Instance)
-            {
-                SceneBuilder.Create<StageManager>("StageManager");
-            }
             Engine.Frame();
             mHost = new GameHost(mOutput);
         }
