@@ -162,6 +162,7 @@ namespace Game.Tests
             Assert.Equal("1", hud._TableObjectives._Objectives[0]._Label.text);
             Assert.Equal("0300", hud._Score.text);
             Assert.Equal("Goal!", feedback.goalLabel.text);
+            Assert.Equal("+300", Object.FindObjectOfType<ScoreParticles3D>()._ScoreLabel.text);
             Assert.Equal("[ffffff]1 / 3", Find<ShotRecordPanel>().scoreLabel.text);
             Assert.Contains("GoalText label=\"Goal!\"", Screen());
 
