@@ -23,6 +23,7 @@ public class CareerMap : GuiSingleton<CareerMap>
 				mSlots.Add(NGUITools.AddChild(_Grid.gameObject, _SlotTemplate.gameObject).GetComponent<MapItemSlot>());
 				mSlots[i].gameObject.SetActive(true);
 			}
+			mSlots[i].name = stages[i].stage.ToString();
 			mSlots[i].SetItemSlot(stages[i]);
 			mSlots[i].UpdateSlot();
 		}
