@@ -91,8 +91,10 @@ namespace Play
             BuildServices();
             BuildWeb();
             BuildUi();
-            BuildMatch();
             BuildLockerRoomAndDebugPanels();
+            BuildMatch();
+            BuildHud();
+            BuildMultiplayer();
             BuildSocial();
         }
 
@@ -123,6 +125,9 @@ namespace Play
         {
             SelneRa.WebRequestProcessor.Init();
             Create<SelneRa.Facebook.FacebookManager>("FacebookManager");
+            Transform console = GameObject.Find("Console").transform;
+            Create<LeaderboardConsole>("LeaderboardConsole", console);
+            Create<PlayerConsole>("PlayerConsole", console);
         }
 
         /// <summary>
@@ -233,110 +238,6 @@ namespace Play
         }
 
         /// <summary>
-        /// The career match and the game's states: the stage, quest and booster managers; the stadium (goal with its
-        /// net, keeper, ball, kicker, camera, billboards with their config, crowd meter, lights, scoreboard, pitch and
-        /// shadows); the match logic; and the state machine with its states, which enters the main menu as the game
-        /// boots. As the art's buttons do, the main menu's Play button goes to "Single Player", its Terms button shows
-        /// the EULA, the top bar's energy button shows the lives panel and the result panel's Continue button goes back
-        /// to the menu; the menu and the top bar show in the main menu state only.
-        /// </summary>
-        public static void BuildMatch()
-        {
-            Create<StageManager>("StageManager");
-            Create<QuestManager>("QuestManager");
-            Create<PowerupManager>("PowerupManager");
-            Transform stadium = new GameObject("Stadium").transform;
-            Camera camera = Create<Camera>("Main Camera", stadium, c => c.fieldOfView = 30f);
-            camera.tag = "MainCamera";
-            camera.transform.position = new Vector3(0f, 1.6f, -4f);
-            camera.gameObject.AddComponent<ShotCamera>();
-            camera.gameObject.AddComponent<VUController>();
-            Goal goal = Create<Goal>("Goal", stadium, g => Box(g, new Vector3(0f, 1.22f, 0.5f), new Vector3(7.32f, 2.44f, 1f)).isTrigger = true);
-            goal.transform.position = new Vector3(0f, 0f, 20f);
-            Net net = Create<Net>("Net", goal.transform, n => n.multiplier = 0.5f);
-            net.tag = "Net";
-            Box(net, new Vector3(0f, 1.22f, 1.3f), new Vector3(7.32f, 2.44f, 0.2f));
-            Ball ball = Create<Ball>("Ball", stadium, b => Box(b, Vector3.zero, Vector3.one * 0.22f).gameObject.AddComponent<Rigidbody>().isKinematic = true);
-            ball.tag = "Ball";
-            Create<TrackingShadow>("BallShadow", stadium, t => t.trackingTarget = ball.GetComponent<Rigidbody>());
-            KickHandler kicker = Create<KickHandler>("Kicker", stadium);
-            GoalieController keeper = Create<GoalieController>("Keeper", stadium, k =>
-            {
-                k._KickHandler = kicker;
-                k.goalieBody = Create<GoalieBody>("GoalieBody", k.transform, b => Box(b, new Vector3(0f, 0.95f, 0f), new Vector3(1f, 1.9f, 0.4f)));
-            });
-            keeper.transform.position = new Vector3(0f, 0f, 19f);
-            Create<LookatBall>("Head", keeper.goalieBody.transform, l => l.ball = ball.transform).transform.localPosition = new Vector3(0f, 1.7f, 0f);
-            Create<BlobShadow>("KeeperShadow", keeper.goalieBody.transform, b => { b.target = keeper.goalieBody.transform; b.gameObject.AddComponent<MeshRenderer>(); });
-            Create<BillboardCycler>("Billboards", stadium, b =>
-            {
-                b.config = Resources.Load<BillboardConfig>("BillboardConfig");
-                b.billboardGroups = new[] { new BillboardCycler.BillboardAdGroup { billboards = new Renderer[] { Create<MeshRenderer>("Board1", b.transform), Create<MeshRenderer>("Board2", b.transform) } } };
-            });
-            Create<VUMeter>("Crowd", stadium);
-            Create<AmbientLightSetter>("Light", stadium);
-            Create<StadiumLightFlicker>("Floodlights", stadium, f => f.gameObject.AddComponent<MeshRenderer>());
-            Create<RendererMaterialsFlipper>("Scoreboard", stadium, f =>
-            {
-                f._MatTextureMapping = new RendererMaterialsFlipper.MaterialTextureMapping { _Renderer = f.gameObject.AddComponent<MeshRenderer>(), _Materials = new[] { new Material((Shader)null) { name = "scoreboard_1" }, new Material((Shader)null) { name = "scoreboard_2" } } };
-                f._PlayOnAwake = true;
-            });
-            Create<Saturation>("Pitch", stadium, p => p.saturationMaterial = new[] { new Material((Shader)null) { name = "grass" } });
-            Create<BackAndForth>("Cameraman", stadium, m => { m.distanceLeft = 2f; m.moveTime = 3f; m.gameObject.AddComponent<Rigidbody>().isKinematic = true; });
-            MatchLogic match = Create<MatchLogic>("MatchLogic", null, m => m.scenarioLogic = Create<ScenarioLogic>("ScenarioLogic", m.transform, s =>
-            {
-                s._KickHandler = kicker;
-                s._Ball = ball;
-                s._Goal = goal;
-                s.goalieController = keeper;
-            }));
-
-            Transform root = GuiManager.Instance.transform.parent;
-            LevelCompletePanel result = Create<LevelCompletePanel>("ResultPanel", root, p => p._Widgets = new System.Collections.Generic.List<CGWidget> { Create<CGWidget>("ResultText", p.transform) });
-            GameObject menu = new GameObject("MainMenu");
-            menu.transform.SetParent(root, false);
-            BullyFSM fsm = Create<BullyFSM>("StateMachine", null, f =>
-            {
-                Create<StateBase>(States.MainMenu, f.transform);
-                Create<MatchSelectLogic>(States.MatchSelect, f.transform);
-                Create<StateBase>(States.PostMatch, f.transform);
-                Create<StateBase>(States.PostMatchFail, f.transform);
-                Create<SinglePlayerLogic>(States.SinglePlayer, f.transform, s => { s._MatchLogic = match; s._ResultPanel = result; });
-            });
-            fsm.OnStateChange += () =>
-            {
-                bool inMenu = fsm.current.name == States.MainMenu;
-                menu.SetActive(inMenu);
-                Show(UiTopBar.Instance, inMenu);
-                Show(result, fsm.current.name == States.PostMatch || fsm.current.name == States.PostMatchFail);
-            };
-            OnClick(Child(menu.transform, "PlayButton"), () => fsm.ChangeState(States.SinglePlayer));
-            OnClick(Child(menu.transform, "TermsButton"), () => root.GetComponentInChildren<EulaPanel>(true).ShowEula());
-            OnClick(Child(result, "ContinueButton"), () => fsm.ChangeState(States.MainMenu));
-            OnClick(UiTopBar.Instance._EnergyBtn.transform, () => GuiManager.Instance._BuyLivesPanel.Show());
-        }
-
-        private static void Show(GuiPanel panel, bool show)
-        {
-            if (show)
-            {
-                panel.Show();
-            }
-            else if (panel.isShown)
-            {
-                panel.Hide();
-            }
-        }
-
-        private static BoxCollider Box(Component owner, Vector3 center, Vector3 size)
-        {
-            BoxCollider box = owner.gameObject.AddComponent<BoxCollider>();
-            box.center = center;
-            box.size = size;
-            return box;
-        }
-
-        /// <summary>
         /// The locker room (its logic loads the article catalogue; the mannequin wears the debug IMGUI menu, the logic
         /// shows the catalogue dump), its panel, the jersey manager with a colour tile per jersey colour, a more-games
         /// row per game the shipped MoreGamesData.xml shows on this platform, and the debug performance panels.
@@ -429,6 +330,329 @@ namespace Play
         {
             Transform button = owner.transform.Find(child) ?? Child(owner, child);
             UIEventListener.Get(button.gameObject).onClick = go => call(go.GetComponentInParent<T>());
+        }
+
+        /// <summary>
+        /// The career match and the game's states: the stage, quest and booster managers; the stadium (goal with its
+        /// net, keeper, ball, kicker, camera, billboards with their config, crowd meter, lights, scoreboard, pitch and
+        /// shadows); the match logic; and the state machine with its states, which enters the main menu as the game
+        /// boots. As the art's buttons do, the main menu's Play button goes to "Single Player" with a career match, its
+        /// Terms button shows the EULA, the top bar's energy button shows the lives panel and the result panel's Continue
+        /// button goes back to the menu; the menu and the top bar show in the main menu state only.
+        /// </summary>
+        public static void BuildMatch()
+        {
+            Create<StageManager>("StageManager");
+            Create<QuestManager>("QuestManager");
+            Create<PowerupManager>("PowerupManager");
+            Transform stadium = new GameObject("Stadium").transform;
+            Camera camera = Create<Camera>("Main Camera", stadium, c => c.fieldOfView = 30f);
+            camera.tag = "MainCamera";
+            camera.transform.position = new Vector3(0f, 1.6f, -4f);
+            camera.gameObject.AddComponent<ShotCamera>();
+            camera.gameObject.AddComponent<VUController>();
+            Goal goal = Create<Goal>("Goal", stadium, g => Box(g, new Vector3(0f, 1.22f, 0.5f), new Vector3(7.32f, 2.44f, 1f)).isTrigger = true);
+            goal.transform.position = new Vector3(0f, 0f, 20f);
+            Net net = Create<Net>("Net", goal.transform, n => n.multiplier = 0.5f);
+            net.tag = "Net";
+            Box(net, new Vector3(0f, 1.22f, 1.3f), new Vector3(7.32f, 2.44f, 0.2f));
+            Ball ball = Create<Ball>("Ball", stadium, b => Box(b, Vector3.zero, Vector3.one * 0.22f).gameObject.AddComponent<Rigidbody>().isKinematic = true);
+            ball.tag = "Ball";
+            Create<TrackingShadow>("BallShadow", stadium, t => t.trackingTarget = ball.GetComponent<Rigidbody>());
+            KickHandler kicker = Create<KickHandler>("Kicker", stadium);
+            GoalieController keeper = Create<GoalieController>("Keeper", stadium, k =>
+            {
+                k._KickHandler = kicker;
+                k.goalieBody = Create<GoalieBody>("GoalieBody", k.transform, b => Box(b, new Vector3(0f, 0.95f, 0f), new Vector3(1f, 1.9f, 0.4f)));
+            });
+            keeper.transform.position = new Vector3(0f, 0f, 19f);
+            Create<LookatBall>("Head", keeper.goalieBody.transform, l => l.ball = ball.transform).transform.localPosition = new Vector3(0f, 1.7f, 0f);
+            Create<BlobShadow>("KeeperShadow", keeper.goalieBody.transform, b => { b.target = keeper.goalieBody.transform; b.gameObject.AddComponent<MeshRenderer>(); });
+            Create<BillboardCycler>("Billboards", stadium, b =>
+            {
+                b.config = Resources.Load<BillboardConfig>("BillboardConfig");
+                b.billboardGroups = new[] { new BillboardCycler.BillboardAdGroup { billboards = new Renderer[] { Create<MeshRenderer>("Board1", b.transform), Create<MeshRenderer>("Board2", b.transform) } } };
+            });
+            Create<VUMeter>("Crowd", stadium);
+            Create<AmbientLightSetter>("Light", stadium);
+            Create<StadiumLightFlicker>("Floodlights", stadium, f => f.gameObject.AddComponent<MeshRenderer>());
+            Create<RendererMaterialsFlipper>("Scoreboard", stadium, f =>
+            {
+                f._MatTextureMapping = new RendererMaterialsFlipper.MaterialTextureMapping { _Renderer = f.gameObject.AddComponent<MeshRenderer>(), _Materials = new[] { new Material((Shader)null) { name = "scoreboard_1" }, new Material((Shader)null) { name = "scoreboard_2" } } };
+                f._PlayOnAwake = true;
+            });
+            Create<Saturation>("Pitch", stadium, p => p.saturationMaterial = new[] { new Material((Shader)null) { name = "grass" } });
+            Create<BackAndForth>("Cameraman", stadium, m => { m.distanceLeft = 2f; m.moveTime = 3f; m.gameObject.AddComponent<Rigidbody>().isKinematic = true; });
+            MatchLogic match = Create<MatchLogic>("MatchLogic", null, m => m.scenarioLogic = Create<ScenarioLogic>("ScenarioLogic", m.transform, s =>
+            {
+                s._KickHandler = kicker;
+                s._Ball = ball;
+                s._Goal = goal;
+                s.goalieController = keeper;
+            }));
+
+            Transform root = GuiManager.Instance.transform.parent;
+            LevelCompletePanel result = Create<LevelCompletePanel>("ResultPanel", root, p => p._Widgets = new System.Collections.Generic.List<CGWidget> { Create<CGWidget>("ResultText", p.transform) });
+            GameObject menu = new GameObject("MainMenu");
+            menu.transform.SetParent(root, false);
+            BullyFSM fsm = Create<BullyFSM>("StateMachine", null, f =>
+            {
+                Create<StateBase>(States.MainMenu, f.transform);
+                Create<MatchSelectLogic>(States.MatchSelect, f.transform);
+                Create<StateBase>(States.PostMatch, f.transform);
+                Create<StateBase>(States.PostMatchFail, f.transform);
+                Create<SinglePlayerLogic>(States.SinglePlayer, f.transform, s => { s._MatchLogic = match; s._ResultPanel = result; });
+            });
+            fsm.OnStateChange += () =>
+            {
+                bool inMenu = fsm.current.name == States.MainMenu;
+                menu.SetActive(inMenu);
+                Show(UiTopBar.Instance, inMenu);
+                Show(result, fsm.current.name == States.PostMatch || fsm.current.name == States.PostMatchFail);
+            };
+            OnClick(Child(menu.transform, "PlayButton"), () =>
+            {
+                StageManager.CurrentMatchType = MatchData.Type.Career;
+                fsm.ChangeState(States.SinglePlayer);
+            });
+            OnClick(Child(menu.transform, "TermsButton"), () => root.GetComponentInChildren<EulaPanel>(true).ShowEula());
+            OnClick(Child(result, "ContinueButton"), () => fsm.ChangeState(States.MainMenu));
+            OnClick(UiTopBar.Instance._EnergyBtn.transform, () => GuiManager.Instance._BuyLivesPanel.Show());
+        }
+
+        /// <summary>
+        /// The multiplayer states: "Multiplayer" (the turn-based match, on the match's objects) and "OneVsOne" (the stage cards join an arena's tournament room, the post-match
+        /// screen's button asks for a new match). The main menu's buttons enter them, as the art's do; the 1v1 button
+        /// also shows the stage cards. Registered prefabs: the turn-based interface the state loads from its bundle,
+        /// each player's networked ball tracker and the room's networked keeper.
+        /// </summary>
+        public static void BuildMultiplayer()
+        {
+            MatchLogic match = UnityEngine.Object.FindObjectOfType<MatchLogic>();
+            BullyFSM fsm = BullyFSM.pInstance;
+            Create<TurnbasedMultiplayerLogic>(States.Multiplayer, fsm.transform, s => s._MatchLogic = match);
+            Create<OneVsOneStateLogic>(States.OneVsOne, fsm.transform);
+            Transform root = GuiManager.Instance.transform.parent;
+            UiOneVsOnePostMatch postMatch = Create<UiOneVsOnePostMatch>("OneVsOnePostMatch", root);
+            OnClick(Child(postMatch, "NewMatchButton"), postMatch.OnNewMatchClicked);
+            Transform menu = root.Find("MainMenu");
+            OnClick(Child(menu, "MultiplayerButton"), () => fsm.ChangeState(States.Multiplayer));
+            OnClick(Child(menu, "OneVsOneButton"), () =>
+            {
+                fsm.ChangeState(States.OneVsOne);
+                UiStageSelection.Instance.ShowStageSelection(States.OneVsOne);
+            });
+            Engine.RegisterPrefab(TurnbasedMultiplayerLogic.TurnbasedUIPath, Create<UITurnbased>("UITurnbased", null, ui => ui._ConnectionState = Create<UnityEngine.UI.Text>("ConnectionState", ui.transform)).gameObject);
+            Engine.RegisterPrefab(SoccerTurnManager.BallTrackerGO, Create<CGPhotonView>(SoccerTurnManager.BallTrackerGO, null, view =>
+            {
+                view._OnInstantiated = "OnBallTrackerInstantiated";
+                view.gameObject.AddComponent<BallTracker>();
+                view.gameObject.AddComponent<MeshRenderer>();
+                Box(Child(view, "Ball"), Vector3.zero, Vector3.one * 0.22f).gameObject.AddComponent<Rigidbody>();
+            }).gameObject);
+            Engine.RegisterPrefab(SoccerTurnManager.Goalie, Create<CGPhotonView>(SoccerTurnManager.Goalie, null, view =>
+            {
+                view._OnInstantiated = "OnGoalieInRoom";
+                view.gameObject.AddComponent<PlayerControlledGolie>();
+                Box(view, new Vector3(0f, 0.95f, 0f), new Vector3(1f, 1.9f, 0.4f));
+            }).gameObject);
+        }
+
+        private static void Show(GuiPanel panel, bool show)
+        {
+            if (show)
+            {
+                panel.Show();
+            }
+            else if (panel.isShown)
+            {
+                panel.Hide();
+            }
+        }
+
+        private static BoxCollider Box(Component owner, Vector3 center, Vector3 size)
+        {
+            BoxCollider box = owner.gameObject.AddComponent<BoxCollider>();
+            box.center = center;
+            box.size = size;
+            return box;
+        }
+
+        /// <summary>
+        /// The special event: its manager (it loads event_data.xml; its button sits on the main menu, which is the
+        /// UiDVMainMenu panel), its entry panel, and the map (a button per match) and pre-level panels the code loads,
+        /// registered as prefabs. The pre-level panel is not in the scene: the manager loads it on the first match
+        /// pressed. The event button calls the manager's handler, as the art's does. Play builds it with the startup
+        /// scene; it is apart because the manager asks the backend for the player's rank as it starts.
+        /// </summary>
+        public static void BuildEvent()
+        {
+            Transform root = GuiManager.Instance.transform.parent;
+            Transform menu = root.Find("MainMenu");
+            menu.gameObject.AddComponent<UiDVMainMenu>();
+            EventEntryPanel entry = Create<EventEntryPanel>("EventEntryPanel", root);
+            entry.Init();
+            EventManager events = Create<EventManager>("EventManager", null, m =>
+            {
+                m._EntryPanel = entry;
+                m._EventButton = Child(menu, "EventButton").gameObject;
+            });
+            UnityEngine.Object.Destroy(events._PreLevelUI.gameObject);
+            events._PreLevelUI = null;
+            OnClick(events._EventButton.transform, events.HandleOnEventClicked);
+            Engine.RegisterPrefab("eventui.unity3d/Panel - EventMap", Create<EventMapPanel>("Panel - EventMap", null, p =>
+            {
+                p.gameObject.SetActive(false);
+                for (int i = 0; i < 3; i++)
+                {
+                    p._MatchButtons.Add(Child(p, "Match" + i).gameObject);
+                }
+            }).gameObject);
+            Engine.RegisterPrefab("prelevelpanel.unity3d/Panel - PreLevelUI-DV", Create<PreLevelPanel>("Panel - PreLevelUI-DV", null, p => p.gameObject.SetActive(false)).gameObject);
+        }
+
+        /// <summary>
+        /// The match HUD, as the match scene holds it: the objective boxes (with the target score), the round's
+        /// objectives popup, shot feedback (its texts fade out as the art's tweens do), the shot tally, the multiplier
+        /// badge (a clip per multiplier), the round-complete popup and the booster bar (a slot per booster the player fires and
+        /// the retake button) with the booster seller. The HUD shows while the match is played; each round's start
+        /// sets the boxes and opens the popup. The career map state shows the map and the stage cards. A tap on the
+        /// tutorial panel closes it (ending its tutorial).
+        /// </summary>
+        public static void BuildHud()
+        {
+            Transform root = GuiManager.Instance.transform.parent;
+            ScenarioLogic scenario = UnityEngine.Object.FindObjectOfType<MatchLogic>().scenarioLogic;
+            Transform hud = Child(root, "Hud");
+            UiTargetObjective objectives = Create<UiTargetObjective>("Objectives", hud, p =>
+            {
+                p._ScenarioLogic = scenario;
+                p._TableObjectives = new Objectives { _Objectives = new System.Collections.Generic.List<CGWidget>(), _ObjectiveComplete = new System.Collections.Generic.List<UISprite>() };
+                p._GridObjective = Create<UIGrid>("Boxes", p.transform);
+                for (int i = 1; i <= 3; i++)
+                {
+                    CGWidget box = Create<CGWidget>("Box" + i, p._GridObjective.transform, b => b.gameObject.AddComponent<BoxCollider>());
+                    p._TableObjectives._Objectives.Add(box);
+                    p._TableObjectives._ObjectiveComplete.Add(Create<UISprite>("Done", box.transform, d => d.spriteName = "Tick"));
+                }
+                p._ObjIncrementalStar = new Anim3D[0];
+                Create<TargetScorePanel>("TargetScore", p.transform);
+            });
+            UiObjectivePanel popup = Create<UiObjectivePanel>("ObjectivesPopup", hud, p =>
+            {
+                p._ScenarioLogic = scenario;
+                for (int i = 1; i <= 3; i++)
+                {
+                    Transform slot = Child(p, "Objective" + i);
+                    typeof(UiObjectivePanel).GetField("_Objective_" + i + "_Label").SetValue(p, Create<UILabel>("Count", slot));
+                    typeof(UiObjectivePanel).GetField("_Objective_" + i + "_Sprite").SetValue(p, Create<UISprite>("Icon", slot));
+                }
+                p._InfoWidget = Create<CGWidget>("Hint", Child(p, "Info"));
+            });
+            ShotFeedbackPanel feedback = Create<ShotFeedbackPanel>("ShotFeedback", hud, p =>
+            {
+                p._Particles = Create<ScoreParticles3D>("ScoreParticles", p.transform, s => s.gameObject.SetActive(false)).gameObject;
+                p.successObject = Child(p, "Success").gameObject;
+                p.goalLabel = Create<UILabel>("GoalText", p.successObject.transform);
+                p.missLabel = Create<UILabel>("MissText", p.transform);
+                FadeOut(p.successObject, p.HandleOnSuccessAnimFinished);
+                FadeOut(p.missLabel.gameObject, p.HandleOnMissAnimFinished);
+            });
+            feedback.Deinit();
+            ShotRecordPanel record = Create<ShotRecordPanel>("ShotRecord", hud, p => p.labelAnimateIn = p.labelAnimateOut = new UITweener[0]);
+            MultiplierPanel multiplier = Create<MultiplierPanel>("Multiplier", hud, p =>
+            {
+                p._Multiplier = Child(p, "Badge").gameObject;
+                Anim3D badge = p._Multiplier.AddComponent<Anim3D>();
+                p._Multiplier.AddComponent<Animation>().wrapMode = WrapMode.ClampForever;
+                foreach (string clip in new[] { "OriginalP", "2X", "3X", "4X", "5X" })
+                {
+                    badge._Anims.Add(Clip(clip, 0.5f, null));
+                }
+            });
+            BonusPopUp bonus = Create<BonusPopUp>("RoundPopup", hud);
+            PowerUpPanel boosters = Create<PowerUpPanel>("Boosters", hud, p =>
+            {
+                p._BoosterPanel = Create<UITable>("Slots", p.transform);
+                for (int i = 1; i <= 2; i++)
+                {
+                    Create<PowerupSlot>("Booster", Child(p._BoosterPanel, "Slot" + i), s =>
+                    {
+                        s.buttonCollider = s.gameObject.AddComponent<BoxCollider>();
+                        s._Charges = Create<UILabel>("Charges", Child(s, "ChargesBadge"));
+                    });
+                }
+                Create<MulliganPanel>("Retake", p.transform, m =>
+                {
+                    m.type = PowerupType.Retake;
+                    m.mulliganAnimateIn = m.mulliganAnimateOut = new UITweener[0];
+                });
+            });
+            SelneRa.SoccerHeroes.Gameplay.Booster.BoosterManager seller = Create<SelneRa.SoccerHeroes.Gameplay.Booster.BoosterManager>("BoosterManager", hud, b => b._PowerUpPanel = boosters);
+            GuiPanel[] panels = { objectives, feedback, record, multiplier, boosters };
+            foreach (GuiPanel panel in new GuiPanel[] { objectives, feedback, record, multiplier, boosters, popup, bonus })
+            {
+                panel.Hide(false);
+            }
+
+            int round = -1;
+            ScenarioLogic.OnScenarioStart += (name, climax) =>
+            {
+                Show(bonus, false);
+                if (StageManager.matchStateData.currentScenario == 0 || StageManager.pCurrentRound != round)
+                {
+                    round = StageManager.pCurrentRound;
+                    RoundData data = QuestManager.Instance.GetRoundData() ?? new RoundData();
+                    objectives.SetObjectives(data._Goals, data._Score, data._CollectStarsCount, data._CollectData);
+                    popup.Show();
+                }
+            };
+            scenario.OnScenarioComplete += (s, climax, goal) =>
+            {
+                if (QuestManager.Instance.CanStartNextRound())
+                {
+                    bonus.ShowRoundComplete();
+                }
+            };
+            ScenarioLogic.OnGoal += (s, factor, position, range) => feedback.HandleOnGoal();
+            ScenarioLogic.OnMiss += s => feedback.HandleOnMiss();
+            BullyFSM.pInstance.OnStateChange += () =>
+            {
+                string state = BullyFSM.pInstance.current.name;
+                foreach (GuiPanel panel in panels)
+                {
+                    Show(panel, state == States.SinglePlayer);
+                }
+                if (state == States.SinglePlayer)
+                {
+                    record.Init();
+                    seller.ReadyBoosters();
+                }
+                Show(popup, state == States.SinglePlayer && popup.isShown);
+                if (state == States.CareerMap)
+                {
+                    CareerMap.Instance.ShowMap();
+                    UiStageSelection.Instance.ShowStageSelection(state);
+                }
+                else
+                {
+                    CareerMap.HideMap();
+                    UiStageSelection.HideStageSelection();
+                }
+            };
+            Create<StateBase>(States.CareerMap, BullyFSM.pInstance.transform);
+            OnClick(Child(root.Find("MainMenu"), "CareerMapButton"), () => BullyFSM.pInstance.ChangeState(States.CareerMap));
+            OnClick(Child(CareerMap.Instance, "BackButton"), () => BullyFSM.pInstance.ChangeState(States.MainMenu));
+            OnClick(GuiManager.Instance.tutorialPanel, () => GuiManager.Instance.tutorialPanel.Hide());
+        }
+
+        /// <summary>A 1.5 s fade of the object whose end calls the handler, as the art's tweens do.</summary>
+        private static void FadeOut(GameObject go, EventDelegate.Callback finished)
+        {
+            TweenAlpha fade = go.AddComponent<TweenAlpha>();
+            fade.duration = 1.5f;
+            fade.enabled = false;
+            fade.onFinished.Add(new EventDelegate(finished));
         }
 
         /// <summary>The lives panel, its buttons calling its handlers.</summary>

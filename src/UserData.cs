@@ -140,6 +140,22 @@ public class UserData
     /// <summary>Career matches started, every attempt counted.</summary>
     public int TotalCareerAttempts;
 
+    /// <summary>Blocks (or, with inBlock false, unblocks) a player; saved with the next Save.</summary>
+    public static void UpdateBlockedList(string inUUID, bool inBlock = true)
+    {
+        pInstance.BlockedUsers.Remove(inUUID);
+        if (inBlock)
+        {
+            pInstance.BlockedUsers.Add(inUUID);
+        }
+    }
+
+    /// <summary>The flag of a country (its art: a blank texture of that name).</summary>
+    public static UnityEngine.Texture GetCountryFlag(string inCountry)
+    {
+        return UnityEngine.Resources.Load<UnityEngine.Texture>("Flags/" + inCountry);
+    }
+
     public static bool HasObjectExist(string inKey)
     {
         return HasKey(inKey);
@@ -163,22 +179,6 @@ public class UserData
         return true;
     }
 
-    /// <summary>Blocks (or, with inBlock false, unblocks) a player; saved with the next Save.</summary>
-    public static void UpdateBlockedList(string inUUID, bool inBlock = true)
-    {
-        pInstance.BlockedUsers.Remove(inUUID);
-        if (inBlock)
-        {
-            pInstance.BlockedUsers.Add(inUUID);
-        }
-    }
-
-    /// <summary>The flag of a country (its art: a blank texture of that name).</summary>
-    public static UnityEngine.Texture GetCountryFlag(string inCountry)
-    {
-        return UnityEngine.Resources.Load<UnityEngine.Texture>("Flags/" + inCountry);
-    }
-
     /// <summary>The code other players add this player by; made once from this device's id when there is none yet.</summary>
     public static string pBudyCode
     {
@@ -191,5 +191,23 @@ public class UserData
             }
             return pInstance.BuddyCode;
         }
+    }
+
+    /// <summary>The player's country code (upper case), as leaderboards show it.</summary>
+    public string Country = "NoCountry";
+
+    /// <summary>Starts the player's data afresh and saves it.</summary>
+    public static void ResetPlayerData()
+    {
+        mInstance = new UserData();
+        Save();
+    }
+
+    /// <summary>The player's records of the special event's matches, in map order.</summary>
+    public List<MatchInfo> pEventProgress { get; set; } = new List<MatchInfo>();
+
+    public static void ResetEventProgress()
+    {
+        pInstance.pEventProgress.Clear();
     }
 }
