@@ -679,7 +679,8 @@ namespace Play
 
         /// <summary>
         /// The social screens: the friend manager; the play-with-friends screen (state "ChallengeFriends"; tab
-        /// "Friends": the friends list, "Inbox": the challenges, "League": the friends' leaderboard; a button per tab)
+        /// "Friends": the friends list, "Inbox": the challenges, "League": the week's board of the player and the Facebook
+        /// friends, read when its tab opens; a button per tab)
         /// with the profile and add-friends screens; the main menu's bottom bar, whose buttons open the friends, the
         /// challenges, the gifts panel (the gift button's badge counts the senders of Facebook requests) and the inbox;
         /// the toasts (templates under UIRoot/Notifications; the friend manager shows the buddy-request one, a click on
@@ -780,6 +781,7 @@ namespace Play
                 string name = tab.name;
                 OnClick(Child(friends, name + "Tab"), () => UiPlayWithFriends.ShowUI(name));
             }
+            OnClick(friends.transform.Find("LeagueTab"), friends._Tabs[2].GetComponent<UiFriendsLeagueMenu>().LoadFriendsLeaderboard);
         }
 
         /// <summary>A menu whose rows are copies of its template (a TRow with a CGWidget), laid out in a view of ten

@@ -26,6 +26,20 @@ public class UiGlobalLeagueMenu : CGUIMenu
 		_Grid.Reposition();
 	}
 
+	/// <summary>Reads the week's board of this player and the Facebook friends who play; the rows show when it comes.</summary>
+	public void LoadFriendsLeaderboard()
+	{
+		WSLeague.GetFriendsGlobalLeaderboard(OnLeaderboard, WSLeague.pWeeklyLeaderboard, null);
+	}
+
+	private void OnLeaderboard(WebServiceEvent inEvent, string inData, object inUserData)
+	{
+		if (inEvent == WebServiceEvent.COMPLETE)
+		{
+			PopulateItems(JSONDeserializer.Get<List<LBEntry>>(inData));
+		}
+	}
+
 	protected virtual void UpdateLbItem(LBEntry lbEntry, CGWidget inWidget)
 	{
 		inWidget.SetText(lbEntry.rank < 0 ? "..." : lbEntry.rank + ". " + (lbEntry.member_data != null ? lbEntry.member_data.name : lbEntry.member) + " " + lbEntry.score, true);

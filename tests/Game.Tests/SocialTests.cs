@@ -35,6 +35,7 @@ namespace Game.Tests
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
             ProductConfig.pInstance.BuddySystem = "http://127.0.0.1:" + port + "/buddy";
+            ProductConfig.pInstance.GlobalLeaderboard = "http://127.0.0.1:" + port + "/leaderboard/global";
             mServer.Start(port);
             SceneBuilder.BuildStartup();
             Engine.Frame();
@@ -246,7 +247,17 @@ namespace Game.Tests
         [Fact]
         public void FriendsLeaderboardNumbersItsRowsInOrderFromOneEachTime()
         {
+            int posted = 0;
+            foreach (string[] player in new[] { new[] { "10021", "Alex", "50" }, new[] { "10034", "Sam", "90" }, new[] { "10047", "Kim", "70" }, new[] { "999", "Eve", "80" } })
+            {
+                WSLeague.PostToGlobalLeaderboardRandom((e, d, u) => posted++, WSLeague.pWeeklyLeaderboard, int.Parse(player[2]), 0, 0, player[1], "ES", player[0], null);
+            }
+            Until(() => posted == 4);
+            string grid = "UIRoot/PlayWithFriends/League/ScrollView/Grid";
             Run("click UIRoot/BottomBar/ChallengesButton", "click UIRoot/PlayWithFriends/LeagueTab");
+            Until(() => Rows(grid).Count == 3);
+            Assert.Equal(new[] { "1. Sam 90", "2. Kim 70", "3. Alex 50" }, Rows(grid));
+
             UiFriendsLeagueMenu league = Find("UIRoot/PlayWithFriends/League").GetComponent<UiFriendsLeagueMenu>();
             for (int pass = 0; pass < 2; pass++)
             {
@@ -257,8 +268,8 @@ namespace Game.Tests
                     new LBEntry { rank = -1 },
                     new LBEntry { rank = 20, score = 10, member = "Cid" },
                 });
-                Assert.Equal(new[] { "1. Ann 90", "2. Bob 70", "...", "3. Cid 10" }, Rows("UIRoot/PlayWithFriends/League/ScrollView/Grid"));
                 Engine.Frame();
+                Assert.Equal(new[] { "1. Ann 90", "2. Bob 70", "...", "3. Cid 10" }, Rows(grid));
             }
         }
 
