@@ -679,10 +679,10 @@ namespace Play
 
         /// <summary>
         /// The social screens: the friend manager; the play-with-friends screen (state "ChallengeFriends"; tab
-        /// "Friends": the friends list, "Inbox": the challenges, "League": the week's board of the player and the Facebook
-        /// friends, read when its tab opens; a button per tab)
-        /// with the profile and add-friends screens; the main menu's bottom bar, whose buttons open the friends, the
-        /// challenges, the gifts panel (the gift button's badge counts the senders of Facebook requests) and the inbox;
+        /// "Friends": the friends list, "Inbox": the challenges, "League": the week's board of the player and the
+        /// Facebook friends, read when its tab opens; a button per tab) with the profile and add-friends screens; the
+        /// main menu's bottom bar, whose buttons open the friends, the challenges, the gifts panel (the gift button's
+        /// badge counts the senders of Facebook requests) and the inbox;
         /// the toasts (templates under UIRoot/Notifications; the friend manager shows the buddy-request one, a click on
         /// one calls its handler); the avatars of the career map (its stage slots are map slots). Rows are copies of
         /// their menu's template, their buttons calling the row's handlers, as the art's do. The panels start hidden.
