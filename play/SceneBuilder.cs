@@ -739,6 +739,7 @@ namespace Play
                 {
                     challenges._Menu = Menu<UiChallengesMenu, UiChallengeItem>("ChallengesMenu", challenges.transform, row =>
                     {
+                        row._NudgeBtn.gameObject.AddComponent<UIButton>();
                         OnClickUp<UiChallengeItem>(row, "_NudgeBtn", item => item.OnClickNudge());
                         OnClickUp<UiChallengeItem>(row, "DeleteButton", item => item.OnClickDelete());
                     }, menu => menu._ChallengesUI = challenges);

@@ -30,6 +30,7 @@ namespace Game.Tests
         public SocialTests()
         {
             PlayerPrefs.DeleteAll();
+            UserData.pInstance.BlockedUsers.Clear();
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
@@ -176,12 +177,20 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ChallengeSentFromAFriendsRowIsListedAndDeleteRemovesIt()
+        public void ChallengeSentFromAFriendsRowIsListedNudgedAndDeleted()
         {
             FriendManager.AddFriend("102", "B2", "Bob");
-            Run("click UIRoot/BottomBar/FriendsButton", "click " + FriendRows + "/102-B2/_ChallengeBtn", "click UIRoot/PlayWithFriends/InboxTab");
+            Played("102", 4);
+            Run("click UIRoot/BottomBar/FriendsButton", "click " + FriendRows + "/102-B2/ProfileButton");
+            Assert.True(UiProfile.Instance.isShown);
+            Assert.Equal("Bob 4/0/0", UiProfile.Instance._Name.text + " " + UiProfile.Instance._Stats.text);
+            Run("click " + FriendRows + "/102-B2/_ChallengeBtn", "click UIRoot/PlayWithFriends/InboxTab");
             Assert.Equal(States.ChallengeFriends, BullyFSM.pInstance.current.name);
             Assert.Equal(new[] { "Waiting for Bob to play" }, Rows(Challenges));
+            UIButton nudge = Find(Challenges + "/0/_NudgeBtn").GetComponent<UIButton>();
+            Assert.True(nudge.isEnabled);
+            Run("click " + Challenges + "/0/_NudgeBtn");
+            Assert.False(nudge.isEnabled);
 
             Run("click " + Challenges + "/0/DeleteButton", "");
             Assert.Empty(PWFModeManager.GetSavedChallenges());
