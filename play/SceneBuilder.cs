@@ -679,10 +679,10 @@ namespace Play
 
         /// <summary>
         /// The social screens: the friend manager; the play-with-friends screen (state "ChallengeFriends"; tab
-        /// "Friends": the friends list, "Inbox": the challenges, "League": the week's board of the player and the
-        /// Facebook friends, read when its tab opens; a button per tab) with the profile and add-friends screens; the
-        /// main menu's bottom bar, whose buttons open the friends, the challenges, the gifts panel (the gift button's
-        /// badge counts the senders of Facebook requests) and the inbox;
+        /// "Friends": the friends list, "Inbox": the challenges and the buddy requests, "League": the week's board of
+        /// the player and the Facebook friends, read when its tab opens; a button per tab) with the profile and
+        /// add-friends screens; the main menu's bottom bar, whose buttons open the friends, the challenges, the gifts
+        /// panel (the gift button's badge counts the senders of Facebook requests) and the inbox;
         /// the toasts (templates under UIRoot/Notifications; the friend manager shows the buddy-request one, a click on
         /// one calls its handler); the avatars of the career map (its stage slots are map slots). Rows are copies of
         /// their menu's template, their buttons calling the row's handlers, as the art's do. The panels start hidden.
@@ -737,12 +737,17 @@ namespace Play
                 OnClick(panel._FriendsUI._FBConnectButton.transform, panel._FriendsUI.HandleOnFacebookPressed);
                 panel._ChallengesUI = Create<UiChallenges>("Inbox", panel.transform, challenges =>
                 {
+                    challenges.gameObject.SetActive(false);
                     challenges._Menu = Menu<UiChallengesMenu, UiChallengeItem>("ChallengesMenu", challenges.transform, row =>
                     {
                         row._NudgeBtn.gameObject.AddComponent<UIButton>();
                         OnClickUp<UiChallengeItem>(row, "_NudgeBtn", item => item.OnClickNudge());
                         OnClickUp<UiChallengeItem>(row, "DeleteButton", item => item.OnClickDelete());
                     }, menu => menu._ChallengesUI = challenges);
+                    challenges._RequestTemplate = Create<UiFriendRequestItem>("Request", Child(challenges, "Requests"), row => row.gameObject.SetActive(false));
+                    OnClickUp<UiFriendRequestItem>(challenges._RequestTemplate, "_AcceptObject", row => row.OnClickAccept());
+                    OnClickUp<UiFriendRequestItem>(challenges._RequestTemplate, "_RejectObject", row => row.OnClickReject());
+                    OnClickUp<UiFriendRequestItem>(challenges._RequestTemplate, "ProfileButton", row => row.OnClickShowProfile());
                 });
                 UiFriendsLeagueMenu league = Menu<UiFriendsLeagueMenu, CGWidget>("League", panel.transform, row => { });
                 panel._Tabs = new[] { panel._FriendsUI.gameObject, panel._ChallengesUI.gameObject, league.gameObject };

@@ -37,6 +37,9 @@ public class FriendManager : MonoBehaviour
 		get { return mFriends; }
 	}
 
+	/// <summary>The buddy requests waiting at the backend, as last read.</summary>
+	public List<CGPlayerInfo> pBuddyRequests { get; private set; } = new List<CGPlayerInfo>();
+
 	public int pOnlineFriends
 	{
 		get { return mFriends.FindAll(friend => friend._IsOnline).Count; }
@@ -131,15 +134,19 @@ public class FriendManager : MonoBehaviour
 		}
 	}
 
-	/// <summary>Shows the request toast for the requests not shown before.</summary>
+	/// <summary>Keeps the requests (listeners hear of them) and shows the request toast for those not shown before.</summary>
 	private void OnBuddyRequests(WebServiceEvent inEvent, string inData, object inUserData)
 	{
 		if (inEvent != WebServiceEvent.COMPLETE)
 		{
 			return;
 		}
-		List<CGPlayerInfo> requests = new List<CGPlayerInfo>(JsonReader.Deserialize<CGPlayerInfo[]>(inData));
-		requests.RemoveAll(request => !mShownRequests.Add(request._BuddyCode));
+		pBuddyRequests = new List<CGPlayerInfo>(JsonReader.Deserialize<CGPlayerInfo[]>(inData));
+		if (OnFriendStatusChangedEvent != null)
+		{
+			OnFriendStatusChangedEvent();
+		}
+		List<CGPlayerInfo> requests = pBuddyRequests.FindAll(request => mShownRequests.Add(request._BuddyCode));
 		if (requests.Count > 0)
 		{
 			UiFriendRequestNotification toast = Instantiate(_FriendRequestToast, _FriendRequestToast.transform.parent);

@@ -177,6 +177,18 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void BuddyRequestRowInTheInboxAcceptsTheFriend()
+        {
+            RequestFrom("ZOE");
+            Run("click UIRoot/BottomBar/ChallengesButton");
+            string row = "UIRoot/PlayWithFriends/Inbox/Requests/Request(Clone)";
+            Until(() => Find(row) != null && Find(row).gameObject.activeSelf);
+            Run("click " + row + "/_AcceptObject");
+            Until(() => FriendManager.IsFriendByBuddyCode("ZOE"));
+            Until(() => Find(row) == null);
+        }
+
+        [Fact]
         public void ChallengeSentFromAFriendsRowIsListedNudgedAndDeleted()
         {
             FriendManager.AddFriend("102", "B2", "Bob");
