@@ -1,5 +1,7 @@
 // Stand-in for the JSONObject asset (a JSON tree for Unity): parses text into a node, its [key] gives a child node and
-// ToString() gives the node's text (a string node: its value); the parsing is handed to Newtonsoft.Json.
+// ToString() gives the node's text (a string node: its value); as the asset does, it prints strings inside the text
+// between quotes as they are, unescaped. The parsing is handed to Newtonsoft.Json.
+using System.Linq;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
@@ -32,6 +34,21 @@ public class JSONObject
 
     public override string ToString()
     {
-        return mToken.Type == JTokenType.String ? (string)mToken : mToken.ToString(Formatting.None);
+        return mToken.Type == JTokenType.String ? (string)mToken : Print(mToken);
+    }
+
+    private static string Print(JToken inToken)
+    {
+        switch (inToken.Type)
+        {
+            case JTokenType.Object:
+                return "{" + string.Join(",", ((JObject)inToken).Properties().Select(p => "\"" + p.Name + "\":" + Print(p.Value))) + "}";
+            case JTokenType.Array:
+                return "[" + string.Join(",", inToken.Select(Print)) + "]";
+            case JTokenType.String:
+                return "\"" + (string)inToken + "\"";
+            default:
+                return inToken.ToString(Formatting.None);
+        }
     }
 }
