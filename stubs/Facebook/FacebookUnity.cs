@@ -1,13 +1,14 @@
 // Stand-in for the Facebook SDK's Facebook.Unity namespace. No sign-in service is reached: FB signs in the local user
 // whose profile, friends and app requests come from Facebook/FacebookData.json (copied from stubs/Facebook/ next to
 // the program), and the graph answers from that data. The file's "cached_session" is a session the device kept from
-// an earlier run: FB.Init restores it, as the SDK does.
+// an earlier run: FB.Init restores it, as the SDK does. As the SDK's, answers come back on a later frame.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using UnityEngine.Host;
 
 namespace Facebook.Unity
 {
@@ -81,7 +82,7 @@ namespace Facebook.Unity
         public static void LogInWithReadPermissions(IEnumerable<string> permissions, FacebookDelegate<ILoginResult> callback)
         {
             SignIn();
-            callback?.Invoke(new Result { RawResult = JsonConvert.SerializeObject(new { user_id = AccessToken.CurrentAccessToken.UserId, access_token = AccessToken.CurrentAccessToken.TokenString }) });
+            Answer(callback, new Result { RawResult = JsonConvert.SerializeObject(new { user_id = AccessToken.CurrentAccessToken.UserId, access_token = AccessToken.CurrentAccessToken.TokenString }) });
         }
 
         public static void LogOut()
@@ -102,7 +103,7 @@ namespace Facebook.Unity
             JArray requests = (JArray)mData["apprequests"];
             if (!IsLoggedIn)
             {
-                callback?.Invoke(new Result { Error = "An active access token must be used to query information about the current user." });
+                Answer(callback, new Result { Error = "An active access token must be used to query information about the current user." });
                 return;
             }
             if (method == HttpMethod.DELETE)
@@ -124,7 +125,7 @@ namespace Facebook.Unity
             {
                 answer = new JObject { ["data"] = new JArray(requests.Select(r => Pick((JObject)r, fields))) };
             }
-            callback?.Invoke(answer == null ? new Result { Error = "Unknown path components: /" + path } : new Result { RawResult = answer.ToString(Formatting.None) });
+            Answer(callback, answer == null ? new Result { Error = "Unknown path components: /" + path } : new Result { RawResult = answer.ToString(Formatting.None) });
         }
 
         /// <summary>Sends a request (a gift or an invite) to the given friends; the answer names the request and them.</summary>
@@ -132,16 +133,25 @@ namespace Facebook.Unity
         {
             if (!IsLoggedIn || to == null || !to.Any())
             {
-                callback?.Invoke(new Result { Error = IsLoggedIn ? "No recipients" : "Not signed in" });
+                Answer(callback, new Result { Error = IsLoggedIn ? "No recipients" : "Not signed in" });
                 return;
             }
-            callback?.Invoke(new Result { RawResult = JsonConvert.SerializeObject(new { request = Guid.NewGuid().ToString("N"), to = to.ToArray() }) });
+            Answer(callback, new Result { RawResult = JsonConvert.SerializeObject(new { request = Guid.NewGuid().ToString("N"), to = to.ToArray() }) });
         }
 
         /// <summary>Posts the link on the user's timeline; the answer names the post.</summary>
         public static void ShareLink(Uri contentURL, string contentTitle, string contentDescription, Uri photoURL, FacebookDelegate<IShareResult> callback)
         {
-            callback?.Invoke(IsLoggedIn ? new Result { RawResult = JsonConvert.SerializeObject(new { postId = AccessToken.CurrentAccessToken.UserId + "_" + Guid.NewGuid().ToString("N") }) } : new Result { Error = "Not signed in" });
+            Answer(callback, IsLoggedIn ? new Result { RawResult = JsonConvert.SerializeObject(new { postId = AccessToken.CurrentAccessToken.UserId + "_" + Guid.NewGuid().ToString("N") }) } : new Result { Error = "Not signed in" });
+        }
+
+        /// <summary>Calls back on the next frame.</summary>
+        private static void Answer<T>(FacebookDelegate<T> callback, Result result) where T : IResult
+        {
+            if (callback != null)
+            {
+                Engine.Post(() => callback((T)(IResult)result));
+            }
         }
 
         private static void SignIn()

@@ -30,6 +30,7 @@ namespace Game.Tests
         public WebTests()
         {
             PlayerPrefs.DeleteAll();
+            UserData.ResetPlayerData();
             ProductConfig config = ProductConfig.pInstance;
             config.GlobalLeaderboard = "http://127.0.0.1:" + mPort + "/leaderboard/global";
             config.ZonedLeaderboard = "http://127.0.0.1:" + mPort + "/leaderboard/zone";
@@ -209,12 +210,18 @@ namespace Game.Tests
         public void GiftRequestsAreReadClearedAndDeleted()
         {
             Boot();
+            bool deleted = false;
+            FacebookManager.Instance.OnDeleteFinishedRequest += success => deleted = success;
             FacebookManager.Instance.ReadRequest();
+            Engine.Frame();
             Assert.Equal(new[] { false, true }, FacebookManager.Instance.pRequestList.Select(r => r.isAccepted));
             ServicesTests.Type("player clearrecentgifts");
             Assert.Equal(new[] { "10034" }, FacebookManager.Instance.pRequestList.Select(r => r.fromID));
             ServicesTests.Type("player resetrequests");
+            Engine.Frame();
+            Assert.True(deleted);
             FacebookManager.Instance.ReadRequest();
+            Engine.Frame();
             Assert.Empty(FacebookManager.Instance.pRequestList);
         }
 

@@ -50,27 +50,34 @@ namespace SelneRa.Facebook
             {
                 if (FB.IsLoggedIn)
                 {
-                    LoadUser();
+                    LoadUser(null);
                 }
             });
         }
 
-        /// <summary>Signs in; inCallback (may be null) and OnLogin hear whether it worked.</summary>
+        /// <summary>Signs in; once the user's profile is read, inCallback (may be null) and OnLogin hear whether it worked.</summary>
         public void Login(Action<bool> inCallback)
         {
             FB.LogInWithReadPermissions(new[] { "public_profile", "user_friends" }, result =>
             {
-                bool success = FB.IsLoggedIn && IsSuccess(result);
-                if (success)
+                Action<bool> done = success =>
                 {
-                    LoadUser();
+                    inCallback?.Invoke(success);
+                    OnLogin?.Invoke(success);
+                };
+                if (FB.IsLoggedIn && IsSuccess(result))
+                {
+                    LoadUser(done);
                 }
-                inCallback?.Invoke(success);
-                OnLogin?.Invoke(success);
+                else
+                {
+                    done(false);
+                }
             });
         }
 
-        private void LoadUser()
+        /// <summary>Reads the signed-in user's profile (inDone, may be null, hears whether it came), then the friends.</summary>
+        private void LoadUser(Action<bool> inDone)
         {
             FB.API("me?fields=id,first_name", HttpMethod.GET, result =>
             {
@@ -78,6 +85,7 @@ namespace SelneRa.Facebook
                 {
                     mCurrentUser = ToUser((Dictionary<string, object>)JsonReader.Deserialize(result.RawResult));
                 }
+                inDone?.Invoke(IsSuccess(result));
             });
             GetFriends(null);
         }
@@ -166,16 +174,32 @@ namespace SelneRa.Facebook
         {
             FB.API("me/apprequests?fields=id", HttpMethod.GET, list =>
             {
-                bool success = IsSuccess(list);
-                if (success)
+                List<string> ids = new List<string>();
+                if (IsSuccess(list))
                 {
                     foreach (Dictionary<string, object> item in Data(list))
                     {
-                        FB.API((string)item["id"], HttpMethod.DELETE, result => success &= IsSuccess(result));
+                        ids.Add((string)item["id"]);
                     }
                     mRequestList.Clear();
                 }
-                OnDeleteFinishedRequest?.Invoke(success);
+                bool success = IsSuccess(list);
+                int left = ids.Count;
+                if (left == 0)
+                {
+                    OnDeleteFinishedRequest?.Invoke(success);
+                }
+                foreach (string id in ids)
+                {
+                    FB.API(id, HttpMethod.DELETE, result =>
+                    {
+                        success &= IsSuccess(result);
+                        if (--left == 0)
+                        {
+                            OnDeleteFinishedRequest?.Invoke(success);
+                        }
+                    });
+                }
             });
         }
 
