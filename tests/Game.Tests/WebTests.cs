@@ -162,6 +162,19 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ZonedBoardRanksThePlayerInItsZoneUntilTheZonesAreReset()
+        {
+            Boot();
+            ServicesTests.Type("lb post zone d 300 EU");
+            Until(() => mLog.Any(l => l.Contains("leaderboard/zone/post Data")));
+            Assert.Equal(new KeyValuePair<WebServiceEvent, string>(WebServiceEvent.COMPLETE, "1"), Call(a => WSLeague.GetZonedLeaderboardRank(a, WSLeague.pDailyLeaderboard, "EU", null)));
+            Assert.Equal(WebServiceEvent.ERROR, Call(a => WSLeague.GetZonedLeaderboardRank(a, WSLeague.pDailyLeaderboard, "US", null)).Key);
+            ServicesTests.Type("lb rstzonelb");
+            Until(() => mLog.Contains("Log: Zone LB Reset is completed"));
+            Assert.Equal(WebServiceEvent.ERROR, Call(a => WSLeague.GetZonedLeaderboardRank(a, WSLeague.pDailyLeaderboard, "EU", null)).Key);
+        }
+
+        [Fact]
         public void WrongSignatureIsRefusedAndReported()
         {
             Boot("not the game's key");
