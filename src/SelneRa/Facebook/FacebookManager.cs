@@ -76,7 +76,8 @@ namespace SelneRa.Facebook
             });
         }
 
-        /// <summary>Reads the signed-in user's profile (inDone, may be null, hears whether it came), then the friends.</summary>
+        /// <summary>Reads the signed-in user's profile (inDone, may be null, hears whether it came), then the friends
+        /// who play and those to invite.</summary>
         private void LoadUser(Action<bool> inDone)
         {
             FB.API("me?fields=id,first_name", HttpMethod.GET, result =>
@@ -88,6 +89,7 @@ namespace SelneRa.Facebook
                 inDone?.Invoke(IsSuccess(result));
             });
             GetFriends(null);
+            GetInvitableFriends();
         }
 
         /// <summary>Reads the friends who play into GameFriends; inCallback (may be null) and OnGetFriends hear the result.</summary>
