@@ -251,8 +251,7 @@ namespace Game.Tests
         public void GiftBadgeCountsTheDistinctSendersOfNewAndOfAcceptedRequests()
         {
             UILabel count = Find("UIRoot/BottomBar/GiftsButton/Badge/Count").GetComponent<UILabel>();
-            Engine.Run(61f, 30f);
-            Assert.True(count.gameObject.activeInHierarchy);
+            Until(() => count.gameObject.activeInHierarchy);
             Assert.Equal("2", count.text);
 
             List<Request> requests = FacebookManager.Instance.pRequestList;
