@@ -199,7 +199,8 @@ namespace Play
 
         /// <summary>
         /// The mini-games: the free-kick entry panel with its manager (its buttons call its handlers; closing hides it)
-        /// and the gesture-tracing panel, whose server's recogniser holds the shipped templates (its serialized data).
+        /// and the gesture-tracing panel (its close button hides it), whose server's recogniser holds the shipped templates
+        /// (its serialized data).
         /// </summary>
         public static void BuildMiniGames(Transform root)
         {
@@ -208,7 +209,7 @@ namespace Play
             OnClick(Child(mini, "PlayButton"), mini.HandleOnFreeKickPlayClicked);
             OnClick(Child(mini, "CloseButton"), mini.HandleOnCloseClicked);
             mini.OnClickClosed += () => mini.Hide();
-            Create<GesturePanel>("GesturePanel", root, panel =>
+            GesturePanel gestures = Create<GesturePanel>("GesturePanel", root, panel =>
             {
                 panel._PointTemplate = Create<GesturePoint>("Point", panel.transform, point => point.sprites = new[] { point.gameObject.AddComponent<UISprite>() });
                 panel._PointTemplate.gameObject.SetActive(false);
@@ -217,6 +218,7 @@ namespace Play
                 panel._Server = Create<GestureServer>("GestureServer", panel.transform);
                 JsonUtility.FromJsonOverwrite(Resources.Load<TextAsset>("GestureTemplates").text, panel._Server.recognizer);
             });
+            OnClick(Child(gestures, "CloseButton"), () => gestures.Hide());
         }
 
         /// <summary>
@@ -514,10 +516,12 @@ namespace Play
         /// <summary>
         /// The match HUD, as the match scene holds it: the objective boxes (with the target score), the round's
         /// objectives popup, shot feedback (its texts fade out as the art's tweens do), the shot tally, the multiplier
-        /// badge (a clip per multiplier), the round-complete popup and the booster bar (a slot per booster the player fires and
-        /// the retake button) with the booster seller. The HUD shows while the match is played; each round's start
-        /// sets the boxes and opens the popup. The career map state shows the map and the stage cards. A tap on the
-        /// tutorial panel closes it (ending its tutorial).
+        /// badge (a clip per multiplier), the round-complete popup and the booster bar (a slot per booster the player
+        /// fires and the retake button) with the booster seller. The HUD shows while the match is played; each round's
+        /// start sets the boxes and opens the popup; the climax shot shows the power-shot badge. The career map state
+        /// shows the map and the stage cards, the one-vs-one state the stage cards. The main menu's buttons open the
+        /// career map and the mini-games; a tap on the tutorial panel closes it (ending its tutorial). The match's static
+        /// events reach the HUD while it is in the scene.
         /// </summary>
         public static void BuildHud()
         {
@@ -598,6 +602,10 @@ namespace Play
             int round = -1;
             ScenarioLogic.OnScenarioStart += (name, climax) =>
             {
+                if (!hud)
+                {
+                    return;
+                }
                 Show(bonus, false);
                 if (StageManager.matchStateData.currentScenario == 0 || StageManager.pCurrentRound != round)
                 {
@@ -614,8 +622,27 @@ namespace Play
                     bonus.ShowRoundComplete();
                 }
             };
-            ScenarioLogic.OnGoal += (s, factor, position, range) => feedback.HandleOnGoal();
-            ScenarioLogic.OnMiss += s => feedback.HandleOnMiss();
+            MatchLogic.OnClimaxActivated += on =>
+            {
+                if (hud)
+                {
+                    objectives.HandleOnClimaxActivated(on);
+                }
+            };
+            ScenarioLogic.OnGoal += (s, factor, position, range) =>
+            {
+                if (hud)
+                {
+                    feedback.HandleOnGoal();
+                }
+            };
+            ScenarioLogic.OnMiss += s =>
+            {
+                if (hud)
+                {
+                    feedback.HandleOnMiss();
+                }
+            };
             BullyFSM.pInstance.OnStateChange += () =>
             {
                 string state = BullyFSM.pInstance.current.name;
@@ -632,17 +659,25 @@ namespace Play
                 if (state == States.CareerMap)
                 {
                     CareerMap.Instance.ShowMap();
-                    UiStageSelection.Instance.ShowStageSelection(state);
                 }
                 else
                 {
                     CareerMap.HideMap();
+                }
+                if (state == States.CareerMap || state == States.OneVsOne)
+                {
+                    UiStageSelection.Instance.ShowStageSelection(state);
+                }
+                else
+                {
                     UiStageSelection.HideStageSelection();
                 }
             };
             Create<StateBase>(States.CareerMap, BullyFSM.pInstance.transform);
             OnClick(Child(root.Find("MainMenu"), "CareerMapButton"), () => BullyFSM.pInstance.ChangeState(States.CareerMap));
             OnClick(Child(CareerMap.Instance, "BackButton"), () => BullyFSM.pInstance.ChangeState(States.MainMenu));
+            OnClick(Child(root.Find("MainMenu"), "FreeKickButton"), () => root.GetComponentInChildren<MiniGamePanel>(true).Show());
+            OnClick(Child(root.Find("MainMenu"), "GestureButton"), () => root.GetComponentInChildren<GesturePanel>(true).Show());
             OnClick(GuiManager.Instance.tutorialPanel, () => GuiManager.Instance.tutorialPanel.Hide());
         }
 
