@@ -30,11 +30,13 @@ namespace Game.Tests
         public SocialTests()
         {
             PlayerPrefs.DeleteAll();
+            UserData.pInstance.BlockedUsers.Clear();
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
             ProductConfig.pInstance.BuddySystem = "http://127.0.0.1:" + port + "/buddy";
+            ProductConfig.pInstance.GlobalLeaderboard = "http://127.0.0.1:" + port + "/leaderboard/global";
             mServer.Start(port);
             SceneBuilder.BuildStartup();
             Engine.Frame();
@@ -175,12 +177,32 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ChallengeSentFromAFriendsRowIsListedAndDeleteRemovesIt()
+        public void BuddyRequestRowInTheInboxAcceptsTheFriend()
+        {
+            RequestFrom("ZOE");
+            Run("click UIRoot/BottomBar/ChallengesButton");
+            string row = "UIRoot/PlayWithFriends/Inbox/Requests/Request(Clone)";
+            Until(() => Find(row) != null && Find(row).gameObject.activeSelf);
+            Run("click " + row + "/_AcceptObject");
+            Until(() => FriendManager.IsFriendByBuddyCode("ZOE"));
+            Until(() => Find(row) == null);
+        }
+
+        [Fact]
+        public void ChallengeSentFromAFriendsRowIsListedNudgedAndDeleted()
         {
             FriendManager.AddFriend("102", "B2", "Bob");
-            Run("click UIRoot/BottomBar/FriendsButton", "click " + FriendRows + "/102-B2/_ChallengeBtn", "click UIRoot/PlayWithFriends/InboxTab");
+            Played("102", 4);
+            Run("click UIRoot/BottomBar/FriendsButton", "click " + FriendRows + "/102-B2/ProfileButton");
+            Assert.True(UiProfile.Instance.isShown);
+            Assert.Equal("Bob 4/0/0", UiProfile.Instance._Name.text + " " + UiProfile.Instance._Stats.text);
+            Run("click " + FriendRows + "/102-B2/_ChallengeBtn", "click UIRoot/PlayWithFriends/InboxTab");
             Assert.Equal(States.ChallengeFriends, BullyFSM.pInstance.current.name);
             Assert.Equal(new[] { "Waiting for Bob to play" }, Rows(Challenges));
+            UIButton nudge = Find(Challenges + "/0/_NudgeBtn").GetComponent<UIButton>();
+            Assert.True(nudge.isEnabled);
+            Run("click " + Challenges + "/0/_NudgeBtn");
+            Assert.False(nudge.isEnabled);
 
             Run("click " + Challenges + "/0/DeleteButton", "");
             Assert.Empty(PWFModeManager.GetSavedChallenges());
@@ -229,8 +251,7 @@ namespace Game.Tests
         public void GiftBadgeCountsTheDistinctSendersOfNewAndOfAcceptedRequests()
         {
             UILabel count = Find("UIRoot/BottomBar/GiftsButton/Badge/Count").GetComponent<UILabel>();
-            Engine.Run(61f, 30f);
-            Assert.True(count.gameObject.activeInHierarchy);
+            Until(() => count.gameObject.activeInHierarchy);
             Assert.Equal("2", count.text);
 
             List<Request> requests = FacebookManager.Instance.pRequestList;
@@ -246,7 +267,17 @@ namespace Game.Tests
         [Fact]
         public void FriendsLeaderboardNumbersItsRowsInOrderFromOneEachTime()
         {
+            int posted = 0;
+            foreach (string[] player in new[] { new[] { "10021", "Alex", "50" }, new[] { "10034", "Sam", "90" }, new[] { "10047", "Kim", "70" }, new[] { "999", "Eve", "80" } })
+            {
+                WSLeague.PostToGlobalLeaderboardRandom((e, d, u) => posted++, WSLeague.pWeeklyLeaderboard, int.Parse(player[2]), 0, 0, player[1], "ES", player[0], null);
+            }
+            Until(() => posted == 4);
+            string grid = "UIRoot/PlayWithFriends/League/ScrollView/Grid";
             Run("click UIRoot/BottomBar/ChallengesButton", "click UIRoot/PlayWithFriends/LeagueTab");
+            Until(() => Rows(grid).Count == 3);
+            Assert.Equal(new[] { "1. Sam 90", "2. Kim 70", "3. Alex 50" }, Rows(grid));
+
             UiFriendsLeagueMenu league = Find("UIRoot/PlayWithFriends/League").GetComponent<UiFriendsLeagueMenu>();
             for (int pass = 0; pass < 2; pass++)
             {
@@ -257,8 +288,8 @@ namespace Game.Tests
                     new LBEntry { rank = -1 },
                     new LBEntry { rank = 20, score = 10, member = "Cid" },
                 });
-                Assert.Equal(new[] { "1. Ann 90", "2. Bob 70", "...", "3. Cid 10" }, Rows("UIRoot/PlayWithFriends/League/ScrollView/Grid"));
                 Engine.Frame();
+                Assert.Equal(new[] { "1. Ann 90", "2. Bob 70", "...", "3. Cid 10" }, Rows(grid));
             }
         }
 

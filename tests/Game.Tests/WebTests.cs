@@ -30,6 +30,7 @@ namespace Game.Tests
         public WebTests()
         {
             PlayerPrefs.DeleteAll();
+            UserData.ResetPlayerData();
             ProductConfig config = ProductConfig.pInstance;
             config.GlobalLeaderboard = "http://127.0.0.1:" + mPort + "/leaderboard/global";
             config.ZonedLeaderboard = "http://127.0.0.1:" + mPort + "/leaderboard/zone";
@@ -161,6 +162,19 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ZonedBoardRanksThePlayerInItsZoneUntilTheZonesAreReset()
+        {
+            Boot();
+            ServicesTests.Type("lb post zone d 300 EU");
+            Until(() => mLog.Any(l => l.Contains("leaderboard/zone/post Data")));
+            Assert.Equal(new KeyValuePair<WebServiceEvent, string>(WebServiceEvent.COMPLETE, "1"), Call(a => WSLeague.GetZonedLeaderboardRank(a, WSLeague.pDailyLeaderboard, "EU", null)));
+            Assert.Equal(WebServiceEvent.ERROR, Call(a => WSLeague.GetZonedLeaderboardRank(a, WSLeague.pDailyLeaderboard, "US", null)).Key);
+            ServicesTests.Type("lb rstzonelb");
+            Until(() => mLog.Contains("Log: Zone LB Reset is completed"));
+            Assert.Equal(WebServiceEvent.ERROR, Call(a => WSLeague.GetZonedLeaderboardRank(a, WSLeague.pDailyLeaderboard, "EU", null)).Key);
+        }
+
+        [Fact]
         public void WrongSignatureIsRefusedAndReported()
         {
             Boot("not the game's key");
@@ -209,12 +223,18 @@ namespace Game.Tests
         public void GiftRequestsAreReadClearedAndDeleted()
         {
             Boot();
+            bool deleted = false;
+            FacebookManager.Instance.OnDeleteFinishedRequest += success => deleted = success;
             FacebookManager.Instance.ReadRequest();
+            Engine.Frame();
             Assert.Equal(new[] { false, true }, FacebookManager.Instance.pRequestList.Select(r => r.isAccepted));
             ServicesTests.Type("player clearrecentgifts");
             Assert.Equal(new[] { "10034" }, FacebookManager.Instance.pRequestList.Select(r => r.fromID));
             ServicesTests.Type("player resetrequests");
+            Engine.Frame();
+            Assert.True(deleted);
             FacebookManager.Instance.ReadRequest();
+            Engine.Frame();
             Assert.Empty(FacebookManager.Instance.pRequestList);
         }
 
