@@ -134,16 +134,18 @@ public class StageManager : MonoBehaviour
 
     /// <summary>
     /// Keeps the result of the career match just played: a first play adds its record, a replay keeps the best
-    /// score and every ball ever earned. Saved at once.
+    /// score and every ball ever earned. Saved at once. A match played on the event's map is kept in the event's
+    /// records (UserData.pEventProgress, at its map index) instead.
     /// </summary>
     public void SaveMatchResult(MatchData inMatch, int inScore, bool[] inBalls)
     {
-        if (inMatch.type != MatchData.Type.Career)
+        bool isEvent = CurrentMatchType == MatchData.Type.EVENT;
+        if (inMatch.type != MatchData.Type.Career && !isEvent)
         {
             return;
         }
-        List<MatchInfo> records = new List<MatchInfo>(currentStageMatchInfo);
-        if (currentMatch >= records.Count)
+        List<MatchInfo> records = isEvent ? UserData.pInstance.pEventProgress : new List<MatchInfo>(currentStageMatchInfo);
+        while (currentMatch >= records.Count)
         {
             records.Add(new MatchInfo { matchID = inMatch.id, stageID = (int)inMatch.stage, index = records.Count, matchBalls = new bool[(int)MatchBall.NumMatchBalls] });
         }
@@ -154,6 +156,11 @@ public class StageManager : MonoBehaviour
             record.matchBalls[i] |= inBalls[i];
         }
         currentStageMatchInfo = records.ToArray();
+        if (isEvent)
+        {
+            UserData.Save();
+            return;
+        }
         StateStorage.SaveData(ProgressKey, records, true);
     }
 }

@@ -274,6 +274,14 @@ namespace Game.Tests
             Assert.Equal(States.SinglePlayer, BullyFSM.pInstance.current.name);
             Assert.False(map.isShown);
             Assert.Equal(1, UserData.GetInt(EventManager.EventParticipate, 0));
+            for (int shot = 0; shot < 10 && BullyFSM.pInstance.current.name == States.SinglePlayer; shot++)
+            {
+                host.Execute("swipe 640 100 800 330 0.3");
+                host.Execute("wait 3");
+            }
+            Assert.Equal(2, UserData.pInstance.pEventProgress.Count);
+            Assert.Equal((uint)StageManager.matchStateData.score, UserData.pInstance.pEventProgress[1].highScore);
+            Assert.True(StageManager.matchStateData.score > 0);
 
             events.pEventData._EndTime = ServerTime.pCurrentTime.AddMinutes(-1).ToString("MM/dd/yyyy hh:mm tt", System.Globalization.CultureInfo.InvariantCulture);
             Assert.False(events.CheckForAvailability());
