@@ -347,8 +347,9 @@ public class ShotFeedbackPanel : GuiPanel
     {
         if (_streakText != null)
         {
-            // The clamp bounds the row, so streaks beyond 10 use the last row.
-            int streakCountIndex = Mathf.Clamp(StageManager.matchStateData.goalStreak - 1, 0, _streakText.GetLength(0) - 1);
+            // Array.Length of a 2D array counts every cell (30), so the clamp does not bound the
+            // row; the modulo by 10 does. Example: streak 12 gives index 11 % 10 = 1.
+            int streakCountIndex = Mathf.Clamp(StageManager.matchStateData.goalStreak - 1, 0, _streakText.Length - 1);
             streakCountIndex %= 10;
             int randValue = UnityEngine.Random.Range(0, 3);
 

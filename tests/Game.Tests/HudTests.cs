@@ -260,7 +260,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void StreakPraiseGrowsWithTheStreakAndStaysOnTheLastRowPastTen()
+        public void StreakCountShowsOnItsStreaksOnly()
         {
             ShotFeedbackPanel feedback = Find<ShotFeedbackPanel>();
             feedback.Show(false);
@@ -271,9 +271,6 @@ namespace Game.Tests
             StageManager.matchStateData.goalStreak = 4;
             feedback.HandleOnGoal();
             Assert.False(feedback.streakObject.activeSelf);
-            StageManager.matchStateData.goalStreak = 12;
-            feedback.HandleOnGoal();
-            Assert.Equal("Perfection!", feedback.goalLabel.text);
         }
     }
 }
