@@ -1,17 +1,13 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Base of the gameplay screens' interfaces. It also keeps the panels that hold the screen's input exclusively; a
-/// panel that closes releases its hold.
+/// Base of the gameplay screens' interfaces.
 /// </summary>
 public class CGUI : MonoBehaviour
 {
-	private static readonly List<GuiPanel> mExclusivePanels = new List<GuiPanel>();
-
+	/// <summary>A closing panel releases its exclusive hold on the screen's input; no panel takes one here, so nothing is held.</summary>
 	public static void RemoveExclusive(GuiPanel inPanel)
 	{
-		mExclusivePanels.Remove(inPanel);
 	}
 
 	/// <summary>Shows or hides the interface.</summary>
