@@ -43,8 +43,9 @@ public class StageManager : MonoBehaviour
         ScenarioManager.pInstance = new ScenarioManager();
         currentStageMatchInfo = StateStorage.LoadData<List<MatchInfo>>(ProgressKey).ToArray();
         CurrentMatchType = MatchData.Type.Career;
-        currentMatch = System.Math.Min(currentStageMatchInfo.Length, CareerMatches().Length - 1);
-        currentStage = CareerMatches()[currentMatch].stage;
+        MatchData[] career = CareerMatches();
+        currentMatch = System.Math.Min(currentStageMatchInfo.Length, career.Length - 1);
+        currentStage = career[currentMatch].stage;
     }
 
     /// <summary>The stage's matches in order (none for a stage without data).</summary>
@@ -149,7 +150,7 @@ public class StageManager : MonoBehaviour
         {
             records.Add(new MatchInfo { matchID = inMatch.id, stageID = (int)inMatch.stage, index = records.Count, matchBalls = new bool[(int)MatchBall.NumMatchBalls] });
         }
-        MatchInfo record = records[System.Math.Min(currentMatch, records.Count - 1)];
+        MatchInfo record = records[currentMatch];
         record.highScore = (uint)System.Math.Max((int)record.highScore, inScore);
         for (int i = 0; i < inBalls.Length; i++)
         {
