@@ -6,7 +6,7 @@ using UnityEngine;
 /// Keeps the boosters (power-ups): their prices and uses (BoosterPricingData.xml), which are active, and the
 /// effects they put on the kicked ball. An active booster lasts one shot; a passive one the whole match.
 /// </summary>
-public class PowerupManager : MonoBehaviour
+public class PowerupManager : Singleton<PowerupManager>
 {
     public List<PowerUpUnLockData> _PowerUpUnLockData = new List<PowerUpUnLockData>();
     public List<PowerupEffect> _Effects = new List<PowerupEffect>();
@@ -17,15 +17,13 @@ public class PowerupManager : MonoBehaviour
     private readonly HashSet<PowerupType> mActive = new HashSet<PowerupType>();
     private readonly HashSet<PowerupType> mPassive = new HashSet<PowerupType>();
 
-    public static PowerupManager Instance { get; private set; }
-
     public static event Action<PowerupType> OnPowerupActivated;
 
     public List<PowerUpUsageDetail> pPowerUpUsageDetails { get; private set; }
 
     void Awake()
     {
-        Instance = this;
+        RegisterSingleton(this);
         pPowerUpUsageDetails = Utilities.DeserializeFromXml<BoosterPricingData>(Resources.Load<TextAsset>("BoosterPricingData").text, "BoosterPricingData.xml", true)._BoosterData;
         pPowerUpUsageDetails.ForEach(d => powerupPrice[d._Type] = d._CostDetail[0]._Cost);
         ScenarioLogic.OnGoal += HandleShotOver;

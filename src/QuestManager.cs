@@ -7,7 +7,7 @@ using UnityEngine;
 /// counts the current round's objectives: each goal with its score, stars and collected items. It is the round's
 /// quest itself (IQuest); the match moves it to the next round once a round's objectives are met.
 /// </summary>
-public class QuestManager : MonoBehaviour, IQuest
+public class QuestManager : Singleton<QuestManager>, IQuest
 {
     private QuestData mQuestFile;
     private CGQuestData mQuest;
@@ -16,13 +16,11 @@ public class QuestManager : MonoBehaviour, IQuest
     private int mScore;
     private int mStars;
 
-    public static QuestManager Instance { get; private set; }
-
     public event Action<CollectibleType> OnItemCollect;
 
     void Awake()
     {
-        Instance = this;
+        RegisterSingleton(this);
         ScenarioScoreRecord.OnScoreRecorded += HandleScore;
     }
 

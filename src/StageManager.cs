@@ -9,7 +9,7 @@ using UnityEngine;
 /// the game's saved data. currentMatch counts matches across the career, so a new match is the one at
 /// CurrentStageMatchInfo.Length.
 /// </summary>
-public class StageManager : MonoBehaviour
+public class StageManager : Singleton<StageManager>
 {
     private const string ProgressKey = "StageProgress";
 
@@ -22,8 +22,6 @@ public class StageManager : MonoBehaviour
 
     private static readonly Dictionary<Stage, MatchData[]> sMatches = new Dictionary<Stage, MatchData[]>();
     private static MatchData sCustomMatch;
-
-    public static StageManager Instance { get; private set; }
 
     public StageDatabase Database { get; private set; }
 
@@ -38,7 +36,7 @@ public class StageManager : MonoBehaviour
 
     void Awake()
     {
-        Instance = this;
+        RegisterSingleton(this);
         Database = Utilities.DeserializeFromXml<StageDatabase>(Resources.Load<TextAsset>("StageDatabase").text, "StageDatabase.xml", true);
         ScenarioManager.pInstance = new ScenarioManager();
         currentStageMatchInfo = StateStorage.LoadData<List<MatchInfo>>(ProgressKey).ToArray();
