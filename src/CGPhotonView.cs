@@ -17,9 +17,8 @@ public class CGPhotonView : PhotonView
         }
     }
 
-    protected override void OnDestroy()
+    void OnDestroy()
     {
-        base.OnDestroy();
         if (CGTurnBasedGameplay.Manager != null && (Object)CGTurnBasedGameplay.Manager != null)
         {
             CGTurnBasedGameplay.Manager.OnViewDestroyedInRoom(this);

@@ -21,7 +21,6 @@ public static class PhotonNetwork
     public static AuthenticationValues AuthValues;
 
     internal static readonly List<Room> sRooms = new List<Room>();
-    internal static readonly Dictionary<int, PhotonView> sViews = new Dictionary<int, PhotonView>();
     private static readonly List<Pending> sPending = new List<Pending>();
     private static PhotonHandler sHandler;
     private static int sLastViewId;
@@ -311,7 +310,6 @@ public static class PhotonNetwork
     internal static void Reset()
     {
         sRooms.Clear();
-        sViews.Clear();
         sPending.Clear();
         connectionState = ConnectionState.Disconnected;
         insideLobby = sJoiningLobby = false;

@@ -8,18 +8,7 @@ public class PhotonView : Photon.MonoBehaviour
 {
     public ViewSynchronization synchronization;
     public int ownerId;
-    private int mViewID;
-
-    public int viewID
-    {
-        get { return mViewID; }
-        set
-        {
-            PhotonNetwork.sViews.Remove(mViewID);
-            mViewID = value;
-            PhotonNetwork.sViews[value] = this;
-        }
-    }
+    public int viewID;
 
     public void TransferOwnership(int newOwnerId)
     {
@@ -74,10 +63,5 @@ public class PhotonView : Photon.MonoBehaviour
             }
         }
         Debug.LogError("PhotonView with ID " + viewID + " has no method \"" + methodName + "\" marked with the [PunRPC] attribute");
-    }
-
-    protected virtual void OnDestroy()
-    {
-        PhotonNetwork.sViews.Remove(mViewID);
     }
 }
