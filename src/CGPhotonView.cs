@@ -19,7 +19,7 @@ public class CGPhotonView : PhotonView
 
     void OnDestroy()
     {
-        if (CGTurnBasedGameplay.Manager != null && (Object)CGTurnBasedGameplay.Manager != null)
+        if ((Object)CGTurnBasedGameplay.Manager != null)
         {
             CGTurnBasedGameplay.Manager.OnViewDestroyedInRoom(this);
         }
