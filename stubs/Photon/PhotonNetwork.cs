@@ -45,7 +45,7 @@ public static class PhotonNetwork
 
     public static bool isMasterClient
     {
-        get { return room != null && player.IsMasterClient; }
+        get { return player.IsMasterClient; }
     }
 
     /// <summary>Every player of the room, inactive ones too.</summary>
