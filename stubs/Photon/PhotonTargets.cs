@@ -4,8 +4,6 @@ public enum PhotonTargets
     All,
     Others,
     MasterClient,
-    AllBuffered,
-    OthersBuffered,
     AllViaServer,
     AllBufferedViaServer
 }

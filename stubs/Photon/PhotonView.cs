@@ -21,7 +21,6 @@ public class PhotonView : Photon.MonoBehaviour
         switch (target)
         {
             case PhotonTargets.All:
-            case PhotonTargets.AllBuffered:
                 Execute(methodName, sender, parameters);
                 break;
             case PhotonTargets.MasterClient:
