@@ -3,8 +3,7 @@ using System.Collections.Generic;
 namespace SelneRa.Gameplay
 {
 	/// <summary>
-	/// A player of the match session: its ID (the network actor number), whether it plays on this device, and the
-	/// properties the room keeps for it.
+	/// A player of the match session: its ID (the network actor number) and whether it plays on this device.
 	/// </summary>
 	public class Player
 	{
@@ -23,8 +22,6 @@ namespace SelneRa.Gameplay
 			Background,
 		}
 
-		protected readonly Dictionary<string, object> mProperties = new Dictionary<string, object>();
-
 		public int ID { get; protected set; }
 		public bool IsLocal { get; protected set; }
 		public Status pStatus { get; protected set; }
@@ -37,10 +34,6 @@ namespace SelneRa.Gameplay
 		/// <summary>This player's own properties changed.</summary>
 		public virtual void FCALLPropertyUpdated(Dictionary<string, object> properties)
 		{
-			foreach (KeyValuePair<string, object> property in properties)
-			{
-				mProperties[property.Key] = property.Value;
-			}
 		}
 
 		public override string ToString()
