@@ -4,13 +4,11 @@ using System.Linq;
 namespace SelneRa.Gameplay
 {
 	/// <summary>
-	/// A player of a Photon room. The master keeps a player that Photon cannot reach out of focus (since the room
-	/// time it went) until it comes back or leaves for good.
+	/// A player of a Photon room. The master keeps a player that Photon cannot reach out of focus until it comes
+	/// back or leaves for good.
 	/// </summary>
 	public class CGPhotonPlayer : Player
 	{
-		public DateTime pOutOfFocusSince { get; private set; }
-
 		public static CGPhotonPlayer LocalPlayer
 		{
 			get { return PlayerManager.GetLocalPlayer<CGPhotonPlayer>(); }
@@ -32,7 +30,6 @@ namespace SelneRa.Gameplay
 		public void StartOutOfFocusSimulation(DateTime roomTime)
 		{
 			pStatus = Status.OutOfFocus;
-			pOutOfFocusSince = roomTime;
 		}
 
 		public void StopOutOfFocusSimulation()
