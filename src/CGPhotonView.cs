@@ -17,10 +17,9 @@ public class CGPhotonView : PhotonView
         }
     }
 
-    protected override void OnDestroy()
+    void OnDestroy()
     {
-        base.OnDestroy();
-        if (CGTurnBasedGameplay.Manager != null && (Object)CGTurnBasedGameplay.Manager != null)
+        if ((Object)CGTurnBasedGameplay.Manager != null)
         {
             CGTurnBasedGameplay.Manager.OnViewDestroyedInRoom(this);
         }

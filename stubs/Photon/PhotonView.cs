@@ -8,18 +8,7 @@ public class PhotonView : Photon.MonoBehaviour
 {
     public ViewSynchronization synchronization;
     public int ownerId;
-    private int mViewID;
-
-    public int viewID
-    {
-        get { return mViewID; }
-        set
-        {
-            PhotonNetwork.sViews.Remove(mViewID);
-            mViewID = value;
-            PhotonNetwork.sViews[value] = this;
-        }
-    }
+    public int viewID;
 
     public void TransferOwnership(int newOwnerId)
     {
@@ -32,7 +21,6 @@ public class PhotonView : Photon.MonoBehaviour
         switch (target)
         {
             case PhotonTargets.All:
-            case PhotonTargets.AllBuffered:
                 Execute(methodName, sender, parameters);
                 break;
             case PhotonTargets.MasterClient:
@@ -74,10 +62,5 @@ public class PhotonView : Photon.MonoBehaviour
             }
         }
         Debug.LogError("PhotonView with ID " + viewID + " has no method \"" + methodName + "\" marked with the [PunRPC] attribute");
-    }
-
-    protected virtual void OnDestroy()
-    {
-        PhotonNetwork.sViews.Remove(mViewID);
     }
 }
