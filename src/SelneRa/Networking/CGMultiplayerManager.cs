@@ -3,79 +3,81 @@ using UnityEngine;
 
 namespace SelneRa.Networking
 {
-	/// <summary>
-	/// The game's entry to the network layer: starts the network manager (Photon here) and hands its events to the
-	/// callbacks registered by Init.
-	/// </summary>
-	public static class CGMultiplayerManager
-	{
-		public enum NetworkQuality
-		{
-			Good,
-			Poor,
-			Bad,
-			VeryBad,
-		}
+    /// <summary>
+    /// Facade of the multiplayer network layer.
+    /// </summary>
+    public static class CGMultiplayerManager
+    {
+        /// <summary>
+        /// How well the connection to the other players is doing.
+        /// </summary>
+        public enum NetworkQuality
+        {
+            Good,
+            Poor,
+            Bad,
+            VeryBad
+        }
 
-		public static NetworkEventCallback OnNetworkEventCall;
+        /// <summary>The callbacks registered by Init: they hear the events of the network manager (Photon here).</summary>
+        public static NetworkEventCallback OnNetworkEventCall;
 
-		private static INetworkManager mNetworkManager;
+        private static INetworkManager mNetworkManager;
 
-		public static bool pIsMaster
-		{
-			get { return mNetworkManager != null && mNetworkManager.pIsMaster; }
-		}
+        public static bool pIsMaster
+        {
+            get { return mNetworkManager != null && mNetworkManager.pIsMaster; }
+        }
 
-		public static bool pIsRoomFull
-		{
-			get { return mNetworkManager != null && mNetworkManager.pIsInRoom && mNetworkManager.pPlayersInRoom >= mNetworkManager.pMaxPlayersInCurrentRoom; }
-		}
+        public static bool pIsRoomFull
+        {
+            get { return mNetworkManager != null && mNetworkManager.pIsInRoom && mNetworkManager.pPlayersInRoom >= mNetworkManager.pMaxPlayersInCurrentRoom; }
+        }
 
-		public static CGNetworkPlayer LocalPlayer
-		{
-			get { return mNetworkManager == null ? null : mNetworkManager.LocalPlayer; }
-		}
+        public static CGNetworkPlayer LocalPlayer
+        {
+            get { return mNetworkManager == null ? null : mNetworkManager.LocalPlayer; }
+        }
 
-		public static void Init(bool connectToServerOnInit, NetworkEventCallback callback)
-		{
-			if (mNetworkManager == null || (Object)mNetworkManager == null)
-			{
-				GameObject go = new GameObject("CGPhotonNetworkManager");
-				Object.DontDestroyOnLoad(go);
-				mNetworkManager = go.AddComponent<CGPhotonNetworkManager>();
-			}
-			OnNetworkEventCall += callback;
-			mNetworkManager.Init(connectToServerOnInit);
-		}
+        public static void Init(bool connectToServerOnInit, NetworkEventCallback callback)
+        {
+            if (mNetworkManager == null || (Object)mNetworkManager == null)
+            {
+                GameObject go = new GameObject("CGPhotonNetworkManager");
+                Object.DontDestroyOnLoad(go);
+                mNetworkManager = go.AddComponent<CGPhotonNetworkManager>();
+            }
+            OnNetworkEventCall += callback;
+            mNetworkManager.Init(connectToServerOnInit);
+        }
 
-		public static void DeInit(NetworkEventCallback callback)
-		{
-			OnNetworkEventCall -= callback;
-			if (mNetworkManager != null)
-			{
-				mNetworkManager.DeInit();
-			}
-		}
+        public static void DeInit(NetworkEventCallback callback)
+        {
+            OnNetworkEventCall -= callback;
+            if (mNetworkManager != null)
+            {
+                mNetworkManager.DeInit();
+            }
+        }
 
-		public static void JoinLobby()
-		{
-			mNetworkManager.JoinLobby();
-		}
+        public static void JoinLobby()
+        {
+            mNetworkManager.JoinLobby();
+        }
 
-		public static void JoinOrCreateRoom(Dictionary<string, object> inCustomProperties, int inMaxPlayers = 2, bool isOpen = true, bool isVisible = true)
-		{
-			mNetworkManager.JoinOrCreateRoom(inCustomProperties, inMaxPlayers, isOpen, isVisible);
-		}
+        public static void JoinOrCreateRoom(Dictionary<string, object> inCustomProperties, int inMaxPlayers = 2, bool isOpen = true, bool isVisible = true)
+        {
+            mNetworkManager.JoinOrCreateRoom(inCustomProperties, inMaxPlayers, isOpen, isVisible);
+        }
 
-		public static void JoinPrivateRoom(string roomName)
-		{
-			mNetworkManager.JoinPrivateRoom(roomName);
-		}
+        public static void JoinPrivateRoom(string roomName)
+        {
+            mNetworkManager.JoinPrivateRoom(roomName);
+        }
 
-		public static void SetRoomProperty(Dictionary<string, object> properties)
-		{
-			mNetworkManager.SetRoomProperty(properties);
-		}
-
-	}
+        public static void SetRoomProperty(Dictionary<string, object> properties)
+        {
+            mNetworkManager.SetRoomProperty(properties);
+        }
+    }
 }
