@@ -57,11 +57,6 @@ namespace Facebook.Unity
     {
         private static JObject mData;
 
-        public static bool IsInitialized
-        {
-            get { return mData != null; }
-        }
-
         public static bool IsLoggedIn
         {
             get { return AccessToken.CurrentAccessToken != null; }
