@@ -176,8 +176,9 @@ namespace SelneRa.Facebook
         {
             FB.API("me/apprequests?fields=id", HttpMethod.GET, list =>
             {
+                bool success = IsSuccess(list);
                 List<string> ids = new List<string>();
-                if (IsSuccess(list))
+                if (success)
                 {
                     foreach (Dictionary<string, object> item in Data(list))
                     {
@@ -185,7 +186,6 @@ namespace SelneRa.Facebook
                     }
                     mRequestList.Clear();
                 }
-                bool success = IsSuccess(list);
                 int left = ids.Count;
                 if (left == 0)
                 {
