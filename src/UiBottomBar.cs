@@ -9,7 +9,6 @@ public class UiBottomBar : GuiSingleton<UiBottomBar>
 
 	public int pChallengesCount
 	{
-		get { return int.Parse(_ChallengesCount.text); }
 		set
 		{
 			_ChallengesCount.text = value.ToString();
