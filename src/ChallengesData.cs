@@ -1,8 +1,8 @@
 using SelneRa;
 
 /// <summary>
-/// One row of the challenges list: a challenge this player sent (_Challenged) or one awaiting this player's
-/// reply (_BeingChallenged).
+/// One row of the challenges list: a challenge this player received (_Challenged, shown as challenge_from_text)
+/// or one this player sent, awaiting the opponent's reply (_BeingChallenged, shown as challenge_awaiting_text).
 /// </summary>
 public class ChallengesData
 {
