@@ -333,8 +333,7 @@ namespace Play
 
             Transform root = GuiManager.Instance.transform.parent;
             LevelCompletePanel result = Create<LevelCompletePanel>("ResultPanel", root, p => p._Widgets = new System.Collections.Generic.List<CGWidget> { Create<CGWidget>("ResultText", p.transform) });
-            GameObject menu = new GameObject("MainMenu");
-            menu.transform.SetParent(root, false);
+            GameObject menu = Child(root, "MainMenu").gameObject;
             BullyFSM fsm = Create<BullyFSM>("StateMachine", null, f =>
             {
                 Create<StateBase>(States.MainMenu, f.transform);
@@ -384,7 +383,7 @@ namespace Play
                 fsm.ChangeState(States.OneVsOne);
                 UiStageSelection.Instance.ShowStageSelection(States.OneVsOne);
             });
-            Engine.RegisterPrefab(TurnbasedMultiplayerLogic.TurnbasedUIPath, Create<UITurnbased>("UITurnbased", null, ui => ui._ConnectionState = Create<UnityEngine.UI.Text>("ConnectionState", ui.transform)).gameObject);
+            Engine.RegisterPrefab(TurnbasedMultiplayerLogic.TurnbasedUIPath, Create<UITurnbased>("UITurnbased").gameObject);
             Engine.RegisterPrefab(SoccerTurnManager.BallTrackerGO, Create<CGPhotonView>(SoccerTurnManager.BallTrackerGO, null, view =>
             {
                 view._OnInstantiated = "OnBallTrackerInstantiated";
@@ -731,11 +730,11 @@ namespace Play
             Create<StateBase>(States.ChallengeFriends, fsm.transform);
             Create<PWFModeManager>("PWFModeManager");
             Transform toasts = Child(root, "Notifications");
-            Toast<SelneRa.UiFriendOnlineNotification>("FriendOnline", toasts, null, toast => toast.OnNotificationClicked());
-            Toast<SelneRa.UiInboxNotification>("Inbox", toasts, null, toast => toast.OnNotificationClicked());
-            Toast<SelneRa.UiOfflineChallengeNotification>("OfflineChallenge", toasts, null, toast => toast.OnNotificationClicked());
-            SelneRa.UiFriendRequestNotification request = Toast<SelneRa.UiFriendRequestNotification>("FriendRequest", toasts, toast =>
-                toast._MultipleFriendRequest = Create<CGWidget>("_MultipleFriendRequest", toast.transform, widget => widget.gameObject.AddComponent<Anim3D>()), null);
+            Toast<SelneRa.UiFriendOnlineNotification>("FriendOnline", toasts, toast => toast.OnNotificationClicked());
+            Toast<SelneRa.UiInboxNotification>("Inbox", toasts, toast => toast.OnNotificationClicked());
+            Toast<SelneRa.UiOfflineChallengeNotification>("OfflineChallenge", toasts, toast => toast.OnNotificationClicked());
+            SelneRa.UiFriendRequestNotification request = Toast<SelneRa.UiFriendRequestNotification>("FriendRequest", toasts, null);
+            request._MultipleFriendRequest.gameObject.AddComponent<Anim3D>();
             OnClickUp<SelneRa.UiFriendRequestNotification>(request, "AcceptButton", toast => toast.OnClickAccept());
             OnClickUp<SelneRa.UiFriendRequestNotification>(request, "RejectButton", toast => toast.OnClickReject());
             Create<FriendManager>("FriendManager", null, manager => manager._FriendRequestToast = request);
@@ -744,7 +743,6 @@ namespace Play
             fsm.OnStateChange += () => Show(bar, fsm.current.name == States.MainMenu);
             UiPlayWithFriends friends = Create<UiPlayWithFriends>("PlayWithFriends", root, panel =>
             {
-                panel._ChallengesCount = Child(panel, "_ChallengesCount").gameObject.AddComponent<UILabel>();
                 panel._FriendsUI = Create<UiFriends>("Friends", panel.transform, tab =>
                 {
                     tab.gameObject.SetActive(false);
@@ -850,9 +848,9 @@ namespace Play
         }
 
         /// <summary>An inactive toast template (the game makes copies); a click on a copy calls onClick on it.</summary>
-        private static T Toast<T>(string name, Transform parent, Action<T> setup, Action<T> onClick) where T : Component
+        private static T Toast<T>(string name, Transform parent, Action<T> onClick) where T : Component
         {
-            T toast = Create<T>(name, parent, setup);
+            T toast = Create<T>(name, parent);
             toast.gameObject.SetActive(false);
             if (onClick != null)
             {
