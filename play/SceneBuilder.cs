@@ -273,9 +273,9 @@ namespace Play
         }
 
         /// <summary>
-        /// The career match and the game's states: the stage, quest and booster managers; the stadium (goal with its
-        /// net, keeper, ball, kicker, camera, billboards with their config, crowd meter, lights, scoreboard, pitch and
-        /// shadows); the match logic; and the state machine with its states, which enters the main menu as the game
+        /// The career match and the game's states: the stage, quest and booster managers (with the golden ball's
+        /// effect); the stadium (goal with its net, keeper, ball, kicker, camera, billboards with their config, crowd
+        /// meter, lights, scoreboard, pitch and shadows); the match logic; and the state machine with its states, which enters the main menu as the game
         /// boots. As the art's buttons do, the main menu's Play button goes to "Single Player" with a career match, its
         /// Terms button shows the EULA, the top bar's energy button shows the lives panel and the result panel's Continue
         /// button goes back to the menu; the menu and the top bar show in the main menu state only.
@@ -284,7 +284,10 @@ namespace Play
         {
             Create<StageManager>("StageManager");
             Create<QuestManager>("QuestManager");
-            Create<PowerupManager>("PowerupManager");
+            PowerupManager powerups = Create<PowerupManager>("PowerupManager");
+            GoldenBall golden = Create<GoldenBall>("GoldenBall", powerups.transform, e => e._Type = PowerupType.GoldenBall);
+            golden.gameObject.SetActive(false);
+            powerups._Effects.Add(golden);
             Transform stadium = new GameObject("Stadium").transform;
             Camera camera = Create<Camera>("Main Camera", stadium, c => c.fieldOfView = 30f);
             camera.tag = "MainCamera";

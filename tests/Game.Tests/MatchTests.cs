@@ -134,6 +134,7 @@ namespace Game.Tests
             Assert.True(cube.GetComponent<Collider>().isTrigger);
             Run(Corner, "wait 2");
             Assert.Equal(600, State.score);
+            Assert.Equal("Ball", Object.FindObjectOfType<GoldenBall>().transform.parent.name);
             Assert.False(PowerupManager.PowerupIsActive(PowerupType.GoldenBall));
             Assert.True(PowerupManager.PowerupIsActive(PowerupType.IceCube));
             Assert.Equal(1, PowerupManager.Instance.pPowerUpUsageDetails.Find(d => d._Type == PowerupType.GoldenBall).GetUsedCount());
