@@ -231,14 +231,14 @@ namespace Play
         }
 
         /// <summary>
-        /// The mini-games: the free-kick entry panel with its manager (its buttons call its handlers; closing hides it)
+        /// The mini-games: the free-kick entry panel with its manager, which hears its Play (its buttons call its handlers; closing hides it)
         /// and the gesture-tracing panel (its close button hides it), whose server's recogniser holds the shipped templates
         /// (its serialized data).
         /// </summary>
         public static void BuildMiniGames(Transform root)
         {
-            Create<SelneRa.FreeKickManager>("FreeKickManager");
             MiniGamePanel mini = Create<MiniGamePanel>("MiniGamePanel", root);
+            Create<SelneRa.FreeKickManager>("FreeKickManager", null, m => m._MiniGamePanel = mini);
             OnClick(Child(mini, "PlayButton"), mini.HandleOnFreeKickPlayClicked);
             OnClick(Child(mini, "CloseButton"), mini.HandleOnCloseClicked);
             mini.OnClickClosed += () => mini.Hide();

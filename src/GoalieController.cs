@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The keeper: stands on the goal line's middle and, once a kick is read, dives toward where the ball is going,
-/// after a reaction time and at a speed set by the scenario's difficulty. Its animator gets the dive (DiveLeft,
-/// DiveRight, or ReactToBall with BallPosX/BallPosY for a shot at it).
+/// after a reaction time and at a speed set by the scenario's difficulty (or as decided beforehand, SetSave). Its
+/// animator gets the dive (DiveLeft, DiveRight, or ReactToBall with BallPosX/BallPosY for a shot at it).
 /// </summary>
 public class GoalieController : MonoBehaviour
 {
@@ -17,6 +17,7 @@ public class GoalieController : MonoBehaviour
     private float mDiveSpeed;
     private float mDiveTime = -1f;
     private float mTargetX;
+    private bool? mSaves;
 
     void Awake()
     {
@@ -32,6 +33,15 @@ public class GoalieController : MonoBehaviour
     public void SetGoalieDifficulty(int inDifficulty)
     {
         mDiveSpeed = inDifficulty * _SpeedPerDifficulty;
+    }
+
+    /// <summary>
+    /// Decides the next kicks beforehand (a free kick's chances): true, the keeper goes straight to the ball; false,
+    /// he goes the wrong way; null (as at first), toward the ball at his difficulty's speed.
+    /// </summary>
+    public void SetSave(bool? inSaves)
+    {
+        mSaves = inSaves;
     }
 
     /// <summary>Back to the middle of the line, still.</summary>
@@ -59,7 +69,7 @@ public class GoalieController : MonoBehaviour
     private void HandleKick(KickData inKick)
     {
         Vector3 target = transform.InverseTransformPoint(inKick.worldTarget);
-        mTargetX = Mathf.Clamp(target.x, -_Reach, _Reach);
+        mTargetX = mSaves == false ? (target.x < 0f ? _Reach : -_Reach) : Mathf.Clamp(target.x, -_Reach, _Reach);
         mDiveTime = Time.time + _ReactionTime;
         float side = mTargetX - goalieBody.transform.localPosition.x;
         if (Mathf.Abs(side) < 0.5f)
@@ -79,7 +89,7 @@ public class GoalieController : MonoBehaviour
         if (mDiveTime >= 0f && Time.time >= mDiveTime)
         {
             Vector3 p = goalieBody.transform.localPosition;
-            float step = mDiveSpeed * Time.fixedDeltaTime;
+            float step = mSaves.HasValue ? float.PositiveInfinity : mDiveSpeed * Time.fixedDeltaTime;
             p.x += Mathf.Clamp(mTargetX - p.x, -step, step);
             goalieBody.transform.localPosition = p;
         }

@@ -140,6 +140,9 @@ public class UserData
     /// <summary>Career matches started, every attempt counted.</summary>
     public int TotalCareerAttempts;
 
+    /// <summary>When the next free kick of the mini-game is free (server time).</summary>
+    public DateTime FreeKickReadyTime;
+
     /// <summary>Blocks (or, with inBlock false, unblocks) a player; saved with the next Save.</summary>
     public static void UpdateBlockedList(string inUUID, bool inBlock = true)
     {
