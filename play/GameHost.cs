@@ -90,7 +90,7 @@ namespace Play
 
         /// <summary>A simulated other client: `remote join <name>` joins this client's room (and brings in its player's
         /// networked objects, as its game would), `remote move <value>` sends its move for the turn in play (finished),
-        /// `remote leave` leaves the room.</summary>
+        /// `remote score <score> [goals] [shots]` sends its score card in a 1v1 match, `remote leave` leaves the room.</summary>
         private void Remote(string[] words)
         {
             SelneRa.Gameplay.TurnBased.CGPhotonTurnManager turns = UnityEngine.Object.FindObjectOfType<SelneRa.Gameplay.TurnBased.CGPhotonTurnManager>();
@@ -110,12 +110,18 @@ namespace Play
                     Photon.Host.PhotonServer.Rpc(remote, turns.photonView, "RPCPlayerMove", turns.Turn, move, true);
                     mOutput.WriteLine("remote: " + remote + " moves " + move + " in turn " + turns.Turn);
                     break;
+                case "score" when remote != null && UnityEngine.Object.FindObjectOfType<OneVsOneMatchManager>() != null:
+                    int[] n = words.Skip(2).Select(int.Parse).Concat(new int[3]).ToArray();
+                    MultiplayerScoreCard card = new MultiplayerScoreCard { _Name = remote.NickName, _Score = n[0], _GoalsScored = n[1], _AttemptedShots = n[2] };
+                    Photon.Host.PhotonServer.Rpc(remote, UnityEngine.Object.FindObjectOfType<OneVsOneMatchManager>().GetComponent<PhotonView>(), "RPCScoreCard", JsonUtility.ToJson(card));
+                    mOutput.WriteLine("remote: " + remote + " scores " + n[0] + " (" + n[1] + " goals of " + n[2] + " shots)");
+                    break;
                 case "leave" when remote != null:
                     Photon.Host.PhotonServer.Leave(remote);
                     mOutput.WriteLine("remote: " + remote + " leaves");
                     break;
                 default:
-                    mOutput.WriteLine("remote: join <name> | move <value> | leave (with a remote player in a turn-based room)");
+                    mOutput.WriteLine("remote: join <name> | move <value> | score <score> [goals] [shots] | leave (with a remote player in a turn-based or 1v1 room)");
                     break;
             }
         }

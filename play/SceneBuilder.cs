@@ -364,10 +364,10 @@ namespace Play
 
         /// <summary>
         /// The multiplayer states: "Multiplayer" (the turn-based match, on the match's objects) and "OneVsOne" (the
-        /// stage cards join an arena's tournament room; the post-match screen, hidden until shown, has the new-match
-        /// button). The main menu's buttons enter them, as the art's do; the 1v1 button also shows the stage cards.
-        /// Registered prefabs: the turn-based interface the state loads from its bundle, each player's networked ball
-        /// tracker and the room's networked keeper.
+        /// stage cards join an arena's tournament room; the post-match screen, hidden until shown, has the result,
+        /// both score cards and the new-match button). The main menu's buttons enter them, as the art's do; the 1v1
+        /// button also shows the stage cards. Registered prefabs: the turn-based interface the state loads from its
+        /// bundle, each player's networked ball tracker and the room's networked keeper.
         /// </summary>
         public static void BuildMultiplayer()
         {

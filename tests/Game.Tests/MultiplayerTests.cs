@@ -105,6 +105,7 @@ namespace Game.Tests
         [Fact]
         public void StageCardJoinsTheArenasTournamentRoom()
         {
+            UserData.pInstance.SoftCurrency = CGMatchArenaSettings.Load()._Arenas[0]._BetAmount;
             mHost.Execute("click UIRoot/MainMenu/OneVsOneButton");
             Engine.Run(0.5f);
             mHost.Execute("click UIRoot/StageSelection/Cards/Card(Clone)/_Button");

@@ -75,6 +75,11 @@ namespace SelneRa.Networking
             mNetworkManager.JoinPrivateRoom(roomName);
         }
 
+        public static void LeaveRoom()
+        {
+            mNetworkManager.LeaveRoom();
+        }
+
         public static void SetRoomProperty(Dictionary<string, object> properties)
         {
             mNetworkManager.SetRoomProperty(properties);
