@@ -167,8 +167,8 @@ namespace Play
         /// The interface: the UI root (with the display's measures), its camera (which turns touches into widget
         /// events), the fall-through input object, the shared panels and the GuiManager that holds them (its Awake
         /// readies every panel). The in-game transition's clips carry the events its code waits for; the lives
-        /// panel's buttons call its handlers, as the art's do. The reward popup the code loads is registered as a
-        /// prefab.
+        /// panel's buttons call its handlers and the EULA's close button its Hide, as the art's do; the log viewer's
+        /// list clips to the screen. The reward popup the code loads is registered as a prefab.
         /// </summary>
         public static void BuildUi()
         {
@@ -189,7 +189,8 @@ namespace Play
                 panel._InOutAnimTrigger._Anims.Add(Clip(panel._OutAnimName, 0.5f, "OnTopContainerAnimOut"));
             });
             VideoAdRewardPopup videoReward = Create<VideoAdRewardPopup>("VideoRewardPopup", root);
-            Create<EulaPanel>("EulaPanel", root);
+            EulaPanel eula = Create<EulaPanel>("EulaPanel", root);
+            OnClick(Child(eula, "CloseButton"), () => eula.Hide());
             PurchaseConfirmationPanel confirmation = Create<PurchaseConfirmationPanel>("PurchaseConfirmationPanel", root);
             LivesRefillPanel lives = LivesPanel(root);
             Create<UiTopBar>("TopBar", root);
@@ -206,6 +207,7 @@ namespace Play
                 panel._Grid = panel._ReadMenu._Grid;
             });
             logs._LogWindow.gameObject.SetActive(false);
+            logs._ReadMenu._ScrollView.panel.baseClipRegion = new Vector4(0f, 0f, Screen.width, Screen.height);
             OnClick(Child(logs, "ExceptionsTab"), logs.LoadExceptions);
             OnClick(Child(logs, "WarningsTab"), logs.LoadWarnings);
             OnClick(Child(logs, "GeneralTab"), logs.LoadGenral);
@@ -276,9 +278,10 @@ namespace Play
         /// The career match and the game's states: the stage, quest and booster managers (with the golden ball's
         /// effect); the stadium (goal with its net, keeper, ball, kicker, camera, billboards with their config, crowd
         /// meter, lights, scoreboard, pitch and shadows); the match logic; and the state machine with its states, which enters the main menu as the game
-        /// boots. As the art's buttons do, the main menu's Play button goes to "Single Player" with a career match, its
-        /// Terms button shows the EULA, the top bar's energy button shows the lives panel and the result panel's Continue
-        /// button goes back to the menu; the menu and the top bar show in the main menu state only.
+        /// boots. As the art's buttons do, the main menu's Play button goes to "Single Player" with a career match (with
+        /// no life left and no unlimited lives, it shows the lives panel instead), its Terms button shows the EULA, the
+        /// top bar's energy button shows the lives panel and the result panel's Continue button goes back to the menu;
+        /// the menu and the top bar show in the main menu state only.
         /// </summary>
         public static void BuildMatch()
         {
@@ -354,6 +357,12 @@ namespace Play
             };
             OnClick(Child(menu.transform, "PlayButton"), () =>
             {
+                EnergyManager energy = EnergyManager.GetInstance();
+                if (energy.EnergyCount <= 0 && !energy.pIsUnlimitedEnergyOn)
+                {
+                    GuiManager.Instance._BuyLivesPanel.Show();
+                    return;
+                }
                 StageManager.CurrentMatchType = MatchData.Type.Career;
                 fsm.ChangeState(States.SinglePlayer);
             });
@@ -611,7 +620,7 @@ namespace Play
                     return;
                 }
                 Show(bonus, false);
-                if (StageManager.matchStateData.currentScenario == 0 || StageManager.pCurrentRound != round)
+                if ((StageManager.matchStateData.currentScenario == 0 && !scenario.pRetake) || StageManager.pCurrentRound != round)
                 {
                     round = StageManager.pCurrentRound;
                     RoundData data = QuestManager.Instance.GetRoundData() ?? new RoundData();

@@ -5,7 +5,8 @@ using UnityEngine;
 /// Runs a match: after the countdown, its scenarios one after another. A round whose objectives are met moves the
 /// quest to the next round; after the last scenario the match is won when every round's objectives are met, and it
 /// earns its balls: completion (won), perfection (won without a miss) and score (won at the score target). A career
-/// match's result is saved. In a turn-based match the turn manager moves on to the next scenario.
+/// match's result is saved. A miss undone by the Retake booster plays the same scenario again. In a turn-based match
+/// the turn manager moves on to the next scenario.
 /// </summary>
 public class MatchLogic : MonoBehaviour
 {
@@ -72,7 +73,7 @@ public class MatchLogic : MonoBehaviour
         }
         if (mMatch.type != MatchData.Type.TurnBasedMultiplayer)
         {
-            Invoke("MoveToNextScenario", _NextScenarioDelay);
+            Invoke(inScenario.pRetake ? "StartScenario" : "MoveToNextScenario", _NextScenarioDelay);
         }
     }
 

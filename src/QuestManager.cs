@@ -85,9 +85,13 @@ public class QuestManager : Singleton<QuestManager>, IQuest
         return mQuest != null ? mQuest._Quest._BallRange : null;
     }
 
+    /// <summary>
+    /// The match's goals the round needs: those made before it plus its target, so that it counts down by the match's
+    /// goals (StageManager.matchStateData.goals) from the round's target.
+    /// </summary>
     public int GetGoalsToMake()
     {
-        return mRound != null ? mRound._Goals : 0;
+        return mRound != null ? StageManager.matchStateData.goals - mGoals + mRound._Goals : 0;
     }
 
     /// <summary>The score made in the round.</summary>

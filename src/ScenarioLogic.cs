@@ -5,7 +5,7 @@ using UnityEngine;
 /// Runs one scenario (a set-up shot situation) of a match: places the ball, readies the keeper, accepts one flick
 /// while swipes are accepted, kicks, and counts the goal or the miss the goal decides. A goal scores by where it
 /// went in (middle, between, corner) times the streak multiplier (2x from the third goal in a row, up to 5x), and
-/// twice that with the golden ball.
+/// twice that with the golden ball. A miss with the Retake booster active is undone: the tally stays as it was.
 /// </summary>
 public class ScenarioLogic : MonoBehaviour
 {
@@ -30,6 +30,9 @@ public class ScenarioLogic : MonoBehaviour
 
     /// <summary>The scenario is over: whether it was the climax shot and whether it was a goal.</summary>
     public event Action<ScenarioLogic, bool, bool> OnScenarioComplete;
+
+    /// <summary>The last shot was a miss undone by the Retake booster: the match plays the scenario again.</summary>
+    public bool pRetake { get; private set; }
 
     public KickHandler pKickHandler
     {
@@ -111,6 +114,7 @@ public class ScenarioLogic : MonoBehaviour
             return;
         }
         MatchStateData state = StageManager.matchStateData;
+        pRetake = false;
         state.goals++;
         state.goalStreak++;
         Vector3 mouth = _Goal.transform.InverseTransformPoint(inBall.position);
@@ -137,10 +141,18 @@ public class ScenarioLogic : MonoBehaviour
             return;
         }
         MatchStateData state = StageManager.matchStateData;
-        state.misses++;
-        state.goalStreak = 0;
-        SelneRa.CGDebug.Log("Miss, score " + state.score, SelneRa.CGDebug.Mask.Gameplay);
-        state.Changed(MatchChangeType.Miss);
+        pRetake = PowerupManager.PowerupIsActive(PowerupType.Retake);
+        if (pRetake)
+        {
+            QuestManager.Instance.OnMulliganDone();
+        }
+        else
+        {
+            state.misses++;
+            state.goalStreak = 0;
+        }
+        SelneRa.CGDebug.Log((pRetake ? "Miss, retake" : "Miss") + ", score " + state.score, SelneRa.CGDebug.Mask.Gameplay);
+        state.Changed(pRetake ? MatchChangeType.Mulligan : MatchChangeType.Miss);
         if (OnMiss != null)
         {
             OnMiss(this);

@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// The "Single Player" state: plays the chosen stage match; at its end the result panel tells the outcome and the
-/// state machine goes to "Post Match" (won) or "Post Match Fail".
+/// The "Single Player" state: plays the chosen stage match (a career match spends a life, unless unlimited lives are
+/// on); at its end the result panel tells the outcome and the state machine goes to "Post Match" (won) or
+/// "Post Match Fail".
 /// </summary>
 public class SinglePlayerLogic : StateBase
 {
@@ -13,6 +14,10 @@ public class SinglePlayerLogic : StateBase
     {
         base.Init();
         MatchLogic.OnDeinit += HandleMatchEnded;
+        if (StageManager.CurrentMatchType == MatchData.Type.Career && !EnergyManager.GetInstance().pIsUnlimitedEnergyOn)
+        {
+            EnergyManager.GetInstance().AddEnergy(-1, false, true);
+        }
         _MatchLogic.Initialize(StageManager.GetMatch(), SelneRa.ResourceManager.pCurrentLevel);
     }
 

@@ -1,6 +1,6 @@
 /// <summary>
-/// Runs the tutorials; _TutorialsComplete marks them all as done (the debug console sets it). IsTutorialActive is
-/// true while a tutorial runs.
+/// Runs the tutorials, each once: a finished one is recorded in the saved data (Data.Persistent); _TutorialsComplete
+/// marks them all as done (the debug console sets it). IsTutorialActive is true while a tutorial runs.
 /// </summary>
 public class TutorialManager : Singleton<TutorialManager>
 {
@@ -19,12 +19,12 @@ public class TutorialManager : Singleton<TutorialManager>
     private Tutorial mCurrent;
 
     /// <summary>
-    /// Starts the named tutorial unless the tutorials are complete or one is running: it shows the tutorial panel,
+    /// Starts the named tutorial unless it is complete or one is running: it shows the tutorial panel,
     /// and the tutorial runs until that panel is hidden.
     /// </summary>
     public void StartTutorial(string inName)
     {
-        if (_TutorialsComplete || IsTutorialActive)
+        if (IsTutorialComplete(inName) || IsTutorialActive)
         {
             return;
         }
@@ -42,6 +42,8 @@ public class TutorialManager : Singleton<TutorialManager>
     {
         GuiManager.Instance.tutorialPanel.OnTweenOutComplete -= FinishTutorial;
         IsTutorialActive = false;
+        Data.Persistent.MarkTutorialComplete(mCurrent.name);
+        Data.Instance.Save();
         if (OnTutorialFinsihed != null)
         {
             OnTutorialFinsihed(mCurrent);

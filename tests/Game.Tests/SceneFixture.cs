@@ -7,7 +7,8 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Each test starts from a blank scene at time zero, with PlayerPrefs in a temp folder of its own class.</summary>
+    /// <summary>Each test starts from a blank scene at time zero, with PlayerPrefs in a temp folder of its own class and a
+    /// new player's data (lives, currencies).</summary>
     public abstract class SceneTest : IDisposable
     {
         protected readonly string DataPath;
@@ -21,6 +22,7 @@ namespace Game.Tests
                 Directory.Delete(DataPath, true);
             }
             Engine.SetDataPath(DataPath);
+            UserData.ResetPlayerData();
         }
 
         /// <summary>Vectors equal within Unity's own tolerance (Vector3 ==).</summary>
