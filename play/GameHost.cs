@@ -90,7 +90,8 @@ namespace Play
 
         /// <summary>A simulated other client: `remote join <name>` joins this client's room (and brings in its player's
         /// networked objects, as its game would), `remote move <value>` sends its move for the turn in play (finished),
-        /// `remote leave` leaves the room.</summary>
+        /// `remote leave` leaves the room; `remote connect <user id>` / `remote disconnect <user id>` bring a user's
+        /// client online (connected, in no room) and off.</summary>
         private void Remote(string[] words)
         {
             SelneRa.Gameplay.TurnBased.CGPhotonTurnManager turns = UnityEngine.Object.FindObjectOfType<SelneRa.Gameplay.TurnBased.CGPhotonTurnManager>();
@@ -114,8 +115,16 @@ namespace Play
                     Photon.Host.PhotonServer.Leave(remote);
                     mOutput.WriteLine("remote: " + remote + " leaves");
                     break;
+                case "connect" when words.Length > 2:
+                    Photon.Host.PhotonServer.Connect(words[2]);
+                    mOutput.WriteLine("remote: " + words[2] + " connects");
+                    break;
+                case "disconnect" when words.Length > 2:
+                    Photon.Host.PhotonServer.Disconnect(words[2]);
+                    mOutput.WriteLine("remote: " + words[2] + " disconnects");
+                    break;
                 default:
-                    mOutput.WriteLine("remote: join <name> | move <value> | leave (with a remote player in a turn-based room)");
+                    mOutput.WriteLine("remote: join <name> | move <value> | leave (with a remote player in a turn-based room) | connect <user id> | disconnect <user id>");
                     break;
             }
         }

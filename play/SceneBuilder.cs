@@ -190,6 +190,7 @@ namespace Play
             });
             VideoAdRewardPopup videoReward = Create<VideoAdRewardPopup>("VideoRewardPopup", root);
             Create<EulaPanel>("EulaPanel", root);
+            Create<NotificationPanel>("NotificationPanel", root);
             PurchaseConfirmationPanel confirmation = Create<PurchaseConfirmationPanel>("PurchaseConfirmationPanel", root);
             LivesRefillPanel lives = LivesPanel(root);
             Create<UiTopBar>("TopBar", root);
@@ -733,14 +734,18 @@ namespace Play
             Create<StateBase>(States.ChallengeFriends, fsm.transform);
             Create<PWFModeManager>("PWFModeManager");
             Transform toasts = Child(root, "Notifications");
-            Toast<SelneRa.UiFriendOnlineNotification>("FriendOnline", toasts, toast => toast.OnNotificationClicked());
+            SelneRa.UiFriendOnlineNotification online = Toast<SelneRa.UiFriendOnlineNotification>("FriendOnline", toasts, toast => toast.OnNotificationClicked());
             Toast<SelneRa.UiInboxNotification>("Inbox", toasts, toast => toast.OnNotificationClicked());
             Toast<SelneRa.UiOfflineChallengeNotification>("OfflineChallenge", toasts, toast => toast.OnNotificationClicked());
             SelneRa.UiFriendRequestNotification request = Toast<SelneRa.UiFriendRequestNotification>("FriendRequest", toasts, null);
             request._MultipleFriendRequest.gameObject.AddComponent<Anim3D>();
             OnClickUp<SelneRa.UiFriendRequestNotification>(request, "AcceptButton", toast => toast.OnClickAccept());
             OnClickUp<SelneRa.UiFriendRequestNotification>(request, "RejectButton", toast => toast.OnClickReject());
-            Create<FriendManager>("FriendManager", null, manager => manager._FriendRequestToast = request);
+            Create<FriendManager>("FriendManager", null, manager =>
+            {
+                manager._FriendRequestToast = request;
+                manager._FriendOnlineToast = online;
+            });
             UiAddFriends addFriends = Create<UiAddFriends>("AddFriends", root);
             UiBottomBar bar = Create<UiBottomBar>("BottomBar", root);
             fsm.OnStateChange += () => Show(bar, fsm.current.name == States.MainMenu);
@@ -758,6 +763,7 @@ namespace Play
                         OnClickUp<UiFriendItem>(row, "_UnblockBtn", item => item.OnClickUnblock());
                         OnClickUp<UiFriendItem>(row, "_ChallengeBtn", item => item.OnClickChallenge());
                         OnClickUp<UiFriendItem>(row, "ProfileButton", item => item.OnClickShowProfile());
+                        row._ChallengeBtn.gameObject.SetActive(false);
                         row._BlockBtn.SetActive(false);
                         row._UnblockBtn.SetActive(false);
                         row._GapWidget.SetActive(false);

@@ -1,9 +1,11 @@
 using System.Collections.Generic;
 using SelneRa;
+using SelneRa.SoccerHeroes.UI;
 
 /// <summary>
 /// The career map: a MapItemSlot per stage of the career (its name and the balls earned of its matches), refreshed
-/// each time the map is shown. HideMap hides it (a challenge or notification taking the player elsewhere).
+/// each time the map is shown, the player's avatar on the slot of the stage being played. HideMap hides it (a
+/// challenge or notification taking the player elsewhere).
 /// </summary>
 public class CareerMap : GuiSingleton<CareerMap>
 {
@@ -26,6 +28,10 @@ public class CareerMap : GuiSingleton<CareerMap>
 			mSlots[i].name = stages[i].stage.ToString();
 			mSlots[i].SetItemSlot(stages[i]);
 			mSlots[i].UpdateSlot();
+			if (stages[i].stage == StageManager.currentStage)
+			{
+				UIPlayerAvatar.SetSlot(mSlots[i].GetComponent<MapSlot>());
+			}
 		}
 		_Grid.Reposition();
 	}

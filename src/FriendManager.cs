@@ -3,20 +3,23 @@ using System.Collections.Generic;
 using JsonFx.Json;
 using SelneRa;
 using SelneRa.Facebook;
+using SelneRa.Networking;
 using UnityEngine;
 
 /// <summary>
 /// The player's friends: the backend's buddies, the signed-in user's friends who play, and the buddies added on
-/// this device (kept in PlayerPrefs). Refresh (when the friends screen opens) reads the buddies and the buddy
-/// requests waiting at the backend; a request not shown before shows the request toast (a copy of
-/// _FriendRequestToast). Tells its listeners when the list changes, and whether toasts
-/// may show now.
+/// this device (kept in PlayerPrefs). Refresh (at start, on sign-in and when the friends screen opens) reads the
+/// buddies and the buddy requests waiting at the backend, and asks Photon which friends are online (a friend's
+/// buddy code is its Photon user id); a request not shown before shows the request toast (a copy of
+/// _FriendRequestToast), a friend come online the friend-online toast (_FriendOnlineToast) while toasts may show.
+/// Tells its listeners when the list or a friend's online state changes, and whether toasts may show now.
 /// </summary>
 public class FriendManager : MonoBehaviour
 {
 	private const string mGuestFriendsKey = "GuestFriends";
 
 	public UiFriendRequestNotification _FriendRequestToast;
+	public UiFriendOnlineNotification _FriendOnlineToast;
 
 	public static event Action OnFriendStatusChangedEvent;
 	public event Action<bool> OnCanShowNotificationStatusChanged;
@@ -26,6 +29,8 @@ public class FriendManager : MonoBehaviour
 	private readonly List<CGPlayerInfo> mFriends = new List<CGPlayerInfo>();
 	private readonly List<CGPlayerInfo> mListedFriends = new List<CGPlayerInfo>();
 	private readonly HashSet<string> mShownRequests = new HashSet<string>();
+	private HashSet<string> mOnline = new HashSet<string>();
+	private bool mLookingUp;
 
 	public static FriendManager pInstance
 	{
@@ -67,6 +72,15 @@ public class FriendManager : MonoBehaviour
 		LoadGuestFriends();
 	}
 
+	private void Start()
+	{
+		Refresh();
+		if (FacebookManager.Instance != null)
+		{
+			FacebookManager.Instance.OnLogin += signedIn => Refresh();
+		}
+	}
+
 	public static bool IsFriendByBuddyCode(string inBuddyCode)
 	{
 		return mInstance.mFriends.Exists(friend => friend._BuddyCode == inBuddyCode);
@@ -100,6 +114,13 @@ public class FriendManager : MonoBehaviour
 			}
 		}
 		mInstance.mFriends.AddRange(LoadSaved());
+		mInstance.FriendStatusChanged();
+	}
+
+	/// <summary>Sets each friend's online state as Photon last answered, and tells the listeners.</summary>
+	private void FriendStatusChanged()
+	{
+		mFriends.ForEach(friend => friend._IsOnline = mOnline.Contains(friend._BuddyCode));
 		if (OnFriendStatusChangedEvent != null)
 		{
 			OnFriendStatusChangedEvent();
@@ -112,7 +133,8 @@ public class FriendManager : MonoBehaviour
 		return string.IsNullOrEmpty(json) ? new List<CGPlayerInfo>() : new List<CGPlayerInfo>(JsonReader.Deserialize<CGPlayerInfo[]>(json));
 	}
 
-	/// <summary>Reads the backend's buddies and requests, and the signed-in user's friends (those who play and those to invite).</summary>
+	/// <summary>Reads the backend's buddies and requests, and the signed-in user's friends (those who play and those to
+	/// invite); asks which friends are online.</summary>
 	public void Refresh()
 	{
 		WSBuddySystem.GetBuddies(OnBuddies);
@@ -121,6 +143,51 @@ public class FriendManager : MonoBehaviour
 		{
 			FacebookManager.Instance.GetFriends(success => LoadGuestFriends());
 			FacebookManager.Instance.GetInvitableFriends();
+		}
+		FetchFriendsStatus();
+	}
+
+	/// <summary>Asks Photon which friends are online: at once when connected, else once the network, started for the
+	/// look-up when it is not running, has connected (it stops again after the answer).</summary>
+	private void FetchFriendsStatus()
+	{
+		if (CGMultiplayerManager.pIsConnected)
+		{
+			CGMultiplayerManager.FetchFriendsStatus(mFriends.ConvertAll(friend => friend._BuddyCode).ToArray());
+		}
+		else if (!CGMultiplayerManager.pIsRunning)
+		{
+			mLookingUp = true;
+			CGMultiplayerManager.Init(true, OnNetworkEvent);
+		}
+	}
+
+	private void OnNetworkEvent(CGNetworkEventCode inEvent, params object[] inData)
+	{
+		if (inEvent == CGNetworkEventCode.ConnectedToServer)
+		{
+			FetchFriendsStatus();
+		}
+	}
+
+	/// <summary>Photon's answer: sets the friends' online state and shows the friend-online toast for those come online
+	/// since the last answer.</summary>
+	private void OnUpdatedFriendList()
+	{
+		HashSet<string> before = mOnline;
+		mOnline = new HashSet<string>(PhotonNetwork.Friends.FindAll(info => info.IsOnline).ConvertAll(info => info.UserId));
+		FriendStatusChanged();
+		List<CGPlayerInfo> cameOnline = mFriends.FindAll(friend => friend._IsOnline && !before.Contains(friend._BuddyCode));
+		if (cameOnline.Count > 0 && pCanShowNotification)
+		{
+			UiFriendOnlineNotification toast = Instantiate(_FriendOnlineToast, _FriendOnlineToast.transform.parent);
+			toast.Init(new Notification { _Type = NotificationType.ONLINE_FRIENDS, _Players = cameOnline });
+			toast.gameObject.SetActive(true);
+		}
+		if (mLookingUp)
+		{
+			mLookingUp = false;
+			CGMultiplayerManager.DeInit(OnNetworkEvent);
 		}
 	}
 

@@ -10,6 +10,7 @@ public class GiftButton : MonoBehaviour {
 	void Awake () {
 		FacebookManager.Instance.OnReadRequests += OnReadRequests;
 		FacebookManager.Instance.OnDeleteFinishedRequest += OnReadRequests;
+		FacebookManager.Instance.OnLogin += OnLogin;
 	}
 	
 	/// <summary>
@@ -26,6 +27,13 @@ public class GiftButton : MonoBehaviour {
 	{
 		FacebookManager.Instance.OnReadRequests -= OnReadRequests;
 		FacebookManager.Instance.OnDeleteFinishedRequest -= OnReadRequests;
+		FacebookManager.Instance.OnLogin -= OnLogin;
+	}
+
+	/// <summary>The requests are read again once the player has signed in.</summary>
+	void OnLogin(bool signedIn)
+	{
+		ReadRequests();
 	}
 
 	void OnReadRequests(bool result)

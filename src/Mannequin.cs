@@ -1,9 +1,11 @@
 using System.Collections.Generic;
+using SelneRa.Facebook;
 using UnityEngine;
 
 /// <summary>
-/// The locker room's model: the articles it wears, kept in the player's saved data under their ArticleType names, and
-/// the renderers they are drawn with.
+/// The locker room's model: the articles it wears, kept in the player's saved data under their ArticleType names
+/// (the first article put on, the start-up dressing, is no choice and is not saved; a change is), and the renderers
+/// they are drawn with. The saved outfit is worn again once the player signs in.
 /// </summary>
 public class Mannequin : Singleton<Mannequin>
 {
@@ -17,24 +19,32 @@ public class Mannequin : Singleton<Mannequin>
     public Shirt shirt
     {
         get { return mShirt; }
-        set { mShirt = Wear(ArticleType.shirt, value); }
+        set { mShirt = Wear(ArticleType.shirt, mShirt, value); }
     }
 
     public Shorts shorts
     {
         get { return mShorts; }
-        set { mShorts = Wear(ArticleType.shorts, value); }
+        set { mShorts = Wear(ArticleType.shorts, mShorts, value); }
     }
 
     public Shoes shoes
     {
         get { return mShoes; }
-        set { mShoes = Wear(ArticleType.shoes, value); }
+        set { mShoes = Wear(ArticleType.shoes, mShoes, value); }
     }
 
     void Awake()
     {
         RegisterSingleton(this);
+    }
+
+    void Start()
+    {
+        if (FacebookManager.Instance != null)
+        {
+            FacebookManager.Instance.OnLogin += signedIn => LoadOutfitDataFromDatabase();
+        }
     }
 
     /// <summary>Dresses in the articles the saved data names; an article not found there stays as worn.</summary>
@@ -45,9 +55,12 @@ public class Mannequin : Singleton<Mannequin>
         mShoes = Saved(LockerRoomLogic.articleCat.shoes, ArticleType.shoes) ?? mShoes;
     }
 
-    private static T Wear<T>(ArticleType inType, T inArticle) where T : AbstractArticle
+    private static T Wear<T>(ArticleType inType, T inWorn, T inArticle) where T : AbstractArticle
     {
-        UserData.SaveObject(inType.ToString(), inArticle.ID);
+        if (inWorn != null)
+        {
+            UserData.SaveObject(inType.ToString(), inArticle.ID);
+        }
         return inArticle;
     }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using SelneRa;
 using UnityEngine;
 
@@ -37,10 +38,14 @@ public class UiChallengeItem : MonoBehaviour
 		_Container.SetActive(false);
 	}
 
-	/// <summary>Nudges the opponent; the next nudge waits for the buzz interval (GameDataConfig "ChallengeBuzzTime", seconds).</summary>
+	/// <summary>Nudges the opponent; the next nudge waits for the buzz interval (GameDataConfig "ChallengeBuzzTime",
+	/// seconds), saved with the sent challenge.</summary>
 	public void OnClickNudge()
 	{
 		mChallengeData.BuzzExpireTime = ServerTime.pCurrentTime.AddSeconds(GameDataConfig.GetInt("ChallengeBuzzTime", 3600));
+		List<CGChallengeData> sent = PWFModeManager.GetSavedChallenges();
+		sent.FindAll(challenge => challenge.ChallengeID == mChallengeData.ChallengeID).ForEach(challenge => challenge.BuzzExpireTime = mChallengeData.BuzzExpireTime);
+		PWFModeManager.SaveToSentChallenges(sent);
 		_NudgeBtn.SetDisabled(true);
 		if (OnChallengeUpdated != null)
 		{

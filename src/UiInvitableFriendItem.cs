@@ -13,8 +13,11 @@ public class UiInvitableFriendItem : MonoBehaviour
 	public UIProfilePicture2D _Picture;
 	public Action OnInviteComplete;
 
+	private User mUser;
+
 	public void Init(User inUser, UIGrid inGrid, int inIndex)
 	{
+		mUser = inUser;
 		name = inIndex.ToString();
 		_Container.SetActive(true);
 		_Name.text = inUser.FirstName;
@@ -27,11 +30,11 @@ public class UiInvitableFriendItem : MonoBehaviour
 		_Container.SetActive(false);
 	}
 
-	/// <summary>Sends the game's invite; OnInviteComplete runs when it went out.</summary>
+	/// <summary>Sends the game's invite to this row's friend; OnInviteComplete runs when it went out.</summary>
 	public void OnClickInvite()
 	{
 		FacebookManager.Instance.OnSendAppInvites += OnInviteSent;
-		FacebookManager.Instance.SendAppInviteToFriends();
+		FacebookManager.Instance.SendAppInviteToFriends(mUser.ID);
 	}
 
 	private void OnInviteSent(bool inSuccess)

@@ -1,7 +1,8 @@
 // Stand-in for the Facebook SDK's Facebook.Unity namespace. No sign-in service is reached: FB signs in the local user
 // whose profile, friends and app requests come from Facebook/FacebookData.json (copied from stubs/Facebook/ next to
 // the program), and the graph answers from that data. The file's "cached_session" is a session the device kept from
-// an earlier run: FB.Init restores it, as the SDK does. As the SDK's, answers come back on a later frame.
+// an earlier run: FB.Init restores it, as the SDK does. As the SDK's, answers (and the init) come back on a later
+// frame.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -62,16 +63,19 @@ namespace Facebook.Unity
             get { return AccessToken.CurrentAccessToken != null; }
         }
 
-        /// <summary>Reads the local user's data and restores the kept session, if any.</summary>
+        /// <summary>Reads the local user's data; a frame later restores the kept session, if any, and calls back.</summary>
         public static void Init(InitDelegate onInitComplete = null)
         {
             mData = JObject.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Facebook", "FacebookData.json")));
             AccessToken.CurrentAccessToken = null;
-            if ((bool)mData["cached_session"])
+            Engine.Post(() =>
             {
-                SignIn();
-            }
-            onInitComplete?.Invoke();
+                if ((bool)mData["cached_session"])
+                {
+                    SignIn();
+                }
+                onInitComplete?.Invoke();
+            });
         }
 
         public static void LogInWithReadPermissions(IEnumerable<string> permissions, FacebookDelegate<ILoginResult> callback)
@@ -131,6 +135,7 @@ namespace Facebook.Unity
                 Answer(callback, new Result { Error = IsLoggedIn ? "No recipients" : "Not signed in" });
                 return;
             }
+            UnityEngine.Debug.Log("Facebook: request \"" + data + "\" sent to " + string.Join(", ", to));
             Answer(callback, new Result { RawResult = JsonConvert.SerializeObject(new { request = Guid.NewGuid().ToString("N"), to = to.ToArray() }) });
         }
 

@@ -13,6 +13,7 @@ namespace Game.Tests
 
         public LockerRoomTests()
         {
+            UserData.ResetPlayerData();
             SceneBuilder.BuildStartup();
             Engine.Frame();
             mHost = new GameHost(mOutput);

@@ -17,6 +17,8 @@ namespace Game.Tests
 
         public LogAndInfoTests()
         {
+            // The friends read at start (from no backend here) and their Photon look-up stay out of the logs.
+            CGDebug.pEnabledMasks = CGDebug.Mask.Gameplay;
             SceneBuilder.BuildStartup();
             Engine.Frame();
             mHost = new GameHost(mOutput);

@@ -7,7 +7,8 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Each test starts from a blank scene at time zero, with PlayerPrefs in a temp folder of its own class.</summary>
+    /// <summary>Each test starts from a blank scene and Photon server at time zero, with PlayerPrefs in a temp folder of
+    /// its own class.</summary>
     public abstract class SceneTest : IDisposable
     {
         protected readonly string DataPath;
@@ -15,6 +16,17 @@ namespace Game.Tests
         protected SceneTest()
         {
             Engine.Reset();
+            Photon.Host.PhotonServer.Reset();
+            SelneRa.Networking.CGMultiplayerManager.OnNetworkEventCall = null;
+            // The match's static events outlive its scene: a turn-based match the last test left unfinished would still hear them.
+            foreach (System.Reflection.FieldInfo field in typeof(ScenarioLogic).GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic))
+            {
+                if (typeof(Delegate).IsAssignableFrom(field.FieldType))
+                {
+                    field.SetValue(null, null);
+                }
+            }
+            SelneRa.CGDebug.pEnabledMasks = SelneRa.CGDebug.Mask.Gameplay | SelneRa.CGDebug.Mask.Networking | SelneRa.CGDebug.Mask.WebService;
             DataPath = Path.Combine(Path.GetTempPath(), "game-tests", GetType().Name);
             if (Directory.Exists(DataPath))
             {

@@ -13,6 +13,8 @@ namespace Game.Tests
     {
         public ServicesTests()
         {
+            // The friends read at start (from no backend here) and their Photon look-up stay out of the logs.
+            CGDebug.pEnabledMasks = CGDebug.Mask.Gameplay;
             PlayerPrefs.DeleteAll();
             SceneBuilder.BuildStartup();
             Engine.Frame();

@@ -289,12 +289,12 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void EventScoresArePostedToItsBoardsOnFacebookSignIn()
+        public void EventScoresArePostedToItsBoardsOnTheKeptSessionsSignInAndTheProgressStays()
         {
-            Boot(null, true, Facebook.Unity.FB.LogOut);
-            UserData.pInstance.pEventProgress.AddRange(new[] { new MatchInfo { highScore = 300 }, new MatchInfo(), new MatchInfo { highScore = 120 } });
-            FacebookManager.Instance.Login(null);
+            Boot(null, true, () => UserData.pInstance.pEventProgress.AddRange(new[] { new MatchInfo { highScore = 300 }, new MatchInfo(), new MatchInfo { highScore = 120 } }));
             Posted(3);
+            Until(() => EventManager.Instance.pRank == 1);
+            Assert.Equal(3, UserData.pInstance.pEventProgress.Count);
             LBEntry overall = Entries(Call(a => WSLeague.GetGlobalLeaderboardLeaders(a, EventManager.GlobalLBName, 1, null)).Value).Single();
             Assert.Equal(420, overall.score);
             Assert.Equal(3, overall.member_data.levels);

@@ -50,7 +50,7 @@ namespace SelneRa.Facebook
             {
                 if (FB.IsLoggedIn)
                 {
-                    LoadUser(null);
+                    LoadUser(success => OnLogin?.Invoke(success));
                 }
             });
         }
@@ -127,10 +127,11 @@ namespace SelneRa.Facebook
             return friend == null ? null : friend.FirstName;
         }
 
-        /// <summary>Invites the friends who don't play yet; OnSendAppInvites hears whether it was sent.</summary>
-        public void SendAppInviteToFriends()
+        /// <summary>Invites the friends who don't play yet (or only the one given); OnSendAppInvites hears whether it
+        /// was sent.</summary>
+        public void SendAppInviteToFriends(string inFriendID = null)
         {
-            FB.AppRequest(Localization.Get("fb_invite_message"), InvitableFriends.ConvertAll(friend => friend.ID), "invite", Localization.Get("fb_invite_title"), result =>
+            FB.AppRequest(Localization.Get("fb_invite_message"), inFriendID == null ? InvitableFriends.ConvertAll(friend => friend.ID) : new List<string> { inFriendID }, "invite", Localization.Get("fb_invite_title"), result =>
             {
                 OnSendAppInvites?.Invoke(IsSuccess(result));
             });

@@ -39,6 +39,16 @@ namespace SelneRa.Networking
             get { return mNetworkManager == null ? null : mNetworkManager.LocalPlayer; }
         }
 
+        public static bool pIsRunning
+        {
+            get { return (Object)mNetworkManager != null && mNetworkManager.pIsRunning; }
+        }
+
+        public static bool pIsConnected
+        {
+            get { return (Object)mNetworkManager != null && mNetworkManager.pIsConnected; }
+        }
+
         public static void Init(bool connectToServerOnInit, NetworkEventCallback callback)
         {
             if (mNetworkManager == null || (Object)mNetworkManager == null)
@@ -51,13 +61,20 @@ namespace SelneRa.Networking
             mNetworkManager.Init(connectToServerOnInit);
         }
 
+        /// <summary>Stops hearing the network; the network stops when no one else hears it.</summary>
         public static void DeInit(NetworkEventCallback callback)
         {
             OnNetworkEventCall -= callback;
-            if (mNetworkManager != null)
+            if (mNetworkManager != null && OnNetworkEventCall == null)
             {
                 mNetworkManager.DeInit();
             }
+        }
+
+        /// <summary>Asks which of these users (Photon user ids) are online; Photon answers OnUpdatedFriendList.</summary>
+        public static void FetchFriendsStatus(string[] friendsId)
+        {
+            mNetworkManager.FetchFriendsStatus(friendsId);
         }
 
         public static void JoinLobby()

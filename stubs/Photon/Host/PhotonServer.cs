@@ -21,6 +21,18 @@ namespace Photon.Host
             PhotonNetwork.Reset();
         }
 
+        /// <summary>Another client connects to the server as this user, in no room: FindFriends finds it online.</summary>
+        public static void Connect(string userId)
+        {
+            sOnline.Add(userId);
+        }
+
+        /// <summary>The other client of this user disconnects: FindFriends finds it offline.</summary>
+        public static void Disconnect(string userId)
+        {
+            sOnline.Remove(userId);
+        }
+
         /// <summary>Another client connects as this user and joins the named room (the local client's room when no
         /// name is given; a named room that does not exist is created with these properties, for two players).</summary>
         public static PhotonPlayer Join(string name, string roomName = null, ExitGames.Client.Photon.Hashtable properties = null)

@@ -1,5 +1,6 @@
-// Host control of the engine stand-in (not Unity API): keeps the scene's objects, runs the frame loop
-// (Start, FixedUpdate with physics, Update, invokes, coroutines, LateUpdate, the OnGUI pass, end-of-frame destroys) and advances time.
+// Host control of the engine stand-in (not Unity API): keeps the scene's objects, runs the frame loop (Start, the
+// answers stand-ins posted, FixedUpdate with physics, Update, invokes, coroutines, LateUpdate, the OnGUI pass,
+// end-of-frame destroys) and advances time.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -73,10 +74,6 @@ namespace UnityEngine.Host
             Time.realtimeSinceStartup += dt;
             Time.deltaTime = dt * Time.timeScale;
             Time.time += Time.deltaTime;
-            while (sPosted.TryDequeue(out Action posted))
-            {
-                posted();
-            }
 
             foreach (MonoBehaviour mb in sNeedStart.ToArray())
             {
@@ -88,6 +85,18 @@ namespace UnityEngine.Host
                 {
                     sNeedStart.Remove(mb);
                     Messenger.Call(mb, "Start");
+                }
+            }
+
+            while (sPosted.TryDequeue(out Action posted))
+            {
+                try
+                {
+                    posted();
+                }
+                catch (Exception e)
+                {
+                    Debug.LogException(e);
                 }
             }
 
