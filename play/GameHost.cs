@@ -92,7 +92,8 @@ namespace Play
         /// networked objects, as its game would), `remote move <value>` sends its move for the turn in play (finished),
         /// `remote score <score> [goals] [shots]` sends its score card in a 1v1 match, `remote leave` leaves the room;
         /// `remote connect <user id>` / `remote disconnect <user id>` bring a user's client online (connected, in no
-        /// room) and off.</summary>
+        /// room) and off; `remote challenge <user id> [arena id]`: that user's client opens a challenge room for this
+        /// player, as its game's private room (named "user id;this player's user id;Photon time").</summary>
         private void Remote(string[] words)
         {
             SelneRa.Gameplay.TurnBased.CGPhotonTurnManager turns = UnityEngine.Object.FindObjectOfType<SelneRa.Gameplay.TurnBased.CGPhotonTurnManager>();
@@ -130,8 +131,17 @@ namespace Play
                     Photon.Host.PhotonServer.Disconnect(words[2]);
                     mOutput.WriteLine("remote: " + words[2] + " disconnects");
                     break;
+                case "challenge" when words.Length > 2:
+                    string room = words[2] + ";" + UserData.pInstance.BuddyCode + ";" + PhotonNetwork.time;
+                    Photon.Host.PhotonServer.Join(words[2], room, new ExitGames.Client.Photon.Hashtable
+                    {
+                        { SelneRa.Matchmaking.MatchmakingProperties.Stage, words.Length > 3 ? int.Parse(words[3]) : 0 },
+                        { SelneRa.CGPhotonNetworkManager.PHTN_PROPKEY_ROOMSTART, TimeUtilities.GetEpochTime(ServerTime.pCurrentTime) },
+                    });
+                    mOutput.WriteLine("remote: " + words[2] + " challenges in " + room);
+                    break;
                 default:
-                    mOutput.WriteLine("remote: join <name> | move <value> | score <score> [goals] [shots] | leave (with a remote player in a turn-based or 1v1 room) | connect <user id> | disconnect <user id>");
+                    mOutput.WriteLine("remote: join <name> | move <value> | score <score> [goals] [shots] | leave (with a remote player in a turn-based or 1v1 room) | connect <user id> | disconnect <user id> | challenge <user id> [arena id]");
                     break;
             }
         }

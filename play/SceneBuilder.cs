@@ -732,9 +732,10 @@ namespace Play
         /// the player and the Facebook friends, read when its tab opens; a button per tab) with the profile and
         /// add-friends screens; the main menu's bottom bar, whose buttons open the friends, the challenges, the gifts
         /// panel (the gift button's badge counts the senders of Facebook requests) and the inbox;
-        /// the toasts (templates under UIRoot/Notifications; the friend manager shows the buddy-request one, a click on
-        /// one calls its handler); the avatars of the career map (its stage slots are map slots). Rows are copies of
-        /// their menu's template, their buttons calling the row's handlers, as the art's do. The panels start hidden.
+        /// the toasts (templates under UIRoot/Notifications; the friend manager shows the buddy-request, friend-online
+        /// and friend's challenge ones, a click on one or its buttons calls its handlers); the avatars of the career map
+        /// (its stage slots are map slots). Rows are copies of their menu's template, their buttons calling the row's
+        /// handlers, as the art's do. The panels start hidden.
         /// </summary>
         public static void BuildSocial()
         {
@@ -750,10 +751,14 @@ namespace Play
             request._MultipleFriendRequest.gameObject.AddComponent<Anim3D>();
             OnClickUp<SelneRa.UiFriendRequestNotification>(request, "AcceptButton", toast => toast.OnClickAccept());
             OnClickUp<SelneRa.UiFriendRequestNotification>(request, "RejectButton", toast => toast.OnClickReject());
+            UiFriendChallengeNotification challenge = Toast<UiFriendChallengeNotification>("FriendChallenge", toasts, null);
+            OnClickUp<UiFriendChallengeNotification>(challenge, "AcceptButton", toast => toast.OnAcceptingChallenge());
+            OnClickUp<UiFriendChallengeNotification>(challenge, "RejectButton", toast => toast.OnRejectingChallenge());
             Create<FriendManager>("FriendManager", null, manager =>
             {
                 manager._FriendRequestToast = request;
                 manager._FriendOnlineToast = online;
+                manager._FriendChallengeToast = challenge;
             });
             UiAddFriends addFriends = Create<UiAddFriends>("AddFriends", root);
             UiBottomBar bar = Create<UiBottomBar>("BottomBar", root);

@@ -32,4 +32,10 @@ public class CGMatchArenaSettings : ScriptableObject
 	{
 		return Resources.Load<CGMatchArenaSettings>("CGMatchArenaSettings");
 	}
+
+	/// <summary>The arena a room plays: the one its stage property names.</summary>
+	public static CGMatchAreana GetArena(RoomInfo inRoom)
+	{
+		return Load()._Arenas.Find(arena => Equals(arena._Id, inRoom.CustomProperties[SelneRa.Matchmaking.MatchmakingProperties.Stage]));
+	}
 }

@@ -11,7 +11,8 @@ using UnityEngine;
 /// this device (kept in PlayerPrefs). Refresh (at start, on sign-in and when the friends screen opens) reads the
 /// buddies and the buddy requests waiting at the backend, and asks Photon which friends are online (a friend's
 /// buddy code is its Photon user id); a request not shown before shows the request toast (a copy of
-/// _FriendRequestToast), a friend come online the friend-online toast (_FriendOnlineToast) while toasts may show.
+/// _FriendRequestToast), a friend come online the friend-online toast (_FriendOnlineToast) while toasts may show; in
+/// Photon's lobby, a friend's challenge room for this player shows the challenge toast (_FriendChallengeToast).
 /// Tells its listeners when the list or a friend's online state changes, and whether toasts may show now.
 /// </summary>
 public class FriendManager : MonoBehaviour
@@ -20,6 +21,7 @@ public class FriendManager : MonoBehaviour
 
 	public UiFriendRequestNotification _FriendRequestToast;
 	public UiFriendOnlineNotification _FriendOnlineToast;
+	public UiFriendChallengeNotification _FriendChallengeToast;
 
 	public static event Action OnFriendStatusChangedEvent;
 	public event Action<bool> OnCanShowNotificationStatusChanged;
@@ -29,6 +31,7 @@ public class FriendManager : MonoBehaviour
 	private readonly List<CGPlayerInfo> mFriends = new List<CGPlayerInfo>();
 	private readonly List<CGPlayerInfo> mListedFriends = new List<CGPlayerInfo>();
 	private readonly HashSet<string> mShownRequests = new HashSet<string>();
+	private readonly HashSet<string> mShownChallenges = new HashSet<string>();
 	private HashSet<string> mOnline = new HashSet<string>();
 	private bool mLookingUp;
 
@@ -188,6 +191,23 @@ public class FriendManager : MonoBehaviour
 		{
 			mLookingUp = false;
 			CGMultiplayerManager.DeInit(OnNetworkEvent);
+		}
+	}
+
+	/// <summary>The lobby's rooms: an open room a friend opened for this player, named "friend's user id;this player's
+	/// user id;Photon time", shows the challenge toast once, while toasts may show.</summary>
+	private void OnReceivedRoomListUpdate()
+	{
+		foreach (RoomInfo room in PhotonNetwork.GetRoomList())
+		{
+			string[] fields = room.Name.Split(';');
+			CGPlayerInfo friend = fields.Length > 2 && fields[1] == UserData.pInstance.BuddyCode ? mFriends.Find(f => f._BuddyCode == fields[0]) : null;
+			if (friend != null && room.IsOpen && pCanShowNotification && mShownChallenges.Add(room.Name))
+			{
+				UiFriendChallengeNotification toast = Instantiate(_FriendChallengeToast, _FriendChallengeToast.transform.parent);
+				toast.UpdateNotifyData(new Notification { _Type = NotificationType.ONLINE_CHALLENGE, _Players = new List<CGPlayerInfo> { friend }, _Arena = CGMatchArenaSettings.GetArena(room), _RoomToJoin = room });
+				toast.gameObject.SetActive(true);
+			}
 		}
 	}
 

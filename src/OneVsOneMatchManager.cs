@@ -6,17 +6,18 @@ using UnityEngine;
 
 /// <summary>
 /// Finds the one-against-one opponent: starts the network layer, and joins (or opens) the tournament room of the
-/// chosen arena once in the lobby (short of the arena's fee, the store opens instead). With both players in the room
-/// the fee is taken and the match starts: the arena's stage scenarios one after another until its play time is up,
-/// each change of this player's score card sent to the other (RPCScoreCard). At time up the post-match panel shows
-/// both cards, the higher score wins the winner's prize and the other player (both, in a draw) the runner-up's, and
-/// the room is left.
+/// chosen arena once in the lobby (short of the arena's fee, the store opens instead), or joins a friend's challenge
+/// room (its arena: the room's stage property). With both players in the room the fee is taken and the match starts:
+/// the arena's stage scenarios one after another until its play time is up, each change of this player's score card
+/// sent to the other (RPCScoreCard). At time up the post-match panel shows both cards, the higher score wins the
+/// winner's prize and the other player (both, in a draw) the runner-up's, and the room is left.
 /// </summary>
 public class OneVsOneMatchManager : MonoBehaviour
 {
     private const int ViewID = 502;
 
     private CGMatchArenaSettings.CGMatchAreana mArena;
+    private string mPrivateRoom;
     private bool mIsInLobby;
     private bool mIsJoining;
     private bool mIsPlaying;
@@ -48,6 +49,7 @@ public class OneVsOneMatchManager : MonoBehaviour
     public void JoinTournament(CGMatchArenaSettings.CGMatchAreana arena)
     {
         mArena = arena;
+        mPrivateRoom = null;
         KOTournamentManager.CurrentGameType = GameType.OneVsOne;
         if (UserData.pInstance.SoftCurrency < arena._BetAmount)
         {
@@ -61,8 +63,25 @@ public class OneVsOneMatchManager : MonoBehaviour
         }
     }
 
+    /// <summary>Joins a friend's challenge room, once in the lobby, to play in the arena the room names.</summary>
+    public void JoinPrivateRoom(RoomInfo inRoom)
+    {
+        mArena = CGMatchArenaSettings.GetArena(inRoom);
+        mPrivateRoom = inRoom.Name;
+        mIsJoining = true;
+        if (mIsInLobby)
+        {
+            JoinArenaRoom();
+        }
+    }
+
     private void JoinArenaRoom()
     {
+        if (mPrivateRoom != null)
+        {
+            CGMultiplayerManager.JoinPrivateRoom(mPrivateRoom);
+            return;
+        }
         Dictionary<string, object> properties = new Dictionary<string, object>();
         properties.Add(SelneRa.Matchmaking.MatchmakingProperties.Stage, mArena._Id);
         CGMultiplayerManager.JoinOrCreateRoom(properties);

@@ -29,9 +29,16 @@ public class PWFModeManager : MonoBehaviour
 		pInstance = this;
 	}
 
-	/// <summary>Joins a friend's challenge room.</summary>
+	/// <summary>Joins a friend's challenge room to play the one-against-one match there (with the 1v1 match's manager,
+	/// started for it when there is none).</summary>
 	public void JoinRoom(RoomInfo inRoom)
 	{
-		SelneRa.Networking.CGMultiplayerManager.JoinPrivateRoom(inRoom.Name);
+		OneVsOneMatchManager match = FindObjectOfType<OneVsOneMatchManager>();
+		if (match == null)
+		{
+			match = new GameObject("OneVsOneMatchManager").AddComponent<OneVsOneMatchManager>();
+			match.Init();
+		}
+		match.JoinPrivateRoom(inRoom);
 	}
 }

@@ -116,6 +116,7 @@ public static class PhotonNetwork
             sJoiningLobby = false;
             insideLobby = true;
             Callback("OnJoinedLobby");
+            Callback("OnReceivedRoomListUpdate");
         });
         return true;
     }
@@ -324,10 +325,18 @@ public static class PhotonNetwork
         return sRooms.FirstOrDefault(r => r.Name == roomName);
     }
 
+    /// <summary>Opens a room; a client in the lobby hears the room list's update.</summary>
     internal static Room Open(string roomName, RoomOptions options)
     {
         Room created = new Room(roomName, options ?? new RoomOptions());
         sRooms.Add(created);
+        Later(() =>
+        {
+            if (insideLobby)
+            {
+                Callback("OnReceivedRoomListUpdate");
+            }
+        });
         return created;
     }
 
