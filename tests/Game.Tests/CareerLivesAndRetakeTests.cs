@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using Play;
 using UnityEngine;
@@ -14,27 +13,9 @@ namespace Game.Tests
         private const string Corner = "swipe 640 100 800 330 0.3";
         private const string Wide = "swipe 640 100 100 330 0.3";
 
-        private GameHost mHost;
-
         public CareerLivesAndRetakeTests()
         {
             Boot();
-        }
-
-        private void Boot()
-        {
-            Engine.Reset();
-            SceneBuilder.BuildStartup();
-            Engine.Frame();
-            mHost = new GameHost(new StringWriter());
-        }
-
-        private void Run(params string[] lines)
-        {
-            foreach (string line in lines)
-            {
-                mHost.Execute(line);
-            }
         }
 
         private static MatchStateData State

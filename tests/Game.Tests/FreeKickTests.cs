@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Reflection;
 using Play;
 using SelneRa;
@@ -17,29 +16,10 @@ namespace Game.Tests
         private const string AtKeeper = "swipe 640 100 640 300 0.3";
         private const string Play = "click UIRoot/MiniGamePanel/PlayButton";
 
-        private GameHost mHost;
-
         public FreeKickTests()
         {
             PlayerPrefs.DeleteAll();
-            UserData.ResetPlayerData();
             Boot();
-        }
-
-        private void Boot()
-        {
-            Engine.Reset();
-            SceneBuilder.BuildStartup();
-            Engine.Frame();
-            mHost = new GameHost(new StringWriter());
-        }
-
-        private void Run(params string[] lines)
-        {
-            foreach (string line in lines)
-            {
-                mHost.Execute(line);
-            }
         }
 
         /// <summary>Sets every stage's chances (percent) of the shot going in and of the keeper saving it.</summary>

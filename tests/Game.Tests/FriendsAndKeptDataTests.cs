@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using Play;
 using SelneRa;
 using SelneRa.Facebook;
@@ -23,22 +19,14 @@ namespace Game.Tests
         private const string Grid = Friends + "FriendsMenu/ScrollView/Grid";
         private const string OnlineToast = "UIRoot/Notifications/FriendOnline(Clone)";
 
-        private readonly GameHost mHost = new GameHost(new StringWriter());
         private readonly GameServer.Server mServer = new GameServer.Server(ProductConfig.pInstance.WebServiceSecret);
         private readonly List<string> mLog = new List<string>();
 
         public FriendsAndKeptDataTests()
         {
             PlayerPrefs.DeleteAll();
-            UserData.ResetPlayerData();
             FriendManager.pCanShowNotification = true;
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            ProductConfig.pInstance.BuddySystem = "http://127.0.0.1:" + port + "/buddy";
-            ProductConfig.pInstance.GlobalLeaderboard = "http://127.0.0.1:" + port + "/leaderboard/global";
-            mServer.Start(port);
+            mServer.Start(PointBackendAtFreePort());
             Application.logMessageReceived += OnLog;
             Boot();
         }
@@ -53,40 +41,6 @@ namespace Game.Tests
         private void OnLog(string text, string stack, LogType type)
         {
             mLog.Add(text);
-        }
-
-        /// <summary>Starts the game afresh on the data saved so far.</summary>
-        private static void Boot()
-        {
-            Engine.Reset();
-            SceneBuilder.BuildStartup();
-            Engine.Frame();
-        }
-
-        private void Run(params string[] lines)
-        {
-            foreach (string line in lines)
-            {
-                mHost.Execute(line);
-            }
-        }
-
-        /// <summary>Runs frames until the condition holds (answers come back on a frame), at most 10 s.</summary>
-        private static void Until(Func<bool> done)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (!done())
-            {
-                Assert.True(watch.Elapsed.TotalSeconds < 10, "timed out");
-                System.Threading.Thread.Sleep(5);
-                Engine.Frame();
-            }
-        }
-
-        private static Transform Find(string path)
-        {
-            int slash = path.IndexOf('/');
-            return Engine.Roots().First(r => r.name == path.Substring(0, slash)).transform.Find(path.Substring(slash + 1));
         }
 
         private static List<Transform> Rows()

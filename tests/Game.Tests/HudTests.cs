@@ -13,14 +13,13 @@ namespace Game.Tests
     public class HudTests : SceneTest
     {
         private readonly StringWriter mOutput = new StringWriter();
-        private readonly GameHost mHost;
 
         public HudTests()
         {
             PlayerPrefs.DeleteAll();
             SceneBuilder.BuildStartup();
             Engine.Frame();
-            mHost = new GameHost(mOutput);
+            Host = new GameHost(mOutput);
         }
 
         private const string Corner = "swipe 640 100 800 330 0.3";
@@ -32,18 +31,10 @@ namespace Game.Tests
             return Resources.FindObjectsOfTypeAll<T>()[0];
         }
 
-        private void Run(params string[] lines)
-        {
-            foreach (string line in lines)
-            {
-                mHost.Execute(line);
-            }
-        }
-
         private string Screen()
         {
             mOutput.GetStringBuilder().Clear();
-            mHost.Execute("screen");
+            Host.Execute("screen");
             return mOutput.ToString();
         }
 
@@ -140,9 +131,9 @@ namespace Game.Tests
             Engine.Frame();
             Assert.Equal("2,500", panel._CashRewardWidget._Label.text);
             Assert.Equal("5", panel._FreeKickCostWidget._Label.text);
-            mHost.Execute("click UIRoot/MiniGamePanel/PlayButton");
+            Host.Execute("click UIRoot/MiniGamePanel/PlayButton");
             Assert.Equal(1, played);
-            mHost.Execute("click UIRoot/MiniGamePanel/CloseButton");
+            Host.Execute("click UIRoot/MiniGamePanel/CloseButton");
             Assert.False(panel.isShown);
         }
     

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using Play;
 using SelneRa.SoccerHeroes.Cutscene;
 using UnityEngine;
@@ -15,28 +14,10 @@ namespace Game.Tests
         private const string Wide = "swipe 640 100 1100 600 0.3";
         private const string AtKeeper = "swipe 640 100 640 300 0.3";
 
-        private GameHost mHost;
-
         public MatchTests()
         {
             PlayerPrefs.DeleteAll();
             Boot();
-        }
-
-        private void Boot()
-        {
-            Engine.Reset();
-            SceneBuilder.BuildStartup();
-            Engine.Frame();
-            mHost = new GameHost(new StringWriter());
-        }
-
-        private void Run(params string[] lines)
-        {
-            foreach (string line in lines)
-            {
-                mHost.Execute(line);
-            }
         }
 
         private static MatchStateData State

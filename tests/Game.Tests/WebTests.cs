@@ -1,11 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading;
 using Play;
 using SelneRa;
 using SelneRa.Facebook;
@@ -25,16 +21,13 @@ namespace Game.Tests
         private readonly List<IDisposable> mServers = new List<IDisposable>();
         private readonly List<string> mLog = new List<string>();
         private readonly List<KeyValuePair<WebServiceEvent, string>> mAnswers = new List<KeyValuePair<WebServiceEvent, string>>();
-        private readonly int mPort = FreePort();
+        private readonly int mPort;
 
         public WebTests()
         {
             PlayerPrefs.DeleteAll();
             UserData.ResetPlayerData();
-            ProductConfig config = ProductConfig.pInstance;
-            config.GlobalLeaderboard = "http://127.0.0.1:" + mPort + "/leaderboard/global";
-            config.ZonedLeaderboard = "http://127.0.0.1:" + mPort + "/leaderboard/zone";
-            config.BuddySystem = "http://127.0.0.1:" + mPort + "/buddy";
+            mPort = PointBackendAtFreePort();
             Application.logMessageReceived += OnLog;
         }
 
@@ -48,15 +41,6 @@ namespace Game.Tests
         private void OnLog(string inText, string inStack, LogType inType)
         {
             mLog.Add(inType + ": " + inText);
-        }
-
-        private static int FreePort()
-        {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return port;
         }
 
         /// <summary>Starts the backend (with the game's key unless told another), then the startup scene; inBeforeStart
@@ -73,18 +57,6 @@ namespace Game.Tests
             SceneBuilder.BuildEvent();
             inBeforeStart?.Invoke();
             Engine.Frame();
-        }
-
-        /// <summary>Runs frames until the condition holds (the answers come back on a frame), at most 10 s.</summary>
-        private static void Until(Func<bool> inDone)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (!inDone() && watch.ElapsedMilliseconds < 10000)
-            {
-                Engine.Frame();
-                Thread.Sleep(5);
-            }
-            Assert.True(inDone());
         }
 
         private void Answer(WebServiceEvent inEvent, string inData, object inUserData)
