@@ -616,7 +616,7 @@ namespace Play
             int round = -1;
             ScenarioLogic.OnScenarioStart += (name, climax) =>
             {
-                if (!hud)
+                if (!hud || BullyFSM.pInstance.current.name != States.SinglePlayer)
                 {
                     return;
                 }

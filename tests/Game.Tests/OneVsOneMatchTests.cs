@@ -44,6 +44,7 @@ namespace Game.Tests
             Engine.Run(3f);
             MatchStateData state = StageManager.matchStateData;
             Assert.Equal(1, state.goals + state.misses);
+            Assert.Equal(0, UserData.pInstance.TotalCareerAttempts);
             mHost.Execute("remote score " + (state.score + 100) + " 2 3");
             Engine.Run(mArena._PlayDuration - 5f, 10f);
             UiOneVsOnePostMatch panel = UiOneVsOnePostMatch.Instance;
