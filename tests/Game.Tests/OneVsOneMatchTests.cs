@@ -15,8 +15,6 @@ namespace Game.Tests
 
         public OneVsOneMatchTests()
         {
-            PhotonServer.Reset();
-            CGMultiplayerManager.OnNetworkEventCall = null;
             PlayerPrefs.DeleteAll();
             SceneBuilder.BuildStartup();
             Engine.Frame();
