@@ -167,8 +167,8 @@ namespace Play
         /// The interface: the UI root (with the display's measures), its camera (which turns touches into widget
         /// events), the fall-through input object, the shared panels and the GuiManager that holds them (its Awake
         /// readies every panel). The in-game transition's clips carry the events its code waits for; the lives
-        /// panel's buttons call its handlers and the EULA's close button its Hide, as the art's do; the log viewer's
-        /// list clips to the screen. The reward popup the code loads is registered as a prefab.
+        /// panel's buttons call its handlers and the EULA's and the purchase panel's close buttons their Hide, as the
+        /// art's do; the log viewer's list clips to the screen. The reward popup the code loads is registered as a prefab.
         /// </summary>
         public static void BuildUi()
         {
@@ -196,6 +196,7 @@ namespace Play
             LivesRefillPanel lives = LivesPanel(root);
             Create<UiTopBar>("TopBar", root);
             UiPurchase purchase = Create<UiPurchase>("PurchasePanel", root);
+            OnClick(Child(purchase, "CloseButton"), () => purchase.Hide());
             Create<PurchaseManager>("PurchaseManager", null, m => m._PurchasePanel = purchase);
             ReadConsole logs = Create<ReadConsole>("ReadConsole", root, panel =>
             {
@@ -376,7 +377,8 @@ namespace Play
         /// The multiplayer states: "Multiplayer" (the turn-based match, on the match's objects) and "OneVsOne" (the
         /// stage cards join an arena's tournament room; the post-match screen, hidden until shown, has the result,
         /// both score cards and the new-match button). The main menu's buttons enter them, as the art's do; the 1v1
-        /// button also shows the stage cards. Registered prefabs: the turn-based interface the state loads from its
+        /// button also shows the stage cards. The stage cards' and the post-match screen's back buttons go back to the
+        /// main menu, as the career map's does. Registered prefabs: the turn-based interface the state loads from its
         /// bundle, each player's networked ball tracker and the room's networked keeper.
         /// </summary>
         public static void BuildMultiplayer()
@@ -388,6 +390,8 @@ namespace Play
             Transform root = GuiManager.Instance.transform.parent;
             UiOneVsOnePostMatch postMatch = Create<UiOneVsOnePostMatch>("OneVsOnePostMatch", root);
             OnClick(Child(postMatch, "NewMatchButton"), postMatch.OnNewMatchClicked);
+            OnClick(Child(postMatch, "BackButton"), () => { postMatch.Hide(); fsm.ChangeState(States.MainMenu); });
+            OnClick(Child(UiStageSelection.Instance, "BackButton"), () => fsm.ChangeState(States.MainMenu));
             postMatch.Hide(false);
             Transform menu = root.Find("MainMenu");
             OnClick(Child(menu, "MultiplayerButton"), () => fsm.ChangeState(States.Multiplayer));

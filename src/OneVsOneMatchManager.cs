@@ -6,7 +6,7 @@ using UnityEngine;
 
 /// <summary>
 /// Finds the one-against-one opponent: starts the network layer, and joins (or opens) the tournament room of the
-/// chosen arena once in the lobby (short of the arena's fee, the store opens instead), or joins a friend's challenge
+/// chosen arena once in the lobby (short of its fee: back to the main menu, the store open), or joins a friend's challenge
 /// room (its arena: the room's stage property). With both players in the room the fee is taken and the match starts:
 /// the arena's stage scenarios one after another until its play time is up, each change of this player's score card
 /// sent to the other (RPCScoreCard). At time up the post-match panel shows both cards, the higher score wins the
@@ -53,6 +53,7 @@ public class OneVsOneMatchManager : MonoBehaviour
         KOTournamentManager.CurrentGameType = GameType.OneVsOne;
         if (UserData.pInstance.SoftCurrency < arena._BetAmount)
         {
+            BullyFSM.pInstance.ChangeState(States.MainMenu);
             UiShop.LoadStoreWithType(CurrencyType.SoftCurrency, true);
             return;
         }
@@ -61,6 +62,12 @@ public class OneVsOneMatchManager : MonoBehaviour
         {
             JoinArenaRoom();
         }
+    }
+
+    /// <summary>Another match in the last match's arena: its tournament room (after a friend's match too).</summary>
+    public void JoinAgain()
+    {
+        JoinTournament(mArena);
     }
 
     /// <summary>Joins a friend's challenge room, once in the lobby, to play in the arena the room names.</summary>

@@ -2,7 +2,8 @@ using System;
 
 /// <summary>
 /// The screen after a one-against-one match: who won and both players' score cards; its new-match button asks for
-/// another match in the same arena.
+/// another match in the same arena (the 1v1 state's logic hears it; after a friend's match, out of that state, the
+/// match's manager is asked).
 /// </summary>
 public class UiOneVsOnePostMatch : GuiSingleton<UiOneVsOnePostMatch>
 {
@@ -32,7 +33,11 @@ public class UiOneVsOnePostMatch : GuiSingleton<UiOneVsOnePostMatch>
     public void OnNewMatchClicked()
     {
         Hide();
-        if (OnNewMatchButtonClicked != null)
+        if (BullyFSM.pInstance.current.name != States.OneVsOne)
+        {
+            FindObjectOfType<OneVsOneMatchManager>().JoinAgain();
+        }
+        else if (OnNewMatchButtonClicked != null)
         {
             OnNewMatchButtonClicked();
         }

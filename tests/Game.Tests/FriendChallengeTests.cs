@@ -62,6 +62,12 @@ namespace Game.Tests
             Assert.StartsWith("AB12: " + (StageManager.matchStateData.score + 100) + " points, 2 goals of 3 shots", panel._OpponentCard.text);
             Assert.Equal(mArena._RunnerUpAmount, UserData.pInstance.SoftCurrency);
             Assert.Null(GameObject.Find(Toast));
+
+            UserData.pInstance.SoftCurrency = mArena._BetAmount;
+            mHost.Execute("click UIRoot/OneVsOnePostMatch/NewMatchButton");
+            Engine.Run(1f);
+            Assert.Equal(mArena._Id, PhotonNetwork.room.CustomProperties["SL"]);
+            Assert.True(PhotonNetwork.room.IsOpen);
         }
 
         [Theory]

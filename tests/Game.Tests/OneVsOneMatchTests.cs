@@ -84,6 +84,24 @@ namespace Game.Tests
             Assert.Equal(player, UserData.pInstance.SoftCurrency);
         }
 
+        /// <summary>The cards and the post-match panel go back to the menu; a card short of its fee (the runner-up's
+        /// prize is) too, under the store.</summary>
+        [Fact]
+        public void CardsAndPostMatchPanelGoBackToTheMenuAsACardShortOfItsFeeDoesUnderTheStore()
+        {
+            mHost.Execute("click UIRoot/MainMenu/OneVsOneButton");
+            mHost.Execute("click UIRoot/StageSelection/BackButton");
+            Assert.Equal(States.MainMenu, BullyFSM.pInstance.current.name);
+            JoinArena(mArena._BetAmount);
+            Engine.Run(mArena._PlayDuration + 5f, 10f);
+            mHost.Execute("click UIRoot/OneVsOnePostMatch/BackButton");
+            Assert.False(UiOneVsOnePostMatch.Instance.isShown);
+            Assert.Equal(States.MainMenu, BullyFSM.pInstance.current.name);
+            JoinArena(mArena._RunnerUpAmount);
+            Assert.True(PurchaseManager.Instance._PurchasePanel.isShown);
+            Assert.Equal(States.MainMenu, BullyFSM.pInstance.current.name);
+        }
+
         [Fact]
         public void ArenaShortOfTheFeeOpensTheStoreAndJoinsNoRoom()
         {

@@ -38,6 +38,18 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void StoreOpenedByARefusedRefillClosesWithItsCloseButton()
+        {
+            UserData.pInstance.HardCurrency = 0;
+            EnergyManager.GetInstance().AddEnergy(-1, false, true);
+            mHost.Execute("click UIRoot/TopBar/_EnergyBtn");
+            mHost.Execute("click UIRoot/LivesPanel/_FullLivesBtn");
+            Assert.True(PurchaseManager.Instance._PurchasePanel.isShown);
+            mHost.Execute("click UIRoot/PurchasePanel/CloseButton");
+            Assert.False(PurchaseManager.Instance._PurchasePanel.isShown);
+        }
+
+        [Fact]
         public void InGameTransitionHidesOnlyWhenItsOutAnimationEnds()
         {
             DVTransitionPanel panel = GuiManager.Instance._InGameTransitionPanel;
