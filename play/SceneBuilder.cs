@@ -364,7 +364,7 @@ namespace Play
                     GuiManager.Instance._BuyLivesPanel.Show();
                     return;
                 }
-                StageManager.CurrentMatchType = MatchData.Type.Career;
+                StageManager.SelectCareerMatch();
                 fsm.ChangeState(States.SinglePlayer);
             });
             OnClick(Child(menu.transform, "TermsButton"), () => root.GetComponentInChildren<EulaPanel>(true).ShowEula());
@@ -532,7 +532,7 @@ namespace Play
         /// objectives popup, shot feedback (its texts fade out as the art's tweens do), the shot tally, the multiplier
         /// badge (a clip per multiplier), the round-complete popup and the booster bar (a slot per booster the player
         /// fires and the retake button) with the booster seller. The HUD shows while the match is played; each round's
-        /// start sets the boxes and opens the popup; the climax shot shows the power-shot badge. The career map state
+        /// start sets the boxes and opens a quest's popup; the climax shot shows the power-shot badge. The career map state
         /// shows the map and the stage cards, the one-vs-one state the stage cards. The main menu's buttons open the
         /// career map and the mini-games; a tap on the tutorial panel closes it (ending its tutorial). The match's static
         /// events reach the HUD while it is in the scene.
@@ -624,9 +624,13 @@ namespace Play
                 if ((StageManager.matchStateData.currentScenario == 0 && !scenario.pRetake) || StageManager.pCurrentRound != round)
                 {
                     round = StageManager.pCurrentRound;
-                    RoundData data = QuestManager.Instance.GetRoundData() ?? new RoundData();
+                    RoundData quest = QuestManager.Instance.GetRoundData();
+                    RoundData data = quest ?? new RoundData();
                     objectives.SetObjectives(data._Goals, data._Score, data._CollectStarsCount, data._CollectData);
-                    popup.Show();
+                    if (quest != null)
+                    {
+                        popup.Show();
+                    }
                 }
             };
             scenario.OnScenarioComplete += (s, climax, goal) =>
@@ -672,6 +676,7 @@ namespace Play
                 Show(popup, state == States.SinglePlayer && popup.isShown);
                 if (state == States.CareerMap)
                 {
+                    StageManager.SelectCareerMatch();
                     CareerMap.Instance.ShowMap();
                 }
                 else

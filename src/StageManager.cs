@@ -39,10 +39,16 @@ public class StageManager : Singleton<StageManager>
         RegisterSingleton(this);
         Database = Utilities.DeserializeFromXml<StageDatabase>(Resources.Load<TextAsset>("StageDatabase").text, "StageDatabase.xml", true);
         ScenarioManager.pInstance = new ScenarioManager();
-        currentStageMatchInfo = StateStorage.LoadData<List<MatchInfo>>(ProgressKey).ToArray();
+        SelectCareerMatch();
+    }
+
+    /// <summary>Points the map and the match to play at the career: its saved records, the first match not yet played and its stage.</summary>
+    public static void SelectCareerMatch()
+    {
+        CurrentStageMatchInfo = StateStorage.LoadData<List<MatchInfo>>(ProgressKey).ToArray();
         CurrentMatchType = MatchData.Type.Career;
         MatchData[] career = CareerMatches();
-        currentMatch = System.Math.Min(currentStageMatchInfo.Length, career.Length - 1);
+        currentMatch = System.Math.Min(CurrentStageMatchInfo.Length, career.Length - 1);
         currentStage = career[currentMatch].stage;
     }
 

@@ -57,7 +57,7 @@ namespace Game.Tests
         [Fact]
         public void SecondRoundsGoalBoxCountsDownFromThatRoundsTarget()
         {
-            StageManager.currentMatch = 1;
+            StageManager.Instance.SaveMatchResult(StageManager.GetMatch(), 0, new bool[3]);
             Run("click UIRoot/MainMenu/PlayButton", "wait 4", Corner, "wait 3");
             Assert.Equal(1, StageManager.pCurrentRound);
             Objectives boxes = Object.FindObjectOfType<UiTargetObjective>()._TableObjectives;

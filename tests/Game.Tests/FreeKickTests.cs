@@ -60,6 +60,15 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AGoOpensNoObjectivesPopupNorCountsACareerAttempt()
+        {
+            Run("click UIRoot/MainMenu/FreeKickButton", Play, "wait 4");
+            Assert.False(Find("UIRoot/Hud/ObjectivesPopup").GetComponent<UiObjectivePanel>().isShown);
+            Assert.Equal(0, UserData.pInstance.TotalCareerAttempts);
+            Assert.Empty(Data.Persistent._LevelAttempts);
+        }
+
+        [Fact]
         public void AMissOffersAPaidContinueElseTheGoEndsWithTheConsolation()
         {
             Chances(0, 100);

@@ -166,7 +166,7 @@ namespace Game.Tests
         [Fact]
         public void RoundPopupTellsARoundCompletedAndTheNextRoundsObjectivesFollow()
         {
-            StageManager.currentMatch = 1;
+            StageManager.Instance.SaveMatchResult(StageManager.GetMatch(), 0, new bool[3]);
             Run("click UIRoot/MainMenu/PlayButton", "wait 4", "wait 3", Corner, "wait 1");
             BonusPopUp bonus = Find<BonusPopUp>();
             Assert.True(bonus.isShown);

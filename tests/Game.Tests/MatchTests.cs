@@ -48,6 +48,25 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void PlayAfterAWonMatchStartsTheNextMatchInTheSameRun()
+        {
+            Run("click UIRoot/MainMenu/PlayButton", "wait 4", Corner, "wait 2", Corner, "wait 2", Corner, "wait 3");
+            Run("click UIRoot/ResultPanel/ContinueButton", "click UIRoot/MainMenu/PlayButton");
+            Assert.Equal(1, StageManager.currentMatch);
+        }
+
+        [Fact]
+        public void AfterAnEventMatchPlayTakesTheCareersRecordsAndNextMatch()
+        {
+            SceneBuilder.BuildEvent();
+            Run("wait 1", "click UIRoot/MainMenu/EventButton", "click UIRoot/EventEntryPanel/_PlayButton", "click UIRoot/GuiManager/_StatePanels/Panel - EventMap(Clone)/Match1");
+            Run("click UIRoot/GuiManager/_StatePanels/PreLevelPanel/_PlayButton", "wait 4", Corner, "wait 2", Corner, "wait 2", Corner, "wait 3");
+            Run("click UIRoot/ResultPanel/ContinueButton", "click UIRoot/MainMenu/PlayButton");
+            Assert.Equal(0, StageManager.currentMatch);
+            Assert.Empty(StageManager.CurrentStageMatchInfo);
+        }
+
+        [Fact]
         public void KeeperSavesAShotAtHimAndADownwardFlickIsNoKick()
         {
             Run("click UIRoot/MainMenu/PlayButton", "wait 4", "swipe 640 300 640 100 0.3");
