@@ -782,9 +782,12 @@ namespace Play
                         row._UnblockBtn.SetActive(false);
                         row._GapWidget.SetActive(false);
                         row._LoadingGear.SetActive(false);
-                        Wire(row.gameObject.AddComponent<UiInvitableFriendItem>());
-                        row.GetComponent<UiInvitableFriendItem>()._Container.SetActive(false);
-                        OnClickUp<UiInvitableFriendItem>(row, "InviteButton", item => item.OnClickInvite());
+                        UiInvitableFriendItem invite = row.gameObject.AddComponent<UiInvitableFriendItem>();
+                        invite._Container = Child(row, "Invite").gameObject;
+                        invite._Name = Create<UILabel>("_Name", invite._Container.transform);
+                        invite._Picture = Create<SelneRa.UI.UIProfilePicture2D>("_Picture", invite._Container.transform);
+                        invite._Container.SetActive(false);
+                        OnClickUp<UiInvitableFriendItem>(invite._Container.transform, "InviteButton", item => item.OnClickInvite());
                     }, menu => menu._FriendsUI = tab);
                     tab._Grid = tab._FriendsMenu._Grid;
                 });

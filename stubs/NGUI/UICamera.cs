@@ -59,10 +59,11 @@ public class UICamera : MonoBehaviour
         return hit;
     }
 
-    /// <summary>Sends an event to an active object; clicks on buttons and toggles are held back while they block events.</summary>
+    /// <summary>Sends an event to an active object, none to a disabled button; clicks on buttons and toggles are held back
+    /// while they block events.</summary>
     public static void Notify(GameObject go, string funcName, object obj)
     {
-        if (go == null || !go.activeInHierarchy)
+        if (go == null || !go.activeInHierarchy || go.GetComponent<UIButton>() != null && !go.GetComponent<UIButton>().isEnabled)
         {
             return;
         }

@@ -89,7 +89,7 @@ namespace Game.Tests
             Run("click UIRoot/BottomBar/FriendsButton");
             Transform row = Rows().First(r => r.GetComponent<UiInvitableFriendItem>()._Container.activeSelf);
             string id = FacebookManager.Instance.InvitableFriends.Single(u => u.FirstName == row.GetComponent<UiInvitableFriendItem>()._Name.text).ID;
-            Run("click " + Grid + "/" + row.name + "/InviteButton", "");
+            Run("click " + Grid + "/" + row.name + "/Invite/InviteButton", "");
             Assert.Equal(new[] { "Facebook: request \"invite\" sent to " + id }, mLog.Where(l => l.StartsWith("Facebook: request")));
         }
 
@@ -101,6 +101,25 @@ namespace Game.Tests
             Run("click " + nudge, "click UIRoot/PlayWithFriends/FriendsTab", "click UIRoot/PlayWithFriends/InboxTab");
             Assert.False(Find(nudge).GetComponent<UIButton>().isEnabled);
             Assert.False(PWFModeManager.GetSavedChallenges().Single().HasBuzzExpired());
+        }
+
+        [Fact]
+        public void NudgeBeforeTheBuzzTimeIsRefusedInTheSameRunAndAfterARestart()
+        {
+            string nudge = "click UIRoot/PlayWithFriends/Inbox/ChallengesMenu/ScrollView/Grid/0/_NudgeBtn";
+            Run("click UIRoot/BottomBar/FriendsButton", "click " + Grid + "/10034-10034/_ChallengeBtn", "click UIRoot/PlayWithFriends/InboxTab", nudge);
+            DateTime expires = PWFModeManager.GetSavedChallenges().Single().BuzzExpireTime;
+            Run("wait 1", nudge);
+            Boot();
+            Run("click UIRoot/BottomBar/FriendsButton", "click UIRoot/PlayWithFriends/InboxTab", nudge);
+            Assert.Equal(expires, PWFModeManager.GetSavedChallenges().Single().BuzzExpireTime);
+        }
+
+        [Fact]
+        public void OnlyInviteRowsShowAnInviteButton()
+        {
+            Run("click UIRoot/BottomBar/FriendsButton");
+            Assert.All(Rows(), row => Assert.Equal(row.GetComponent<UiInvitableFriendItem>()._Container.activeSelf, row.GetComponentsInChildren<Transform>().Any(t => t.name == "InviteButton")));
         }
 
         [Fact]

@@ -143,6 +143,7 @@ namespace Game.Tests
             ShowLives(3);
             mHost.Execute("click UIRoot/LivesPanel/_WatchAd");
             Assert.True(GuiManager.Instance._VideoRewardPopupPanel.isShown);
+            Assert.Equal("Thanks for watching! Here is your reward", GuiManager.Instance._VideoRewardPopupPanel._MessageLabel.text);
             Assert.Equal(3, Energy.energyCount);
 
             mHost.Execute("click UIRoot/VideoRewardPopup/_CollectButton");
