@@ -568,9 +568,10 @@ public class EventManager : Singleton<EventManager>
 			return false;
 		}
 
-        // The observer and counter are rebuilt on each check, so only bundles that are neither
-        // cached nor shipped count as pending.
+        // The observer, download list and counter are rebuilt on each check, so only bundles that
+        // are neither cached nor shipped count as pending.
         mAssetsProgressObserver.Clear();
+        mTotalBundlesToDownload.Clear();
         mBundlesDownloaded = 0;
 		if (mEventData.BundlesInUse != null) 
 		{
@@ -581,6 +582,7 @@ public class EventManager : Singleton<EventManager>
 				CGDebug.Log("[EventManager] - IsCached?"+ ResourceManager.IsCached(bundleName, ResourceManager.GetResourceType(bundleName))+"- IsShippedwithApp - "+ ResourceManager.IsShippedWithApp(bundleName));
 				if(!ResourceManager.IsCached(bundleName, ResourceManager.GetResourceType(bundleName))  && !ResourceManager.IsShippedWithApp(bundleName)){
                     mAssetsProgressObserver.Add(bundleName, 0.0f);
+                    mTotalBundlesToDownload.Add(bundleName);
 					CGDebug.Log("[EventManager] - Initiated loading the bundle "+ bundleName);                    
 					ResourceManager.Load (bundleName, OnEventBundleLoadEvent, ResourceManager.ResourceType.Object,userData:null,forceOldFallback:true);
 				}

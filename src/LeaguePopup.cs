@@ -61,12 +61,12 @@ public class LeaguePopup : GuiPanel
 
 	    // Scrolls only when the player's row is beyond the first screen; near the end it clamps to
 	    // the last page, otherwise centers the row.
-	    if (mLocalPlayerIndex > maxRegionCount)
+	    if (mLocalPlayerIndex >= maxRegionCount)
         {
             Vector3 newPos;
             if (mLocalPlayerIndex > distFromEnd)
             {
-                newPos = (mLeagueCount - 1 - maxRegionCount) * (new Vector3(0, _Grid.cellHeight, 0));
+                newPos = (mLeagueCount - maxRegionCount) * (new Vector3(0, _Grid.cellHeight, 0));
             }
             else
             {

@@ -161,8 +161,8 @@ public class UiFriendItem : MonoBehaviour
 
             if (_ShowLoadingGear)
             {
-                // Added on every Init, so a row initialised more than once gets more than one
-                // subscription.
+                // Removed first, so a row initialised more than once keeps one subscription.
+                image.OnPicLoaded -= OnPicLoaded;
                 image.OnPicLoaded += OnPicLoaded;
             }
             else
@@ -284,7 +284,7 @@ public class UiFriendItem : MonoBehaviour
 
     void ShowStats()
     {
-        // Looks up stored stats by the friend's UUID; missing stats leave the old label text.
+        // Looks up stored stats by the friend's UUID; missing stats show zeros.
         PWFStats weaponData = PWFStats.Load(mFriendInfo._UUID);
         if (weaponData != null)
         {
@@ -306,6 +306,20 @@ public class UiFriendItem : MonoBehaviour
         else
         {
             Debug.LogError("No stats available for : "+mFriendInfo._UUID);
+            if (_Wins != null)
+            {
+                _Wins.text = "0";
+            }
+
+            if (_Losses != null)
+            {
+                _Losses.text = "0";
+            }
+
+            if (_Ties != null)
+            {
+                _Ties.text = "0";
+            }
         }
     }
     #endregion

@@ -76,7 +76,8 @@ public class UiFriends : MonoBehaviour
 		{
 			UiLoadingCursor.Show(true, true);
 			// Both handlers are added before Login so a callback raised during the login call is
-			// not missed. Each one removes itself when it fires.
+			// not missed. Each one removes itself when it fires; a failed login also removes the
+			// friends one, as no friends are fetched then.
 			FacebookManager.Instance.OnGetFriends += OnGetFriendsEvent;
 			FacebookManager.Instance.OnLogin += LoginResult;
 			FacebookManager.Instance.Login(null);
@@ -101,6 +102,7 @@ public class UiFriends : MonoBehaviour
 		}
 		else
 		{
+			FacebookManager.Instance.OnGetFriends -= OnGetFriendsEvent;
 			Singleton<GuiManager>.Instance.popupPanel.ShowPanel(Localization.Get("fb_conn_failed"), string.Empty, (Action)null, string.Empty, (Action)null, false, false, true, (Action)null, false, Localization.Get("tournament_title_info"));
 		}
 		// The loading cursor shown before login is hidden on both the success and the failure
