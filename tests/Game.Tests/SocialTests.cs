@@ -106,6 +106,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void FriendRowInitialisedAgainWithAFriendNeverPlayedShowsZeroStats()
+        {
+            Played("102", 5);
+            FriendManager.AddFriend("101", "B1", "Ann");
+            FriendManager.AddFriend("102", "B2", "Bob");
+            Run("click UIRoot/BottomBar/FriendsButton", "");
+            Until(() => FriendNames().Contains("102-B2"));
+            UiFriendItem row = Find(FriendRows + "/102-B2").GetComponent<UiFriendItem>();
+            Assert.Equal("5", row._Wins.text);
+
+            row.Init(FriendManager.pInstance.pFriends.Find(friend => friend._UUID == "101"));
+            Assert.Equal(new[] { "0", "0", "0" }, new[] { row._Wins.text, row._Losses.text, row._Ties.text });
+        }
+
+        [Fact]
         public void BuddyRequestToastAcceptsAddingTheFriendRejectsAndShowsAFailure()
         {
             RequestFrom("ZOE");

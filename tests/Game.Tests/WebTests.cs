@@ -261,6 +261,22 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void EventMatchPressedAgainAfterClosingThePreLevelPanelShowsItAgain()
+        {
+            Boot();
+            GameHost host = new GameHost(new StringWriter());
+            string match = "click UIRoot/GuiManager/_StatePanels/Panel - EventMap(Clone)/Match1";
+            host.Execute("click UIRoot/MainMenu/EventButton");
+            host.Execute("click UIRoot/EventEntryPanel/_PlayButton");
+            host.Execute(match);
+            host.Execute("click UIRoot/GuiManager/_StatePanels/PreLevelPanel/_CloseButton");
+            host.Execute("wait 1");
+            Assert.False(EventManager.Instance._PreLevelUI.isShown);
+            host.Execute(match);
+            Assert.True(EventManager.Instance._PreLevelUI.isShown);
+        }
+
+        [Fact]
         public void EventScoresArePostedToItsBoardsOnTheKeptSessionsSignInAndTheProgressStays()
         {
             Boot(null, true, () => UserData.pInstance.pEventProgress.AddRange(new[] { new MatchInfo { highScore = 300 }, new MatchInfo(), new MatchInfo { highScore = 120 } }));
