@@ -8,6 +8,8 @@ public class FxLoopTrailKiller : MonoBehaviour
 {
 	public ParticleSystem[] particleSystems;
 	private TrailRenderer[] mTrailRenderers;
+	private float[] mTrailTimes;
+	private bool mKilled;
 	
 	// Use this for initialization
 	void Awake () 
@@ -15,6 +17,17 @@ public class FxLoopTrailKiller : MonoBehaviour
 		// Trails are collected once here, so trail renderers added or activated later are not
 		// reset.
 		mTrailRenderers = GetComponentsInChildren<TrailRenderer>();
+		mTrailTimes = System.Array.ConvertAll(mTrailRenderers, t => t.time);
+	}
+	
+	void Update()
+	{
+		// The trails get their own length back at the first Update after KillFx emptied them.
+		for(int i = 0; mKilled && i < mTrailRenderers.Length; ++i)
+		{
+			mTrailRenderers[i].time = mTrailTimes[i];
+		}
+		mKilled = false;
 	}
 	
 	public void KillFx()
@@ -28,8 +41,9 @@ public class FxLoopTrailKiller : MonoBehaviour
 		for(int i = 0; i < mTrailRenderers.Length; ++i)
 		{
 			mTrailRenderers[i].Clear();
-			// A trail time of zero makes the trail length zero.
+			// A trail time of zero makes the trail length zero until the next Update.
 			mTrailRenderers[i].time = 0;
 		}
+		mKilled = true;
 	}
 }

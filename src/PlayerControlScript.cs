@@ -62,9 +62,13 @@ public class PlayerControlScript : MonoBehaviour
 		if (anim.layerCount == 2)
 		{
 		}
-		
-		
-		// The bool is cleared on every step without a press, so it is true only on the step the
+	}
+	
+	// Button presses last one frame, so they are read here rather than in a physics step, which
+	// may not run on that frame or run more than once.
+	void Update ()
+	{
+		// The bool is cleared on every frame without a press, so it is true only on the frame the
 		// press is seen.
 		if (Input.GetButtonDown("Fire1"))
 		{

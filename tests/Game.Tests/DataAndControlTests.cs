@@ -53,6 +53,16 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void PlayerKicksOnAPressInAFrameWithoutAPhysicsStep()
+        {
+            PlayerControlScript player = SceneBuilder.Create<PlayerControlScript>("Player");
+            player.GetComponent<Rigidbody>().useGravity = false;
+            Engine.PressButton("Fire1");
+            Engine.Frame(0.01f);
+            Assert.True(player.GetComponent<Animator>().GetBool("Kick01"));
+        }
+
+        [Fact]
         public void UiMarkerEasesTowardItsTargetOnScreen()
         {
             Engine.SetScreen(800, 600);

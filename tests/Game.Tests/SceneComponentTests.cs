@@ -152,6 +152,16 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void KilledTrailsGetTheirLengthBackOnTheNextFrame()
+        {
+            FxLoopTrailKiller killer = SceneBuilder.Create<FxLoopTrailKiller>("Fx", null, f => f.gameObject.AddComponent<TrailRenderer>());
+            killer.particleSystems = new ParticleSystem[0];
+            killer.KillFx();
+            Engine.Frame();
+            Assert.Equal(5f, killer.GetComponent<TrailRenderer>().time);
+        }
+
+        [Fact]
         public void DebugRowsShowAndSwitchARendererAndAScript()
         {
             SceneRenderer row = SceneBuilder.Create<SceneRenderer>("RendererRow");
