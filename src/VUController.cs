@@ -24,6 +24,9 @@ public class VUController: MonoBehaviour
 
     private static float highestLevel;
 
+    // Audio components hand in their buffers on the audio threads, so the list is only read, added to or replaced under this lock.
+    private static readonly object samplesLock = new object();
+
 
 
     void Start()
@@ -73,6 +76,10 @@ public class VUController: MonoBehaviour
 
 
 
+        lock(samplesLock)
+
+        {
+
         foreach(float[] sample in systemSamples)
 
         {
@@ -98,13 +105,21 @@ public class VUController: MonoBehaviour
 
                     }
 
-
-
-                    if(audioData[i] > highestLevel)
+                    if(audioData[i] < -1)
 
                     {
 
-                        highestLevel = audioData[i];
+                        audioData[i] = -1;
+
+                    }
+
+
+
+                    if(Mathf.Abs(audioData[i]) > highestLevel)
+
+                    {
+
+                        highestLevel = Mathf.Abs(audioData[i]);
 
                     }
 
@@ -119,6 +134,8 @@ public class VUController: MonoBehaviour
         // A new list after each merge means every queued buffer is added once.
         systemSamples = new List<float[]>();
 
+        }
+
     }
 
 
@@ -132,7 +149,13 @@ public class VUController: MonoBehaviour
         // Copied so later writes to the caller's buffer leave the queue unchanged.
         System.Array.Copy(dataFromSource, samples, dataFromSource.Length);
 
-        systemSamples.Add(samples);
+        lock(samplesLock)
+
+        {
+
+            systemSamples.Add(samples);
+
+        }
 
     }
 
