@@ -11,7 +11,7 @@ public class BlobShadow : MonoBehaviour {
 	private float _initialY;
 	
 	public bool useInitialPosition = true;
-	public bool initialized = true;
+	public bool initialized = false;
 	
 	public bool initializeOnAwake = true;
 

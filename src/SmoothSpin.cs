@@ -13,13 +13,18 @@ public class SmoothSpin : BaseBehaviour
 	/// </summary>
 	public float angularVelocity = 1f;
 
+	void OnEnable ()
+	{
+		_lastTime = Time.realtimeSinceStartup;
+	}
+
 	// Update is called once per frame
 	void Update () 
 	{
 		float deltaTime;
 		if ( ignoreTimeScale )
 		{
-			// _lastTime starts at zero, so the first real-time step covers all time since startup.
+			// _lastTime is set when the component is enabled, so the first real-time step covers only the time since then.
 			deltaTime = Time.realtimeSinceStartup - _lastTime;
 			_lastTime = Time.realtimeSinceStartup;
 		}

@@ -108,6 +108,9 @@ public class SwipeRotator : MonoBehaviour
 
 		_currentState = SwipeState.Tracking;
 
+		// The new drag's first step measures from where this drag began, not where the last one ended.
+		previousTouchPosition = UserInput.GetPosition() - delta;
+
 		// Coroutines are started by name so they can be stopped by the same string.
 		StopCoroutine(throwing);
 		

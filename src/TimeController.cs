@@ -45,8 +45,8 @@ public class TimeController : MonoBehaviour{
         Instance = this;
         // Seeds the previous stamps one frame back, clamped at zero, so the first delta is not
         // negative.
-        _prevTime = Mathf.Clamp(Time.time - Time.deltaTime, 0, float.MaxValue);
-        _prevFixedTime = Mathf.Clamp(Time.fixedTime - Time.fixedDeltaTime, 0, float.MaxValue);
+        _prevTime = Mathf.Clamp(Time.realtimeSinceStartup - Time.unscaledDeltaTime, 0, float.MaxValue);
+        _prevFixedTime = Mathf.Clamp(Time.realtimeSinceStartup - Time.fixedDeltaTime, 0, float.MaxValue);
 
         time = Time.time;
         deltaTime = Time.deltaTime;
