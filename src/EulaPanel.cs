@@ -37,18 +37,19 @@ public class EulaPanel : GuiPanel
 	
 	private void OnAgree(GameObject go)
 	{
-		// Hides before running the callback. The callback is cleared after it runs, so a second
-		// agree never repeats it.
+		// Hides before running the callback. The callback is cleared before it runs, so a second
+		// agree never repeats it, and the callback may show the dialog again with a new one.
 		Hide(true);
-
-		if (_successAction != null)
-		{
-			_successAction();
-			_successAction = null;
-		}
 
 		agreeButton.SetActive(false);
 		cancelButton.SetActive(false);
+
+		if (_successAction != null)
+		{
+			Action successAction = _successAction;
+			_successAction = null;
+			successAction();
+		}
 	}
 
 	/// <summary>

@@ -43,6 +43,7 @@ public class GuiButton : MonoBehaviour
 		//Set Colortint hasLabel if needed
 		if( label != null ) {
 			hasLabel = true;
+			originalLabelColor = label.color;
 		}
 		
 		//Grab the Sprite from gameObject if Sprite has not already been set in Inspector
@@ -61,9 +62,6 @@ public class GuiButton : MonoBehaviour
             //Table spritename and original colors, lock after click decisions
             originalSpriteColor = sprite.color;
 			originalSpriteName  = sprite.spriteName;
-			if( hasLabel ) {
-				originalLabelColor = label.color;
-			}
 			
 			// An unknown sprite name is cleared, so pressing falls back to another mode instead of
 			// showing a missing sprite.
@@ -156,20 +154,22 @@ public class GuiButton : MonoBehaviour
 		} 
 		
 		//----------On up------------
-		if ( !isDown && isSprite ) {
+		if ( !isDown ) {
 			//Normal Sprite Mode
 			if ( downSpriteName == string.Empty && toggleSpriteName == string.Empty ) {
                 // On release the colours from Awake are restored. In toggle mode nothing is
                 // restored.
-                sprite.color = originalSpriteColor;
-				
+                if (isSprite)
+                {
+                    sprite.color = originalSpriteColor;
+                }
 				
 				if( hasLabel ) {
 					label.color  = originalLabelColor;
 				}
 			} 
 			//Sprite Swapping Mode
-			else {
+			else if (isSprite) {
 				if (downSpriteName != string.Empty)
 				{
 					sprite.spriteName = originalSpriteName;
@@ -208,7 +208,7 @@ public class GuiButton : MonoBehaviour
     {
         if (isSprite)
         {
-            if (toggleSpriteName != null)
+            if (!string.IsNullOrEmpty(toggleSpriteName))
             {
                 sprite.spriteName = toggle ? toggleSpriteName : originalSpriteName;
             }

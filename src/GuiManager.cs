@@ -54,18 +54,17 @@ public class GuiManager : Singleton<GuiManager>
 
     bool mShowingNoInternetPopup = false;
 
-    UILabel feedbackLabelClone;
 	public void ShowFeedbackLabel( GameObject parent, UILabel feedbackLabel, string text )
 	{
-		feedbackLabelClone = NGUITools.AddChild( parent, feedbackLabel.gameObject ).GetComponent<UILabel>();
+		UILabel feedbackLabelClone = NGUITools.AddChild( parent, feedbackLabel.gameObject ).GetComponent<UILabel>();
 		feedbackLabelClone.text = text;
 		feedbackLabelClone.gameObject.SetActive(true);
 		feedbackLabelClone.GetComponent<UILabel>().MakePixelPerfect();
 
 		UITweener tween = feedbackLabelClone.GetComponent<UITweener>();
-		// The handler is added as one-shot, so it is removed after the first finish. The label
-		// prefab must carry a UITweener.
-		EventDelegate.Add( tween.onFinished, OnTweenDone, true );
+		// The handler is added as one-shot, so it is removed after the first finish, and removes
+		// this clone only. The label prefab must carry a UITweener.
+		EventDelegate.Add( tween.onFinished, () => OnTweenDone( feedbackLabelClone ), true );
 	}
 
 	public void ShowPurchaseConfirmation( string itemName, int cost, Action okCallback, Action cancelCallback = null, int yOffset = 0)
@@ -83,12 +82,11 @@ public class GuiManager : Singleton<GuiManager>
 		}
 	}
 
-	void OnTweenDone()
+	void OnTweenDone( UILabel feedbackLabelClone )
 	{
 		if( feedbackLabelClone != null ) {
 			feedbackLabelClone.gameObject.SetActive( false );
 			NGUITools.Destroy( feedbackLabelClone.gameObject );
-			feedbackLabelClone = null;
 		}
 	}
 

@@ -61,6 +61,7 @@ public class LivesRefillPanel : GuiSingleton<LivesRefillPanel>
 	const string mVideoEnergyRefillCount = "VidEnergyRefillCount";
 	int mVideosWatchedCount = 0;
 	int mFullRefillCost = 0;
+	bool mIsCountingDown = false;
 
 	protected override void OnShown()
 	{
@@ -340,10 +341,10 @@ public class LivesRefillPanel : GuiSingleton<LivesRefillPanel>
     public override void Update()
     {
         base.Update();
-        // While paused, the energy countdown is driven from here. A new coroutine starts on every
-        // frame that the pause lasts.
-        if (PauseManager.PauseCallCount != 0)
+        // While paused, the energy countdown is driven from here, by one coroutine at a time.
+        if (PauseManager.PauseCallCount != 0 && !mIsCountingDown)
         {
+            mIsCountingDown = true;
             StartCoroutine(CountDownTimer());
         }
     }
@@ -355,6 +356,13 @@ public class LivesRefillPanel : GuiSingleton<LivesRefillPanel>
             mEnergyManager.EnergyCountdown();
             yield return new WaitForSeconds(0.5f);
         }
+        mIsCountingDown = false;
+    }
+
+    void OnDisable()
+    {
+        // Hiding stops the coroutine, so the next Update of a pause starts it again.
+        mIsCountingDown = false;
     }
 
 	public void OnCloseButtonClick()
@@ -367,6 +375,16 @@ public class LivesRefillPanel : GuiSingleton<LivesRefillPanel>
 		base.OnHidden ();
 
 		CGPurchaseManager.OnItemPurchased -= OnItemPurchased;
+	}
+
+	protected override void OnDestroy()
+	{
+		base.OnDestroy();
+		if (mEnergyManager != null)
+		{
+			mEnergyManager.EnergyRefillCountdown -= HandleOnRefillingEnergy;
+			mEnergyManager.OnEnergyUpdate -= OnEnergyUpdate;
+		}
 	}
 
 	void OnTweenOutCompleteEvent ()

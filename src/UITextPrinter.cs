@@ -51,6 +51,11 @@ public class UITextPrinter : MonoBehaviour
 		CacheText();
 	}
 
+	void OnDestroy()
+	{
+		Localization.onLocalize -= OnTextLocalized;
+	}
+
 	void Update()
 	{
 		if (string.IsNullOrEmpty(mText) || !gameObject.activeInHierarchy)
@@ -110,7 +115,7 @@ public class UITextPrinter : MonoBehaviour
 					}
 					else
 					{
-						mLabel.text += mSpace;
+						mLabel.text += _PrintingFormat == PrintingFormat.LINE_BY_LINE ? mNewLine : mSpace;
 						mLabel.text += mSplittedString[mIndex];
 					}
 					mElapsedTime = _Delay;
@@ -162,6 +167,7 @@ public class UITextPrinter : MonoBehaviour
 		{
 			mText = text;
 			Clear();
+			mSplittedString = null;
 			mIndex = 0;
 			mElapsedTime = _Delay;
 			enabled = true;

@@ -33,9 +33,11 @@ public class VaultSlot : MonoBehaviour {
 
 
 	public void SetData(VaultData data) {
+		// The slot listens to the entry it shows only.
+		if (_vaultData != null) {
+			_vaultData.OnDataChanged -= UpdateUI;
+		}
 		_vaultData = data;
-		// Each call adds a handler; calling SetData twice, or with another entry, leaves the old
-		// subscription on.
 		_vaultData.OnDataChanged += UpdateUI;
 		UpdateUI();
 	}

@@ -50,6 +50,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void EachFeedbackLabelGoesWhenItsOwnTweenEnds()
+        {
+            UILabel template = SceneBuilder.Create<UILabel>("Feedback", null, l => l.gameObject.AddComponent<TweenAlpha>());
+            template.gameObject.SetActive(false);
+            GameObject parent = new GameObject("Parent");
+            GuiManager.Instance.ShowFeedbackLabel(parent, template, "first");
+            Engine.Run(0.5f);
+            GuiManager.Instance.ShowFeedbackLabel(parent, template, "second");
+            Engine.Run(0.7f);
+            Assert.Equal(new[] { "second" }, System.Array.ConvertAll(parent.GetComponentsInChildren<UILabel>(), l => l.text));
+            Engine.Run(0.5f);
+            Assert.Empty(parent.GetComponentsInChildren<UILabel>());
+        }
+
+        [Fact]
         public void PurchaseConfirmationRunsOkOrCancelAndHides()
         {
             PurchaseConfirmationPanel panel = GuiManager.Instance.purchaseConfirmationPanel;
@@ -85,6 +100,37 @@ namespace Game.Tests
             Assert.Equal(5, UserData.pHardCurrency);
             Assert.Equal(soft, UserData.pInstance.SoftCurrency);
             Assert.Equal("5", mLives._EnergyAvailable.text);
+        }
+
+        [Fact]
+        public void PausedLivesPanelDrivesTheEnergyCountdownTwiceASecond()
+        {
+            ShowLives(3);
+            int countdowns = 0;
+            EnergyManager energy = EnergyManager.GetInstance();
+            energy.EnergyRefillCountdown += seconds => countdowns++;
+            energy.enabled = false;
+            PauseManager.PauseCallCount = 1;
+            try
+            {
+                Engine.Run(1f);
+            }
+            finally
+            {
+                PauseManager.PauseCallCount = 0;
+            }
+            Assert.InRange(countdowns, 2, 3);
+        }
+
+        [Fact]
+        public void DestroyedLivesPanelNoLongerHearsTheEnergy()
+        {
+            ShowLives(3);
+            UILabel available = mLives._EnergyAvailable;
+            UnityEngine.Object.Destroy(mLives.gameObject);
+            Engine.Frame();
+            EnergyManager.GetInstance().AddEnergy(1, false, true);
+            Assert.Equal("3", available.text);
         }
 
         [Fact]

@@ -92,6 +92,22 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ButtonWithALabelAndNoSpriteGetsItsLabelColourBackOnRelease()
+        {
+            GameObject go = new GameObject("Button");
+            go.SetActive(false);
+            go.transform.SetParent(GameObject.Find("UIRoot").transform, false);
+            GuiButton button = go.AddComponent<GuiButton>();
+            button.label = SceneBuilder.Create<UILabel>("Label", go.transform);
+            button.downSpriteName = button.toggleSpriteName = string.Empty;
+            Color colour = button.label.color;
+            go.SetActive(true);
+
+            mHost.Execute("click UIRoot/Button");
+            Assert.Equal(colour, button.label.color);
+        }
+
+        [Fact]
         public void RadioGroupKeepsOnlyThePressedButtonOn()
         {
             UIAtlas atlas = new GameObject("Atlas").AddComponent<UIAtlas>();
@@ -119,6 +135,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void DefaultRadioWithoutAToggleSpriteKeepsItsSprite()
+        {
+            GuiRadioButton radio = SceneBuilder.Create<GuiRadioButton>("Radio", new GameObject("Group").transform, r =>
+            {
+                r.isDefault = true;
+                r.gameObject.AddComponent<UISprite>().spriteName = "Button";
+                GuiButton button = r.GetComponent<GuiButton>();
+                button.downSpriteName = button.toggleSpriteName = string.Empty;
+            });
+            radio.ResetDefaults();
+            Assert.Equal("Button", radio.GetComponent<UISprite>().spriteName);
+        }
+
+        [Fact]
         public void TextPrinterRevealsTheTextLetterByLetter()
         {
             bool done = false;
@@ -137,6 +167,48 @@ namespace Game.Tests
             Engine.Run(1f);
             Assert.Equal("Hello", label.text);
             Assert.True(done);
+        }
+
+        [Fact]
+        public void TextPrinterRevealsTheTextLineByLineKeepingItsLineBreaks()
+        {
+            UITextPrinter printer = SceneBuilder.Create<UITextPrinter>("Printer", null, p =>
+            {
+                p._PrintingFormat = UITextPrinter.PrintingFormat.LINE_BY_LINE;
+                p._Delay = 0.1f;
+                p.GetComponent<UILabel>().text = "One\nTwo";
+            });
+            Engine.Run(1f);
+            Assert.Equal("One\nTwo", printer.GetComponent<UILabel>().text);
+        }
+
+        [Fact]
+        public void TextPrinterCachingNewTextMidRevealPrintsTheNewText()
+        {
+            UITextPrinter printer = SceneBuilder.Create<UITextPrinter>("Printer", null, p =>
+            {
+                p._PrintingFormat = UITextPrinter.PrintingFormat.WORD_BY_WORD;
+                p._Delay = 0.1f;
+                p.GetComponent<UILabel>().text = "one two three";
+            });
+            UILabel label = printer.GetComponent<UILabel>();
+            Assert.Equal("one", label.text);
+            label.text = "alpha beta";
+            printer.CacheText();
+            Engine.Run(1f);
+            Assert.Equal("alpha beta", label.text);
+        }
+
+        [Fact]
+        public void DestroyedTextPrinterHearsNoLanguageChange()
+        {
+            int done = 0;
+            UITextPrinter printer = SceneBuilder.Create<UITextPrinter>("Printer", null, p => p._OnPrintingDone = () => done++);
+            Object.Destroy(printer.gameObject);
+            Engine.Frame();
+            int before = done;
+            Localization.onLocalize?.Invoke();
+            Assert.Equal(before, done);
         }
 
         [Fact]
