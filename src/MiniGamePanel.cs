@@ -27,13 +27,20 @@ public class MiniGamePanel : GuiPanel
         // The cost and timer start hidden until the manager raises OnActivateMiniGame. This runs
         // before subscribing, so a status raised earlier is not picked up here.
         HandleOnActivateMiniGame(false);
-        // Subscribed in Start and never removed in this class.
+        // Subscribed in Start and removed in OnDestroy.
         SelneRa.FreeKickManager.Instance.onMiniGameTimerUpdate += HandleOnMiniGameTimerUpdate;
         SelneRa.FreeKickManager.Instance.OnActivateMiniGame += HandleOnActivateMiniGame;
         if (_FreeKickCostWidget != null)
         {
             _FreeKickCostWidget.SetText(SelneRa.FreeKickManager.Instance.GetRetryCost().ToString(), true);
         }
+    }
+
+    protected override void OnDestroy()
+    {
+        base.OnDestroy();
+        SelneRa.FreeKickManager.Instance.onMiniGameTimerUpdate -= HandleOnMiniGameTimerUpdate;
+        SelneRa.FreeKickManager.Instance.OnActivateMiniGame -= HandleOnActivateMiniGame;
     }
 
     void OnEnable()

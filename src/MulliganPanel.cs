@@ -35,6 +35,12 @@ public class MulliganPanel : GuiPanel {
 		MatchLogic.OnClimaxActivated += HandleOnClimaxShotActive;
 	}
 
+	protected override void OnDestroy()
+	{
+		base.OnDestroy();
+		MatchLogic.OnClimaxActivated -= HandleOnClimaxShotActive;
+	}
+
 	public event System.Action<int> HandleMulliganOnPress;
 
 	/// <summary>

@@ -26,6 +26,13 @@ public class MultiplierPanel : GuiPanel
 		MultiplierAnimations(1);
     }
 
+	protected override void OnDestroy()
+	{
+		base.OnDestroy();
+		ScenarioLogic.OnGoal -= HandleOnGoal;
+		ScenarioLogic.OnMiss -= HandleOnMiss;
+	}
+
 	protected override void OnShown ()
 	{
 		base.OnShown ();

@@ -68,6 +68,7 @@ public class PowerUpPanel : GuiPanel
     public void OnDisable()
     {
         TogglePowerupPanelOpen(false);
+        ScenarioLogic.OnAcceptingSwipes -= HandleAcceptingSwipes;
     }
 
     /// <summary>

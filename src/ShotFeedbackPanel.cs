@@ -84,12 +84,13 @@ public class ShotFeedbackPanel : GuiPanel
     protected override void OnDestroy()
     {
         base.OnDestroy();
+        MatchLogic.OnClimaxActivated -= HandleOnClimaxActivated;
     }
     protected override void Awake()
     {
         successAnims = successObject.GetComponents<UITweener>();
 		missAnims = missLabel.gameObject.GetComponents<UITweener>();
-		// This handler is never removed, including in OnDestroy.
+		// This handler is removed in OnDestroy.
 		MatchLogic.OnClimaxActivated += HandleOnClimaxActivated;
 
         if(mScoreParticles == null)
@@ -347,9 +348,9 @@ public class ShotFeedbackPanel : GuiPanel
     {
         if (_streakText != null)
         {
-            // Array.Length of a 2D array counts every cell (30), so the clamp does not bound the
-            // row; the modulo by 10 does. Example: streak 12 gives index 11 % 10 = 1.
-            int streakCountIndex = Mathf.Clamp(StageManager.matchStateData.goalStreak - 1, 0, _streakText.Length - 1);
+            // The row is clamped to the last one, so streaks beyond 10 use it. Example: streak 12
+            // gives index 9.
+            int streakCountIndex = Mathf.Clamp(StageManager.matchStateData.goalStreak - 1, 0, _streakText.GetLength(0) - 1);
             streakCountIndex %= 10;
             int randValue = UnityEngine.Random.Range(0, 3);
 

@@ -454,6 +454,10 @@ public class UiObjectivePanel : GuiPanel
                 {
                     _Objective_1_Sprite.spriteName = _StartsSpriteName;
                 }
+                if (_InfoWidget != null)
+                {
+                    _InfoWidget.gameObject.SetActive(false);
+                }
                 if (collectdatas != null && collectdatas.Count > 0)
                 {
                     _Objective_2_Label.text = collectdatas[0]._CollectCount.ToString();

@@ -139,6 +139,15 @@ public class UiTargetObjective : GuiPanel
         HideObjectives();
     }
 
+    protected override void OnDestroy()
+    {
+        base.OnDestroy();
+        Singleton<TutorialManager>.Instance.OnTutorialStarted -= HandleOnTutorialStarted;
+        Singleton<TutorialManager>.Instance.OnTutorialFinsihed -= HandleOnTutorialFinished;
+        UiObjectivePanel.OnObjectiveUIClosed -= HandleOnObjectiveUIClosed;
+        _ScenarioLogic.OnScenarioComplete -= HandleOnScenarioComplete;
+    }
+
     /// <summary>
     /// Called when a scenario ends. After a climax shot it plays the power-shot badge's "Out" clip
     /// and hides the badge after a delay, then refreshes the score and the objectives.
@@ -222,6 +231,14 @@ public class UiTargetObjective : GuiPanel
         _GridObjective.DelayedReposition();
 
         UpdateObjectives();
+    }
+
+    void OnDisable()
+    {
+        QuestManager.Instance.OnItemCollect -= OnCollect;
+        Goal.OnGoal -= OnGoal;
+        Goal.OnMiss -= HandleMiss;
+        MatchLogic.OnDeinit -= HandleOnMatchEnded;
     }
 
     /// <summary>

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using SelneRa.SoccerHeroes.Gameplay.Booster;
 using Play;
 using UnityEngine;
@@ -36,6 +37,23 @@ namespace Game.Tests
             mOutput.GetStringBuilder().Clear();
             Host.Execute("screen");
             return mOutput.ToString();
+        }
+
+        /// <summary>How many handlers of the types' static events and the objects' own events call the target.</summary>
+        private static int Handlers(object target, params object[] sources)
+        {
+            int count = 0;
+            foreach (object source in sources)
+            {
+                System.Type type = source as System.Type ?? source.GetType();
+                BindingFlags flags = BindingFlags.Public | BindingFlags.NonPublic | (source is System.Type ? BindingFlags.Static : BindingFlags.Instance);
+                foreach (FieldInfo field in type.GetFields(flags).Where(f => typeof(System.Delegate).IsAssignableFrom(f.FieldType)))
+                {
+                    System.Delegate handlers = (System.Delegate)field.GetValue(source is System.Type ? null : source);
+                    count += handlers == null ? 0 : handlers.GetInvocationList().Count(d => d.Target == target);
+                }
+            }
+            return count;
         }
 
         private static void PlayCareerMatch(int balls)
@@ -179,6 +197,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ObjectivesPopupHidesTheEarlierHintForARoundOfStarsFirst()
+        {
+            Run("click UIRoot/MainMenu/PlayButton", "wait 4");
+            UiObjectivePanel popup = Find<UiObjectivePanel>();
+            Assert.True(popup._InfoWidget.gameObject.activeSelf);
+            RoundData round = QuestManager.Instance.GetRoundData();
+            round._Goals = 0;
+            round._CollectStarsCount = 2;
+            popup.Hide(false);
+            popup.Show(false);
+            Assert.Equal("2", popup._Objective_1_Label.text);
+            Assert.False(popup._InfoWidget.gameObject.activeSelf);
+        }
+
+        [Fact]
         public void MultiplierBadgeShowsAfterThreeGoalsInARow()
         {
             Animation badge = Find<MultiplierPanel>()._Multiplier.GetComponent<Animation>();
@@ -217,6 +250,16 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void RetakeShowsItsPriceWithTheCashIconForHardCurrency()
+        {
+            Run("click UIRoot/MainMenu/PlayButton", "wait 4");
+            MulliganPanel retake = Find<MulliganPanel>();
+            Assert.True(retake.priceLabel.gameObject.activeSelf);
+            Assert.True(retake._CashIcon.gameObject.activeSelf);
+            Assert.False(retake.crownsIcon.gameObject.activeSelf);
+        }
+
+        [Fact]
         public void SlotsLockWhenUnaffordableOrActiveAndOwnedChargesGoFirstForFree()
         {
             UserData.pInstance.SoftCurrency = 0;
@@ -248,6 +291,32 @@ namespace Game.Tests
             hud.SetObjectives(1, 0, 0, items);
             Assert.Equal(new[] { "PrizeSignedBallSmall", "Icon_STUDS" }, hud._TableObjectives._Objectives.Take(2).Select(o => o._Sprite.spriteName));
             Assert.False(hud._TableObjectives._Objectives[2].gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void ObjectivesPanelShownAgainHearsEachGoalAndMissOnce()
+        {
+            Run("click UIRoot/MainMenu/PlayButton", "wait 4");
+            UiTargetObjective hud = Find<UiTargetObjective>();
+            hud.Hide(false);
+            hud.Show(false);
+            Assert.Equal(2, Handlers(hud, typeof(Goal)));
+        }
+
+        [Theory]
+        [InlineData("Objectives")]
+        [InlineData("ShotFeedback")]
+        [InlineData("Multiplier")]
+        [InlineData("Boosters/Retake")]
+        public void HudPanelsLeaveTheMatchEventsWhenDestroyed(string path)
+        {
+            Run("click UIRoot/MainMenu/PlayButton", "wait 4");
+            GuiPanel panel = Find("UIRoot/Hud/" + path).GetComponent<GuiPanel>();
+            object[] sources = { typeof(ScenarioLogic), typeof(MatchLogic), typeof(Goal), typeof(UiObjectivePanel), TutorialManager.Instance, Object.FindObjectOfType<MatchLogic>().scenarioLogic };
+            Assert.NotEqual(0, Handlers(panel, sources));
+            Object.Destroy(panel.gameObject);
+            Engine.Frame();
+            Assert.Equal(0, Handlers(panel, sources));
         }
 
         [Fact]
