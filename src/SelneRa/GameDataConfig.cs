@@ -2,6 +2,7 @@ using System;
 using System.Xml.Serialization;
 using System.IO;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using SelneRa;
 
@@ -103,9 +104,8 @@ namespace SelneRa
         {
             if (HasVariable(key))
             {
-                // float.Parse uses the current culture, so a decimal separator that differs from
-                // the file's can misparse.
-                return float.Parse(mInstance.mVars[key].ToString());
+                // The file's values use a dot as decimal separator, whatever the device's culture.
+                return float.Parse(mInstance.mVars[key].ToString(), CultureInfo.InvariantCulture);
             }
 
             CGDebug.LogWarning("GameDataConfig : Either instance is null or the key \"" + key + "\" is not found. Returning default",
@@ -187,7 +187,7 @@ namespace SelneRa
 
             if (vals != null)
             {
-                return vals.Select(r => float.Parse(r)).ToArray();
+                return vals.Select(r => float.Parse(r, CultureInfo.InvariantCulture)).ToArray();
             }
 
             return defaultValue;
@@ -243,7 +243,7 @@ namespace SelneRa
                 return;
             }
 
-            mInstance.mVars[key] = value.ToString();
+            mInstance.mVars[key] = value.ToString(CultureInfo.InvariantCulture);
 
             if (saveImmediately)
             {
@@ -303,29 +303,37 @@ namespace SelneRa
             {
                 #region
 
+                // A failed parse leaves the previous config in place, or none on first load.
+                GameDataConfig loaded = null;
                 try
                 {
-                    // A failed parse leaves mInstance at its previous value, which is null on
-                    // first load.
-                    mInstance = Utilities.DeserializeFromXml<GameDataConfig>((string)inObject, inURL, true);
-                    ResourceManager.Unload(inURL);
+                    loaded = Utilities.DeserializeFromXml<GameDataConfig>((string)inObject, inURL, true);
                 }
                 catch (Exception exc)
                 {
                     CGDebug.LogError("Failed to deserialize : " + inURL + ", \n " + exc.Message, CGDebug.Mask.None, CGDebug.Priority.High);
                 }
+                ResourceManager.Unload(inURL);
 
 
-                if (mInstance == null)
+                if (loaded == null)
                 {
-                    // When nothing was loaded, an empty config is installed and OnReady is not
-                    // raised.
-                    mInstance = new GameDataConfig();
+                    // When nothing was loaded, the previous config stays; on first load an empty
+                    // config is installed and OnReady is raised.
+                    if (mInstance == null)
+                    {
+                        mInstance = new GameDataConfig();
+                        if (OnReady != null)
+                        {
+                            OnReady();
+                        }
+                    }
                 }
                 else
                 {
                     #region Code
 
+                    mInstance = loaded;
                     foreach (var item in mInstance.ConfigVariables)
                     {
                         List<string> keyVal = new List<string>(item.Split(':'));
@@ -333,9 +341,8 @@ namespace SelneRa
                         keyVal.RemoveAt(0);
                         string val = string.Join(":", keyVal.ToArray());
 
-                        // Add throws on a duplicate key, which aborts the rest of the load and the
-                        // OnReady call.
-                        mInstance.mVars.Add(key, val);
+                        // A key listed twice keeps its last value.
+                        mInstance.mVars[key] = val;
                     }
 
                     // The raw list is cleared after parsing; from here on, mVars is the only
@@ -362,9 +369,16 @@ namespace SelneRa
             else if (inEvent.Equals(ResourceEvent.ERROR))
             {
                 CGDebug.LogError("Failed to load file : " + inURL, CGDebug.Mask.None, CGDebug.Priority.High);
-                // A load error installs an empty config, so pIsReady becomes true and every getter
-                // returns its default.
-                mInstance = new GameDataConfig();
+                // A load error keeps the previous config; on first load it installs an empty config,
+                // so pIsReady becomes true, OnReady is raised and every getter returns its default.
+                if (mInstance == null)
+                {
+                    mInstance = new GameDataConfig();
+                    if (OnReady != null)
+                    {
+                        OnReady();
+                    }
+                }
             }
         }
 

@@ -150,6 +150,7 @@ namespace Unicode
 				return true;
 			}
 
+			// After ED, the second byte must be 80–9F to reject the surrogates D800–DFFF.
 			if (ch >= 0xE1 && ch <= 0xEF)
 			{
 				if (position > length - 3)
@@ -158,7 +159,7 @@ namespace Unicode
 					return false;
 				}
 
-				if (buffer[position + 1] < 0x80 || buffer[position + 1] > 0xBF ||
+				if (buffer[position + 1] < 0x80 || buffer[position + 1] > (ch == 0xED ? 0x9F : 0xBF) ||
 					buffer[position + 2] < 0x80 || buffer[position + 2] > 0xBF)
 				{
 					bytes = 0;

@@ -100,6 +100,12 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Utf8CheckerRejectsEncodedSurrogates()
+        {
+            Assert.False(new Utf8Checker().IsUtf8(new MemoryStream(new byte[] { 0x41, 0xED, 0xA0, 0x80 })));
+        }
+
+        [Fact]
         public void StateMachineEventsReachListenersAsStatesChange()
         {
             Animator animator = SceneBuilder.Create<Animator>("Goalie");

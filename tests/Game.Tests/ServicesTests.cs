@@ -1,5 +1,7 @@
 using System;
+using System.Globalization;
 using System.IO;
+using System.Reflection;
 using Play;
 using SelneRa;
 using SelneRa.SoccerHeroes.ItemsHistory;
@@ -46,6 +48,76 @@ namespace Game.Tests
             Assert.False(GameDataConfig.GetBool("FBConnectRewardHardCurrency", true));
             Assert.Equal("1.8.0", GameDataConfig.GetString("PhotonVersion", null));
             Assert.Equal(42, GameDataConfig.GetInt("NoSuchKey", 42));
+        }
+
+        /// <summary>Loads game_data_config.xml from a folder holding the given text (null: no file), at start (first) or
+        /// as an update's forced reload, runs the check, then loads the shipped file again.</summary>
+        private void LoadConfig(string xml, bool first, Action check)
+        {
+            string shipped = Resources.RootFolder;
+            Resources.RootFolder = Path.Combine(DataPath, "Config");
+            Directory.CreateDirectory(Resources.RootFolder);
+            if (xml != null)
+            {
+                File.WriteAllText(Path.Combine(Resources.RootFolder, "game_data_config.xml"), xml);
+            }
+            try
+            {
+                if (first)
+                {
+                    typeof(GameDataConfig).GetField("mInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+                }
+                GameDataConfig.Init(!first);
+                check();
+            }
+            finally
+            {
+                Resources.RootFolder = shipped;
+                GameDataConfig.OnReady = null;
+                GameDataConfig.Init(true);
+            }
+        }
+
+        [Fact]
+        public void GameDataConfigReloadThatFailsToParseKeepsTheKeys()
+        {
+            LoadConfig("<GameDataConfig>", false, () => Assert.Equal(5, GameDataConfig.GetInt("RateUsRewardAmount", 0)));
+        }
+
+        [Theory]
+        [InlineData("<GameDataConfig>")]
+        [InlineData(null)]
+        public void GameDataConfigFirstLoadThatFailsStillRaisesOnReady(string xml)
+        {
+            bool ready = false;
+            GameDataConfig.OnReady = () => ready = true;
+            LoadConfig(xml, true, () => Assert.True(ready && GameDataConfig.pIsReady));
+        }
+
+        [Fact]
+        public void GameDataConfigKeyListedTwiceKeepsTheLastValueAndTheOtherKeys()
+        {
+            LoadConfig("<GameDataConfig><ConfigVariables><string>RateUsRewardAmount:5</string><string>RateUsRewardAmount:7</string>"
+                + "<string>PhotonVersion:2.0</string></ConfigVariables></GameDataConfig>", false, () =>
+            {
+                Assert.Equal(7, GameDataConfig.GetInt("RateUsRewardAmount", 0));
+                Assert.Equal("2.0", GameDataConfig.GetString("PhotonVersion", null));
+            });
+        }
+
+        [Fact]
+        public void GameDataConfigReadsDotDecimalsUnderACommaCulture()
+        {
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal(0.25f, GameDataConfig.GetFloat("RoomPropertyUpdateTime", 0f));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]
