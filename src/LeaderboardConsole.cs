@@ -283,12 +283,12 @@ public class LeaderboardConsole : BaseBehaviour, IConsole {
 
 			if(args.Length == 2) {
 				
-				// Here "d" keeps the daily board.
+				// Here "d" keeps the daily board, in either case, as the usage text shows it.
 				string leaderboardName = WSLeague.pDailyLeaderboard;
-				if(args[1] == "w") {
+				if(args[1].ToLower() == "w") {
 					leaderboardName = WSLeague.pWeeklyLeaderboard;
 				}
-				else if(args[1] != "d" && args[1] != "w") {
+				else if(args[1].ToLower() != "d") {
 					leaderboardName = "dv_special_mission_lb_" + args[1];
 				}
 				
@@ -314,7 +314,7 @@ public class LeaderboardConsole : BaseBehaviour, IConsole {
 			if(args.Length == 2) {
 				
 				string leaderboardName = WSLeague.pDailyLeaderboard;
-				if(args[1] == "w") {
+				if(args[1].ToLower() == "w") {
 					
 					leaderboardName = WSLeague.pWeeklyLeaderboard;
 				}
@@ -341,7 +341,7 @@ public class LeaderboardConsole : BaseBehaviour, IConsole {
 			if(args.Length == 3) {
 				
 				string leaderboardName = WSLeague.pDailyLeaderboard;
-				if(args[1] == "w") {
+				if(args[1].ToLower() == "w") {
 					
 					leaderboardName = WSLeague.pWeeklyLeaderboard;
 				}
@@ -358,7 +358,7 @@ public class LeaderboardConsole : BaseBehaviour, IConsole {
 			if(args.Length == 3) {
 				
 				string leaderboardName = WSLeague.pDailyLeaderboard;
-				if(args[1] == "w") {
+				if(args[1].ToLower() == "w") {
 					
 					leaderboardName = WSLeague.pWeeklyLeaderboard;	
 				}
@@ -375,7 +375,7 @@ public class LeaderboardConsole : BaseBehaviour, IConsole {
 			if(args.Length == 3) {
 				
 				string leaderboardName = WSLeague.pDailyLeaderboard;
-				if(args[1] == "w") {
+				if(args[1].ToLower() == "w") {
 					
 					leaderboardName = WSLeague.pWeeklyLeaderboard;
 				}
@@ -392,7 +392,7 @@ public class LeaderboardConsole : BaseBehaviour, IConsole {
 			if(args.Length == 2) {
 				
 				string leaderboardName = WSLeague.pDailyLeaderboard;
-				if(args[1] == "w") {
+				if(args[1].ToLower() == "w") {
 					
 					leaderboardName = WSLeague.pWeeklyLeaderboard;
 				}

@@ -31,9 +31,9 @@ public class QualityConsole : BaseBehaviour, SelneRa.IConsole
 			bool tableUpdate = false;
 			if (inArgs.Length >= 3)
 			{
-				// The third argument, "1" or "off", becomes the expensive-changes flag passed to
+				// The third argument, "1" or "on", becomes the expensive-changes flag passed to
 				// SetQualityLevel.
-				tableUpdate = inArgs[2] == "1" || inArgs[2] == "off";
+				tableUpdate = inArgs[2] == "1" || inArgs[2] == "on";
 			}
 			if (!Int32.TryParse(inArgs[1], out index)) {
 				// A non-numeric argument is looked up by exact, case-sensitive name. A miss gives

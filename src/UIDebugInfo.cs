@@ -32,9 +32,10 @@ public class UiDebugInfo : MonoBehaviour
         else
         {
             Destroy(gameObject);
+            return;
         }
 
-        // These subscriptions run even on a copy being destroyed, and they are never removed.
+        // Only the persistent copy subscribes; it lives for the whole run, so these are never removed.
         ScenarioLogic.OnScenarioStart += HandleScenarioStarted;
 
         MatchLogic.OnDeinit += () => { mScenarioName = null; };

@@ -23,9 +23,14 @@ public class UiCurrencyConsole : MonoBehaviour, IConsole {
         //Currency 2 100
         if (args.Length == 2)
         {
-            // Enum.Parse accepts a member name or a numeric string such as "2"; an unknown name
-            // throws instead of being reported.
-            CurrencyType currencyType = (CurrencyType) System.Enum.Parse(typeof(CurrencyType), args[0]);
+            // Enum.TryParse accepts a member name or a numeric string such as "2"; an unknown name
+            // is reported.
+            CurrencyType currencyType;
+            if (!System.Enum.TryParse(args[0], out currencyType))
+            {
+                UiConsole.WriteLine("Unknown currency : " + args[0]);
+                return isExcuted;
+            }
             int value = 0;
             bool isConverted = int.TryParse(args[1], out value);
             if (isConverted)

@@ -4,7 +4,7 @@ namespace SelneRa
 {
     public class MemoryManager : MonoBehaviour
     {
-        private float mUnloadWaitTime = 10.0f;
+        private float mUnloadWaitTime = 0.0f;
         
         // Use this for initialization
         void Awake ()
@@ -19,8 +19,12 @@ namespace SelneRa
         public void ReceivedMemoryWarning(string message)
         {
             // The log text reads the cooldown left from the previous warning, so it must run
-            // before the cooldown is reset below.
-            Debug.LogWarning("MemoryManager RECEIVED LOW MEMORY WARNING!" + (mUnloadWaitTime >= 0 ? "Cant unload, we recently unloaded" : "Unloading assets"));
+            // before the cooldown is reset below; while it runs, nothing is unloaded.
+            Debug.LogWarning("MemoryManager RECEIVED LOW MEMORY WARNING!" + (mUnloadWaitTime > 0 ? "Cant unload, we recently unloaded" : "Unloading assets"));
+            if (mUnloadWaitTime > 0)
+            {
+                return;
+            }
             mUnloadWaitTime = GameDataConfig.GetFloat("MemoryUnloadWaitTime", 10);
 
             ResourceManager.UnloadUnusedAssets();

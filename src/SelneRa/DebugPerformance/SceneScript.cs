@@ -56,6 +56,10 @@ namespace SelneRa.DebugPerformance
 
         public void OnClickStopAllCoroutines()
         {
+            if (_Script == null)
+            {
+                return;
+            }
             _Script.StopAllCoroutines();
         }
     }

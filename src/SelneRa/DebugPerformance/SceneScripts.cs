@@ -13,7 +13,7 @@ namespace SelneRa.DebugPerformance
         public Image _EnableAllBtn;
 
         private List<MonoBehaviour> mAllScripts = new List<MonoBehaviour>();
-        private List<SceneScript> mScripts;
+        private List<SceneScript> mScripts = new List<SceneScript>();
 
         /// <summary>
         /// Refreshs the list of scripts in the current scene.
@@ -69,7 +69,7 @@ namespace SelneRa.DebugPerformance
         {
             _Active = !_Active;
             _EnableAllBtn.color = _Active ? Color.white : Color.red;
-            // mScripts is null until the first refresh.
+            // mScripts is empty until the first refresh.
             for (int i = 0; i < mScripts.Count; i++)
             {
                 mScripts[i].OnChangeEnableState(_Active);
