@@ -15,8 +15,7 @@ public class OneVsOneStateLogic : StateBase
     {
         base.Init();
         FriendManager.pCanShowNotification = true;
-        // Uses += while line 23 assigns, so repeated Init calls stack extra new-match handlers but
-        // keep one stage handler.
+        // The new-match handler added here is removed in DeInit.
         UiOneVsOnePostMatch.OnNewMatchButtonClicked += OnNewMatchButtonClicked;
         UiStageSelection.OnStageSelection = OnStageSelection;
     }
@@ -24,6 +23,7 @@ public class OneVsOneStateLogic : StateBase
     protected override void DeInit()
     {
         base.DeInit();
+        UiOneVsOnePostMatch.OnNewMatchButtonClicked -= OnNewMatchButtonClicked;
         if (mOneVsOneManager != null)
         {
             mOneVsOneManager.DeInit();

@@ -33,6 +33,7 @@ public class TurnbasedMultiplayerLogic : StateBase, INetworkManagerCallbacks
     {
         base.DeInit();
         mTurnManager.DeInit();
+        _MatchLogic.scenarioLogic._Countdown.OnCountDownDone -= OnCountDownDone;
         SelneRa.Networking.CGMultiplayerManager.DeInit(OnNetworkEventCallback);
     }
 

@@ -439,6 +439,7 @@ namespace SelneRa
             Dictionary<string, object> data = new Dictionary<string, object>() { { key, value } };
             photonView.RPC("DataReceivedFromOther", PhotonTargets.Others, data);
         }
+        [PunRPC]
         public void DataReceivedFromOther(Dictionary<string, object> inData)
         {
             CallSubscribers(SelneRa.Networking.CGNetworkEventCode.OnRecievingDataFromOthers, inData);

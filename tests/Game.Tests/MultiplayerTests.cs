@@ -5,6 +5,7 @@ using Photon.Host;
 using Play;
 using SelneRa;
 using SelneRa.Gameplay;
+using SelneRa.Gameplay.TurnBased;
 using SelneRa.Networking;
 using UnityEngine;
 using UnityEngine.Host;
@@ -116,6 +117,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TurnBasedStateLeftBeginsNoTurnInALaterOneVsOneRoom()
+        {
+            mHost.Execute("click UIRoot/MainMenu/MultiplayerButton");
+            Engine.Run(1f);
+            BullyFSM.pInstance.ChangeState(States.MainMenu);
+            UserData.pInstance.SoftCurrency = CGMatchArenaSettings.Load()._Arenas[0]._BetAmount;
+            mHost.Execute("click UIRoot/MainMenu/OneVsOneButton");
+            mHost.Execute("click UIRoot/StageSelection/Cards/Card(Clone)/_Button");
+            Until(() => PhotonNetwork.room != null);
+            mHost.Execute("remote join Bob");
+            Engine.Run(5f);
+            Assert.False(PhotonNetwork.room.CustomProperties.ContainsKey(CGPhotonTurnManager.TurnProp));
+        }
+
+        [Fact]
         public void FailedConnectIsRetriedAfterTheWaitUntilTheLimitThenReportedLost()
         {
             GameDataConfig.SetInt(CGPhotonNetworkManager.GDATACFG_KEY_RETRY_LIMIT, 2);
@@ -151,6 +167,19 @@ namespace Game.Tests
             Assert.Equal(2, update["A"]);
             Assert.Equal(3, update["B"]);
             Assert.False(PhotonNetwork.room.CustomProperties.ContainsKey("Early"));
+        }
+
+        [Fact]
+        public void DataTheOtherClientSendsReachesTheSubscribers()
+        {
+            mHost.Execute("click UIRoot/MainMenu/MultiplayerButton");
+            Engine.Run(1f);
+            List<object[]> received = new List<object[]>();
+            CGMultiplayerManager.OnNetworkEventCall += (code, data) => { if (code == CGNetworkEventCode.OnRecievingDataFromOthers) received.Add(data); };
+            PhotonPlayer bob = PhotonServer.Join("Bob");
+            PhotonServer.Rpc(bob, Object.FindObjectOfType<CGPhotonNetworkManager>().photonView, "DataReceivedFromOther", new Dictionary<string, object> { { "Score", 5 } });
+            Engine.Run(0.5f);
+            Assert.Equal(5, ((Dictionary<string, object>)Assert.Single(received)[0])["Score"]);
         }
 
         [Fact]

@@ -65,6 +65,22 @@ namespace Game.Tests
             Assert.Equal(1, PhotonNetwork.room.PlayerCount);
         }
 
+        [Fact]
+        public void NewMatchAfterTheStateIsEnteredAgainJoinsOnce()
+        {
+            mHost.Execute("click UIRoot/MainMenu/OneVsOneButton");
+            mHost.Execute("click UIRoot/StageSelection/BackButton");
+            JoinArena(500);
+            Engine.Run(mArena._PlayDuration + 5f, 10f);
+            int joins = 0;
+            Application.LogCallback count = (text, trace, type) => joins += text.Contains("Joining Or Creating") ? 1 : 0;
+            Application.logMessageReceived += count;
+            mHost.Execute("click UIRoot/OneVsOnePostMatch/NewMatchButton");
+            Engine.Run(1f);
+            Application.logMessageReceived -= count;
+            Assert.Equal(1, joins);
+        }
+
         [Theory]
         [InlineData(-100, MultiplayerMatchResult.Won, "Match won!")]
         [InlineData(0, MultiplayerMatchResult.Tie, "Draw")]
