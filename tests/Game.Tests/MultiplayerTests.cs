@@ -65,6 +65,17 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ClientJoiningAFullRoomStartsOnlyOnceTheMatchIsShared()
+        {
+            PhotonServer.Join("Bob", "BobsRoom", new ExitGames.Client.Photon.Hashtable { { "SL", "Temp" }, { CGPhotonNetworkManager.PHTN_PROPKEY_ROOMSTART, 0L } });
+            mHost.Execute("click UIRoot/MainMenu/MultiplayerButton");
+            Engine.Run(4f);
+            PhotonNetwork.room.SetCustomProperties(new ExitGames.Client.Photon.Hashtable { { "MatchData", JsonUtility.ToJson(new MultiplayerMatch().GenerateRandomMatchData(0, 30)) } });
+            Engine.Run(1f);
+            Assert.NotEqual(0, StageManager.matchStateData.ScenariosPerMatch);
+        }
+
+        [Fact]
         public void SilentTurnsEndByTheTurnTimerAndTheKeeperSwipesInTheOthersTurn()
         {
             SoccerTurnManager turns = StartTurnBasedMatch();
