@@ -126,6 +126,13 @@ public class SoccerTurnManager : CGPhotonTurnManager{
     public override void DeInit()
     {
         base.DeInit();
+        mMatchLogic.scenarioLogic.player.OnApproachAnimationComplete -= HandleOnApproachComplete;
+        // A match left before its end keeps no handler on the match.
+        ScenarioLogic.OnAcceptingSwipes -= OnAcceptingSwipesForKicking;
+        ScenarioLogic.OnScenarioStart -= OnScenarioStart;
+        mMatchLogic.scenarioLogic.OnScenarioComplete -= OnScenarioComplete;
+        mMatchLogic.scenarioLogic.pKickHandler.OnKickDataReady -= OnKickDataReady;
+        mMatchLogic.scenarioLogic.pKickHandler.OnKickImpactApplied -= OnKickImpactApplied;
         PlayerManager.DeInit();
     }
 

@@ -33,6 +33,10 @@ public class TurnbasedMultiplayerLogic : StateBase, INetworkManagerCallbacks
     {
         base.DeInit();
         mTurnManager.DeInit();
+        if (mUITurnbased != null)
+        {
+            Destroy(mUITurnbased.gameObject);
+        }
         _MatchLogic.scenarioLogic._Countdown.OnCountDownDone -= OnCountDownDone;
         SelneRa.Networking.CGMultiplayerManager.DeInit(OnNetworkEventCallback);
     }
@@ -191,8 +195,11 @@ public class TurnbasedMultiplayerLogic : StateBase, INetworkManagerCallbacks
 
     public void OnOtherPlayerConnected(object newPlayer)
     {
-        // Expects the UI bundle to have loaded by the time a second player arrives.
-        mUITurnbased.SetVisibility(false);
+        // The UI bundle may still be loading when a second player arrives.
+        if (mUITurnbased != null)
+        {
+            mUITurnbased.SetVisibility(false);
+        }
     }
 
     public void OnOtherPlayerDisconnected(object playerDisconnected)

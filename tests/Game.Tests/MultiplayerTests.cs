@@ -143,6 +143,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TurnBasedMatchLeftInTheOthersTurnLeavesTheCareerKickToThePlayer()
+        {
+            StartTurnBasedMatch();
+            mHost.Execute("swipe 640 100 900 330 0.3");
+            Engine.Run(3f);
+            BullyFSM.pInstance.ChangeState(States.MainMenu);
+            mHost.Execute("click UIRoot/MainMenu/PlayButton");
+            Engine.Run(4f);
+            mHost.Execute("swipe 640 100 900 330 0.3");
+            Engine.Run(5f);
+            Assert.Equal(1, StageManager.matchStateData.goals + StageManager.matchStateData.misses);
+        }
+
+        [Fact]
         public void FailedConnectIsRetriedAfterTheWaitUntilTheLimitThenReportedLost()
         {
             GameDataConfig.SetInt(CGPhotonNetworkManager.GDATACFG_KEY_RETRY_LIMIT, 2);
