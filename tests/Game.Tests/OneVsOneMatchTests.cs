@@ -15,6 +15,8 @@ namespace Game.Tests
 
         public OneVsOneMatchTests()
         {
+            // The new-match event is static: the 1v1 state of an earlier test, never left, would still hear it.
+            typeof(UiOneVsOnePostMatch).GetField("OnNewMatchButtonClicked", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
             PlayerPrefs.DeleteAll();
             SceneBuilder.BuildStartup();
             Engine.Frame();
@@ -63,6 +65,22 @@ namespace Game.Tests
             Assert.Equal(mArena._Id, PhotonNetwork.room.CustomProperties["SL"]);
             Assert.True(PhotonNetwork.room.IsOpen);
             Assert.Equal(1, PhotonNetwork.room.PlayerCount);
+        }
+
+        [Fact]
+        public void NewMatchAfterTheStateIsEnteredAgainJoinsOnce()
+        {
+            mHost.Execute("click UIRoot/MainMenu/OneVsOneButton");
+            mHost.Execute("click UIRoot/StageSelection/BackButton");
+            JoinArena(500);
+            Engine.Run(mArena._PlayDuration + 5f, 10f);
+            int joins = 0;
+            Application.LogCallback count = (text, trace, type) => joins += text.Contains("Joining Or Creating") ? 1 : 0;
+            Application.logMessageReceived += count;
+            mHost.Execute("click UIRoot/OneVsOnePostMatch/NewMatchButton");
+            Engine.Run(1f);
+            Application.logMessageReceived -= count;
+            Assert.Equal(1, joins);
         }
 
         [Theory]
