@@ -23,11 +23,14 @@ public class FxLoopTrailKiller : MonoBehaviour
 	void Update()
 	{
 		// The trails get their own length back at the first Update after KillFx emptied them.
-		for(int i = 0; mKilled && i < mTrailRenderers.Length; ++i)
+		if (mKilled)
 		{
-			mTrailRenderers[i].time = mTrailTimes[i];
+			for(int i = 0; i < mTrailRenderers.Length; ++i)
+			{
+				mTrailRenderers[i].time = mTrailTimes[i];
+			}
+			mKilled = false;
 		}
-		mKilled = false;
 	}
 	
 	public void KillFx()

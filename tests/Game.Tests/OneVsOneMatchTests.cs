@@ -15,8 +15,6 @@ namespace Game.Tests
 
         public OneVsOneMatchTests()
         {
-            // The new-match event is static: the 1v1 state of an earlier test, never left, would still hear it.
-            typeof(UiOneVsOnePostMatch).GetField("OnNewMatchButtonClicked", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
             PlayerPrefs.DeleteAll();
             SceneBuilder.BuildStartup();
             Engine.Frame();

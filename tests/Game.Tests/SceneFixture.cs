@@ -27,12 +27,16 @@ namespace Game.Tests
             Engine.Reset();
             Photon.Host.PhotonServer.Reset();
             SelneRa.Networking.CGMultiplayerManager.OnNetworkEventCall = null;
-            // The match's static events outlive its scene: a turn-based match the last test left unfinished would still hear them.
-            foreach (System.Reflection.FieldInfo field in typeof(ScenarioLogic).GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic))
+            // The match's static events outlive its scene: a turn-based match the last test left unfinished would still hear
+            // them, and a 1v1 state never left would still hear the post-match panel's new-match event.
+            foreach (Type type in new[] { typeof(ScenarioLogic), typeof(UiOneVsOnePostMatch) })
             {
-                if (typeof(Delegate).IsAssignableFrom(field.FieldType))
+                foreach (System.Reflection.FieldInfo field in type.GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic))
                 {
-                    field.SetValue(null, null);
+                    if (typeof(Delegate).IsAssignableFrom(field.FieldType))
+                    {
+                        field.SetValue(null, null);
+                    }
                 }
             }
             SelneRa.CGDebug.pEnabledMasks = SelneRa.CGDebug.Mask.Gameplay | SelneRa.CGDebug.Mask.Networking | SelneRa.CGDebug.Mask.WebService;
