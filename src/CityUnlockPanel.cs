@@ -8,7 +8,7 @@ public class CityUnlockPanel : GuiPanel
 
     public event System.Action OnCityUnlocked;
 
-    private float mLifeTime;
+    private float mShownTime;
     private bool mIsShown;
 
     protected override void OnShown()
@@ -25,7 +25,7 @@ public class CityUnlockPanel : GuiPanel
         }
 
         // Holds the time the panel was shown, not the time left.
-        mLifeTime = Time.time;
+        mShownTime = Time.time;
         mIsShown = true;
     }
 
@@ -46,7 +46,7 @@ public class CityUnlockPanel : GuiPanel
         base.Update();
 		
         // Shown at 10s with _LifeTime 2, the panel closes on the first frame at or after 12s.
-        if (mIsShown && Time.time >= mLifeTime + _LifeTime)
+        if (mIsShown && Time.time >= mShownTime + _LifeTime)
         {
             OnClose();
         }
