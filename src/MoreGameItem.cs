@@ -9,7 +9,7 @@ public class MoreGameItem : MonoBehaviour
     public CGWidget _Bkg;
     public GameObject _LoadingCursor;
 
-    private MoreGames mInGame;
+    private MoreGames mGameData;
 
     public static event System.Action OnButtonClicked;
 
@@ -25,7 +25,7 @@ public class MoreGameItem : MonoBehaviour
 
     public void SetGameData(MoreGames inGame)
     {
-        mInGame = inGame;
+        mGameData = inGame;
 
         if (_Name != null)
         {
@@ -48,9 +48,9 @@ public class MoreGameItem : MonoBehaviour
     /// </summary>
     public void CheckIfAppInstalled()
     {
-        if (mInGame != null)
+        if (mGameData != null)
         {
-            if (MobileUtilities.IsAppInstalled(mInGame.BundleIdentifier))
+            if (MobileUtilities.IsAppInstalled(mGameData.BundleIdentifier))
                 _GetButton.SetText(Localization.Get("launch"), true);
             else
                 _GetButton.SetText(Localization.Get("install"), true);
@@ -59,9 +59,9 @@ public class MoreGameItem : MonoBehaviour
 
     private void HandleGetButton()
     {
-        if (mInGame != null)
+        if (mGameData != null)
         {
-            if (!MobileUtilities.IsAppInstalled(mInGame.BundleIdentifier))
+            if (!MobileUtilities.IsAppInstalled(mGameData.BundleIdentifier))
             {
                 // The offline popup is shown only for the store path; launching an installed app
                 // needs no network.
@@ -71,11 +71,11 @@ public class MoreGameItem : MonoBehaviour
                     return;
                 }
 
-                Application.OpenURL(mInGame.StoreLink);
+                Application.OpenURL(mGameData.StoreLink);
             }
             else
             {
-                MobileUtilities.LaunchApp(mInGame.BundleIdentifier);
+                MobileUtilities.LaunchApp(mGameData.BundleIdentifier);
             }
         }
 
