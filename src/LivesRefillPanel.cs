@@ -79,11 +79,11 @@ public class LivesRefillPanel : GuiSingleton<LivesRefillPanel>
 
 		// The first range that holds the current energy sets the price, so ranges are expected not
 		// to overlap. If none matches, the cost from the previous showing stays (0 at first).
-		foreach(var revel in mEnergyManager._FullRefillValues)
+		foreach(var refillValue in mEnergyManager._FullRefillValues)
 		{
-			if(mEnergyManager.EnergyCount >= revel._EnergyRange._Min && mEnergyManager.EnergyCount <= revel._EnergyRange._Max)
+			if(mEnergyManager.EnergyCount >= refillValue._EnergyRange._Min && mEnergyManager.EnergyCount <= refillValue._EnergyRange._Max)
 			{
-				mFullRefillCost = revel._Cost;
+				mFullRefillCost = refillValue._Cost;
 				break;
 			}
 		}
@@ -101,10 +101,10 @@ public class LivesRefillPanel : GuiSingleton<LivesRefillPanel>
                     Product product = CGPurchaseManager.GetItemsMetadata(item._ProductId);
 					if(product != null)
 					{
-						string temp = product.metadata.localizedPriceString;
+						string localizedPrice = product.metadata.localizedPriceString;
 						// Uses the store's localized price when present, else falls back to the
 						// configured price with a dollar sign.
-						_UnlimitedLivesCostLabel.text = string.IsNullOrEmpty(temp) ? "$" + item._Price.ToString() : temp;
+						_UnlimitedLivesCostLabel.text = string.IsNullOrEmpty(localizedPrice) ? "$" + item._Price.ToString() : localizedPrice;
 					}
 				}
                 else if(item._ProductId == Get24HoursProductID())
@@ -112,8 +112,8 @@ public class LivesRefillPanel : GuiSingleton<LivesRefillPanel>
                     Product product = CGPurchaseManager.GetItemsMetadata(item._ProductId);
                     if (product != null)
                     {
-                        string temp = product.metadata.localizedPriceString;
-                        _UnlimitedLivesIICostLabel.text = string.IsNullOrEmpty(temp) ? "$" + item._Price.ToString() : temp;
+                        string localizedPrice = product.metadata.localizedPriceString;
+                        _UnlimitedLivesIICostLabel.text = string.IsNullOrEmpty(localizedPrice) ? "$" + item._Price.ToString() : localizedPrice;
                     }
                 }
 			}
@@ -211,14 +211,14 @@ public class LivesRefillPanel : GuiSingleton<LivesRefillPanel>
 			HandleOnRefillingEnergy(0);
 		}
 
-		string unlimitedLivesIIIDesc = Localization.Get("unlimited_lives_desc");
+		string unlimitedLivesDesc = Localization.Get("unlimited_lives_desc");
 		// Duration is in minutes and shown in hours. For example, 120 min gives 2 in the format.
-		_UnlimitedLivesLabel.text = string.Format(unlimitedLivesIIIDesc, mEnergyManager._UnlimitedEnergyDurationInMin/60d);
+		_UnlimitedLivesLabel.text = string.Format(unlimitedLivesDesc, mEnergyManager._UnlimitedEnergyDurationInMin/60d);
 
-        unlimitedLivesIIIDesc = Localization.Get("unlimited_lives_desc");
+        unlimitedLivesDesc = Localization.Get("unlimited_lives_desc");
         if (_UnlimitedIILivesLabel != null)
         {            
-            _UnlimitedIILivesLabel.text = string.Format(unlimitedLivesIIIDesc, mEnergyManager._UnlimitedEnergyIIDurationInMin / 60d);
+            _UnlimitedIILivesLabel.text = string.Format(unlimitedLivesDesc, mEnergyManager._UnlimitedEnergyIIDurationInMin / 60d);
         }
 
         if (UserData.pInstance.PurchaseHistroy != null)
