@@ -110,8 +110,8 @@ public class RewardPopupPanel : GuiPanel
     {
         pIsPopupShown = true;
 
-        GameObject temp = Instantiate(ResourceManager.LoadFromResources<GameObject>("Panel - RewardPopUp"));
-        temp.SetActive(true);
+        GameObject popup = Instantiate(ResourceManager.LoadFromResources<GameObject>("Panel - RewardPopUp"));
+        popup.SetActive(true);
     }
 
     /// <summary>
