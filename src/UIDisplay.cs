@@ -4,7 +4,7 @@ public class UIDisplay : MonoBehaviour
 {
     public UIRoot root;
 
-    public static float ScreenAspectRatio = 1f;
+    public static float ScreenToUIScale = 1f;
 
     public static float ScreenWidth;
 
@@ -14,16 +14,16 @@ public class UIDisplay : MonoBehaviour
     {
         // Multiplier from screen pixels to interface units, using the root's active height; stays
         // 1 until Start runs.
-        UIDisplay.ScreenAspectRatio = (float)this.root.activeHeight / (float)Screen.height;
-        UIDisplay.ScreenWidth = Mathf.Ceil((float)Screen.width * UIDisplay.ScreenAspectRatio);
-        UIDisplay.ScreenHeight = Mathf.Ceil((float)Screen.height * UIDisplay.ScreenAspectRatio);
+        UIDisplay.ScreenToUIScale = (float)this.root.activeHeight / (float)Screen.height;
+        UIDisplay.ScreenWidth = Mathf.Ceil((float)Screen.width * UIDisplay.ScreenToUIScale);
+        UIDisplay.ScreenHeight = Mathf.Ceil((float)Screen.height * UIDisplay.ScreenToUIScale);
     }
 
     public static Vector2 GetLastTouchPositionInUISpace()
     {
         Vector2 lastEventPosition = UICamera.lastEventPosition;
-        lastEventPosition.x *= UIDisplay.ScreenAspectRatio;
-        lastEventPosition.y *= UIDisplay.ScreenAspectRatio;
+        lastEventPosition.x *= UIDisplay.ScreenToUIScale;
+        lastEventPosition.y *= UIDisplay.ScreenToUIScale;
         // Shifts the origin from the bottom-left corner to the screen centre. Example: 1080 pixels
         // high with active height 720 gives ratio 0.667.
         lastEventPosition.x -= UIDisplay.ScreenWidth / 2f;
