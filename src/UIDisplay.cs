@@ -14,9 +14,9 @@ public class UIDisplay : MonoBehaviour
     {
         // Multiplier from screen pixels to interface units, using the root's active height; stays
         // 1 until Start runs.
-        UIDisplay.ScreenToUIScale = (float)this.root.activeHeight / (float)Screen.height;
-        UIDisplay.ScreenWidth = Mathf.Ceil((float)Screen.width * UIDisplay.ScreenToUIScale);
-        UIDisplay.ScreenHeight = Mathf.Ceil((float)Screen.height * UIDisplay.ScreenToUIScale);
+        UIDisplay.ScreenToUIScale = (float)this.root.activeHeight / Screen.height;
+        UIDisplay.ScreenWidth = Mathf.Ceil(Screen.width * UIDisplay.ScreenToUIScale);
+        UIDisplay.ScreenHeight = Mathf.Ceil(Screen.height * UIDisplay.ScreenToUIScale);
     }
 
     public static Vector2 GetLastTouchPositionInUISpace()
