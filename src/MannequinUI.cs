@@ -47,12 +47,12 @@ public class MannequinUI : MonoBehaviour
         GUI.matrix = matrix;
     }
 
-    private void DrawCollection<T>(List<T> list, T mA, System.Action<T> setter) where T: AbstractArticle
+    private void DrawCollection<T>(List<T> list, T worn, System.Action<T> setter) where T: AbstractArticle
     {
         for (var i = 0; i < list.Count; i++) {
             // The button for the item currently worn is disabled. GUI.enabled is reset after each
             // button.
-            GUI.enabled = mA != list[i];
+            GUI.enabled = worn != list[i];
             if (GUILayout.Button(list[i].name)) {
                 setter(list[i]);
             }
