@@ -96,9 +96,9 @@ namespace SelneRa
 		
 		public int CompareTo(object other) 
 		{
-			CGPlayerInfo onlinePlayer = (CGPlayerInfo) other;
+			CGPlayerInfo otherPlayer = (CGPlayerInfo) other;
 			// Reversed comparison sorts by descending weight, putting heavier players first.
-			return onlinePlayer.pWeight.CompareTo(pWeight);
+			return otherPlayer.pWeight.CompareTo(pWeight);
 		}
 	}
 }
