@@ -228,7 +228,7 @@ namespace SelneRa.SoccerHeroes.ItemsHistory
                 {
                     // RemoveAll does not throw for a type that is absent; it removes nothing and
                     // the history is still saved.
-                    mInstance._ItemsHistory._History.RemoveAll(itemType => itemType._TypeId == inTypeId);
+                    mInstance._ItemsHistory._History.RemoveAll(item => item._TypeId == inTypeId);
 
                     Save();
                 }
