@@ -45,7 +45,7 @@ public class CustomJerseyColorSlot : MonoBehaviour
             costRetrieved = true;
         }
 
-        UIEventListener.Get(colorSprite.gameObject).onClick += delegate(GameObject GameObject)
+        UIEventListener.Get(colorSprite.gameObject).onClick += delegate(GameObject go)
         {
             HandleOnClick();
         };
