@@ -59,7 +59,7 @@ public class SwipeRotator : MonoBehaviour
 		{
 			if(UserInput.IsDrag)
 			{
-				if(previousTouchPosition != (Vector2) UserInput.GetPosition())
+				if(previousTouchPosition != UserInput.GetPosition())
 				{
 					Vector2 delta = -UserInput.DeltaPosition;
 					
