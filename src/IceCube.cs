@@ -15,9 +15,9 @@ public class IceCube : MonoBehaviour {
         PowerupManager.OnPowerupActivated += HandleOnPowerupActivated; 
 	}
 
-    private void HandleOnPowerupActivated(PowerupType obj)
+    private void HandleOnPowerupActivated(PowerupType powerupType)
     {
-        if(obj == PowerupType.IceCube)
+        if(powerupType == PowerupType.IceCube)
         {
             // As a trigger the ball passes through, so OnTriggerEnter records the hit.
             mCollider.isTrigger = true;
