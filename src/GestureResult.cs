@@ -40,8 +40,6 @@ public struct GestureResult {
 			radius = (int)val;
 		}
             
-		val = resultData["closestDistances"];
-
 		// closestDistances must be a double array here; the source dictionary is emptied
 		// afterwards, so it cannot be read twice.
 		List<double> doubleData = new List<double>((double[])resultData["closestDistances"]);
