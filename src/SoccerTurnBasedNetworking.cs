@@ -99,9 +99,9 @@ public class SoccerTurnManager : CGPhotonTurnManager{
         if(CGMultiplayerManager.pIsRoomFull && !mIsPlayersReady)
         {
             mIsPlayersReady = true;
-            foreach (SoccerMultiplayer pPlayer in mPlayersList)
+            foreach (SoccerMultiplayer player in mPlayersList)
             {
-                mIsPlayersReady &= pPlayer.pIsReady;
+                mIsPlayersReady &= player.pIsReady;
             }
 
             if (mIsPlayersReady)
@@ -324,9 +324,9 @@ public class SoccerTurnManager : CGPhotonTurnManager{
             OnBallKicked((int)properties[BallKicked]); 
         }
         else if(properties.Contains("MatchData")){
-            SoccerMultiplayer pMultiplayerData = PlayerManager.GetLocalPlayer<SoccerMultiplayer>();
+            SoccerMultiplayer localPlayer = PlayerManager.GetLocalPlayer<SoccerMultiplayer>();
             // The local player is marked ready before the shared match data is stored.
-            pMultiplayerData.SetProperty(SoccerMultiplayer.ReadyProp, CGMultiplayerManager.LocalPlayer.ID);
+            localPlayer.SetProperty(SoccerMultiplayer.ReadyProp, CGMultiplayerManager.LocalPlayer.ID);
 
             mMultiplayerMatch.SetMatchData(JsonUtility.FromJson<MultiplayerMatchData>((string)properties["MatchData"]));
         }
@@ -386,7 +386,7 @@ public class SoccerTurnManager : CGPhotonTurnManager{
         mNetworkGoalie.enabled = false; 
     }
 
-    private void OnScenarioComplete(ScenarioLogic scenarioLogic, bool isClimaxShot, bool inBool)
+    private void OnScenarioComplete(ScenarioLogic scenarioLogic, bool isClimaxShot, bool inGoal)
     {
         // The turn ends one second after the scenario completes. The method is invoked by name, so
         // renaming FinishCurrentPlayerTurn breaks this call.
