@@ -26,8 +26,7 @@ namespace SelneRa.Gameplay.Bot
 		void CreatePhotonPlayer ()
 		{
 			//Create a player object so default photon player related calls like player.IsMasterClient wont throw NPE
-			PhotonPlayer player = new PhotonPlayer (false, LastUsedNetworkBotPlayerID, "BotPlayer" + LastUsedNetworkBotPlayerID++);
-			mPhotonPlayer = player;
+			mPhotonPlayer = new PhotonPlayer (false, LastUsedNetworkBotPlayerID, "BotPlayer" + LastUsedNetworkBotPlayerID++);
 		}
 	}
 }
