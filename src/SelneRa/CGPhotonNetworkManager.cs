@@ -868,19 +868,19 @@ namespace SelneRa
         private IEnumerator PlayerActivityMonitor(float sec)
         {
             WaitForSecondsRealtime wait = new WaitForSecondsRealtime(sec);
-            Dictionary<int, bool> mPrevState = new Dictionary<int, bool>();
+            Dictionary<int, bool> prevState = new Dictionary<int, bool>();
 
             while (true)
             {
                 foreach (PhotonPlayer p in PhotonNetwork.playerList)
                 {
-                    if (!mPrevState.ContainsKey(p.ID))
+                    if (!prevState.ContainsKey(p.ID))
                     {
-                        mPrevState.Add(p.ID, !p.IsInactive);
+                        prevState.Add(p.ID, !p.IsInactive);
                     }
-                    if (p.IsInactive != mPrevState[p.ID])
+                    if (p.IsInactive != prevState[p.ID])
                     {
-                        mPrevState[p.ID] = p.IsInactive;
+                        prevState[p.ID] = p.IsInactive;
                         OnPhotonPlayerActivityChanged(p);
                     }
                 }
