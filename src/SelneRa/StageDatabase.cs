@@ -40,7 +40,7 @@ namespace SelneRa
       /// <summary>
       /// Returns an empty string rather than null when the stage is absent or the list is missing.
       /// </summary>
-      public string GetDisaplayName(Stage inStage)
+      public string GetDisplayName(Stage inStage)
       {
          if (StageDataList != null)
          {

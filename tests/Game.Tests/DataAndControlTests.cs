@@ -20,8 +20,8 @@ namespace Game.Tests
             Assert.Null(table.GetStageDataFromID("tuilla"));
             Assert.Null(table.GetStageDataFromID("0"));
             Assert.Equal("Tokyo", table.GetStageDataFromStage(Stage.JAPAN)._DisplayName);
-            Assert.Equal("Tuilla", table.GetDisaplayName(Stage.TUILLA));
-            Assert.Equal(string.Empty, table.GetDisaplayName(Stage.EURO));
+            Assert.Equal("Tuilla", table.GetDisplayName(Stage.TUILLA));
+            Assert.Equal(string.Empty, table.GetDisplayName(Stage.EURO));
         }
 
         [Fact]
