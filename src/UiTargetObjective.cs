@@ -246,13 +246,13 @@ public class UiTargetObjective : GuiPanel
     /// </summary>
     private void HandleOnMatchEnded()
     {
-        Ondisable();
+        StopGoalUpdates();
     }
 
     /// <summary>
     /// Called from HandleOnMatchEnded. It removes only the OnGoal handler.
     /// </summary>
-    void Ondisable()
+    void StopGoalUpdates()
     {
         HideObjectives();
         Goal.OnGoal -= OnGoal;
