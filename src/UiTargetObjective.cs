@@ -343,7 +343,7 @@ public class UiTargetObjective : GuiPanel
             mObjective_1 = inGoals;
             mObjective_1_initialVal = inGoals;
             mIsGoalObjective = true;
-            SetGoalObjetive(tmpObjCnt, 0);
+            SetGoalObjective(tmpObjCnt, 0);
             if (inScores > 0)
             {
                 //SHOWS SCORES IN OBJECTIVE 2 BOX
@@ -580,25 +580,25 @@ public class UiTargetObjective : GuiPanel
     {
         if (_StreakBonusWidget != null && _ScenarioLogic != null)
         {
-            int tmpSteak = _ScenarioLogic.GetStreakBonus();
+            int tmpStreak = _ScenarioLogic.GetStreakBonus();
 
-            if (tmpSteak == 3)
+            if (tmpStreak == 3)
             {
                 _StreakBonusWidget.SetSprite(_2xSpriteName);
             }
-            else if (tmpSteak == 4)
+            else if (tmpStreak == 4)
             {
                 _StreakBonusWidget.SetSprite(_3xSpriteName);
             }
-            else if (tmpSteak == 5)
+            else if (tmpStreak == 5)
             {
                 _StreakBonusWidget.SetSprite(_4xSpriteName);
             }
-            else if (tmpSteak == 6)
+            else if (tmpStreak == 6)
             {
                 _StreakBonusWidget.SetSprite(_5xSpriteName);
             }
-            else if (tmpSteak > 6)
+            else if (tmpStreak > 6)
             {
                 _StreakBonusWidget.SetSprite(_ComboSpritename);
             }
@@ -1012,28 +1012,28 @@ public class UiTargetObjective : GuiPanel
         _TableObjectives._Objectives[inObjectiveIndex].gameObject.SetActive(true);
     }
 
-    private void SetScoresObjective(int inObjeciveIndex)
+    private void SetScoresObjective(int inObjectiveIndex)
     {
-        _TableObjectives._Objectives[inObjeciveIndex].SetSprite(_ScoreSpriteName);
-        _TableObjectives._Objectives[inObjeciveIndex].gameObject.SetActive(true);
+        _TableObjectives._Objectives[inObjectiveIndex].SetSprite(_ScoreSpriteName);
+        _TableObjectives._Objectives[inObjectiveIndex].gameObject.SetActive(true);
     }
 
-    private void SetGoalObjetive(int inIndex, int inObjectiveIndex)
+    private void SetGoalObjective(int inIndex, int inObjectiveIndex)
     {
         _TableObjectives._Objectives[inObjectiveIndex].SetSprite(_GoalSpriteName);
         _TableObjectives._Objectives[inObjectiveIndex].gameObject.SetActive(true);
     }
 
-    private void SetStarsCollectedObjective(int inIndex, int inObjeciveIndex)
+    private void SetStarsCollectedObjective(int inIndex, int inObjectiveIndex)
     {
-        _TableObjectives._Objectives[inObjeciveIndex].SetSprite(_StartsSpriteName);
-        _TableObjectives._Objectives[inObjeciveIndex].gameObject.SetActive(true);
+        _TableObjectives._Objectives[inObjectiveIndex].SetSprite(_StartsSpriteName);
+        _TableObjectives._Objectives[inObjectiveIndex].gameObject.SetActive(true);
     }
 
-    private void SetCollectablesObjective(int inIndex, int inObjeciveIndex, CollectibleType inType)
+    private void SetCollectablesObjective(int inIndex, int inObjectiveIndex, CollectibleType inType)
     {
-        _TableObjectives._Objectives[inObjeciveIndex].SetSprite(QuestManager.Instance.GetIconPath(inType));
-        _TableObjectives._Objectives[inObjeciveIndex].gameObject.SetActive(true);
+        _TableObjectives._Objectives[inObjectiveIndex].SetSprite(QuestManager.Instance.GetIconPath(inType));
+        _TableObjectives._Objectives[inObjectiveIndex].gameObject.SetActive(true);
     }
 
     /// <summary>
