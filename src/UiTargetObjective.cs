@@ -546,8 +546,8 @@ public class UiTargetObjective : GuiPanel
         switch (inObjIdx)
         {
             case 0: PlayAnimation(_TableObjectives._Objectives[0]._Sprite.gameObject, "Collect"); break;
-            case 1: PlayAnimation(_TableObjectives._Objectives[1]._Sprite.gameObject.gameObject, "Collect"); break;
-            case 2: PlayAnimation(_TableObjectives._Objectives[2]._Sprite.gameObject.gameObject, "Collect"); break;
+            case 1: PlayAnimation(_TableObjectives._Objectives[1]._Sprite.gameObject, "Collect"); break;
+            case 2: PlayAnimation(_TableObjectives._Objectives[2]._Sprite.gameObject, "Collect"); break;
         }
     }
 
