@@ -224,7 +224,7 @@ public class MulliganPanel : GuiPanel {
 		mulliganActive = false;
 	}
 	
-	void HandleTutorialMangerOnTutorialFinished (Tutorial tutorial)
+	void HandleTutorialManagerOnTutorialFinished (Tutorial tutorial)
 	{
 		if(tutorial != null  && tutorial.name == "TutorialRetake")
 		{
@@ -245,7 +245,7 @@ public class MulliganPanel : GuiPanel {
 			if (OnPowerUpActivated != null)
 			{
 				// The current price is passed along. The tutorial path in
-				// HandleTutorialMangerOnTutorialFinished passes 0 to activate it free.
+				// HandleTutorialManagerOnTutorialFinished passes 0 to activate it free.
 				OnPowerUpActivated(type, _Price);
 			}
 		}
