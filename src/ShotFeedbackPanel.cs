@@ -214,7 +214,7 @@ public class ShotFeedbackPanel : GuiPanel
             return;
         }
 
-        int goalCount = (int)StageManager.matchStateData.goalStreak;
+        int goalCount = StageManager.matchStateData.goalStreak;
 
         if (_PowerUpActivatedWidget != null)
         {

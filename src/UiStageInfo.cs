@@ -77,7 +77,7 @@ public class UiStageInfo : CGWidget
 				// it and 15 played, matchesPlayed is 3; against 5 matches in the stage the bar
 				// reads 0.6.
 				int matchesPlayed = StageManager.CurrentStageMatchInfo.Length - matchesBefore;
-				_ProgressBar.value = (float)matchesPlayed / (float)StageManager.GetMatches(stageId).Length;
+				_ProgressBar.value = (float)matchesPlayed / StageManager.GetMatches(stageId).Length;
 			} else {
 				_ProgressBar.gameObject.SetActive(false);
 			}

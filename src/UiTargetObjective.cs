@@ -1080,7 +1080,7 @@ public class UiTargetObjective : GuiPanel
                 QuestCollectData tmpCollectData = data.Find(p => p._Type == inType);
                 // A _CollectCount of 0 gives a float division by zero here rather than an
                 // exception.
-                if (tmpCollectData != null) { return (float)tmpCollectData.GetCollectCount() / (float)tmpCollectData._CollectCount; }
+                if (tmpCollectData != null) { return (float)tmpCollectData.GetCollectCount() / tmpCollectData._CollectCount; }
             }
         }
         return 0.0f;
