@@ -178,13 +178,13 @@ public class UiObjectivePanel : GuiPanel
             CGAnalyticsManager.SendCustomEvent(CGAnalyticEventsData.pInstance._LevelStart, parameters);
         }
 
-        CGQuestData xMLQuestData = QuestManager.Instance.GetXMLQuestData();
-        if (xMLQuestData != null && xMLQuestData._RoundData != null && _RoundWidget != null)
+        CGQuestData xmlQuestData = QuestManager.Instance.GetXMLQuestData();
+        if (xmlQuestData != null && xmlQuestData._RoundData != null && _RoundWidget != null)
         {
             // With one round or none, the plain title shows. With two or more, the round widget
             // shows instead, labelled with the one-based round number.
-            _TitleLabel.gameObject.SetActive(xMLQuestData._RoundData.Count <= 1);
-            _RoundWidget.gameObject.SetActive(xMLQuestData._RoundData.Count > 1);
+            _TitleLabel.gameObject.SetActive(xmlQuestData._RoundData.Count <= 1);
+            _RoundWidget.gameObject.SetActive(xmlQuestData._RoundData.Count > 1);
             _RoundWidget.SetText((StageManager.pCurrentRound + 1).ToString(), true);            
         }
         
