@@ -38,7 +38,7 @@ public class PowerupSlot : BaseBehaviour
         // entries and 2 uses still allow one more purchase.
         if (inUsageData._CostDetail.Count > inUsageData.GetUsedCount())
         {
-            MatchInfo[] stageData = StageManager.Instance.currentStageMatchInfo;
+            MatchInfo[] stageMatchInfo = StageManager.Instance.currentStageMatchInfo;
 
             // In event matches the level unlock check is skipped.
             if (StageManager.CurrentMatchType == MatchData.Type.EVENT)
@@ -46,11 +46,11 @@ public class PowerupSlot : BaseBehaviour
                 return true;
             }
 
-            if (stageData != null && stageData.Length > 0)
+            if (stageMatchInfo != null && stageMatchInfo.Length > 0)
             {
                 // The booster is enabled when the stage has more matches than the unlock index or
                 // the current match has reached it.
-                if (stageData.Length > inUnlockData._UnlocksAtLevelIdx || StageManager.currentMatch >= inUnlockData._UnlocksAtLevelIdx)
+                if (stageMatchInfo.Length > inUnlockData._UnlocksAtLevelIdx || StageManager.currentMatch >= inUnlockData._UnlocksAtLevelIdx)
                 {
                     return true;
                 }
