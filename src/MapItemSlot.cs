@@ -35,7 +35,7 @@ public class MapItemSlot : MonoBehaviour
             _MapButton.SetText(mStageData._DisplayName, true);
             // Total is three balls per match, so a stage with 4 matches shows "earned/12". The
             // count comes from StageManager, not from the stored stage data.
-            _BallsWidget.SetText((StageManager.Instance.GetBallsEarnedInStage(mStageData.stage)) + "/" + (StageManager.GetMatches(mStageData.stage).Length * 3), true);
+            _BallsWidget.SetText((StageManager.Instance.GetBallsEarnedInStage(mStageData.stage)) + "/" + (StageManager.GetMatches(mStageData.stage).Length * (int)MatchBall.NumMatchBalls), true);
         }
     }
 

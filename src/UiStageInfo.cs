@@ -101,7 +101,7 @@ public class UiStageInfo : CGWidget
 				_StarsAchieved.text = ballsText;
 			} else if (stage._IsAvailableToPlay) {
 				// Each match allows up to three balls, so a 5-match stage shows a total of 15.
-				_StarsAchieved.text = StageManager.Instance.GetBallsEarnedInStage(stageId) + "/" + (StageManager.GetMatches(stageId).Length * 3);
+				_StarsAchieved.text = StageManager.Instance.GetBallsEarnedInStage(stageId) + "/" + (StageManager.GetMatches(stageId).Length * (int)MatchBall.NumMatchBalls);
 				_UnlockedStageWidget.gameObject.SetActive(false);
 			}
 		} else {
