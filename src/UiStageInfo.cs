@@ -77,7 +77,7 @@ public class UiStageInfo : CGWidget
 				// it and 15 played, matchesPlayed is 3; against 5 matches in the stage the bar
 				// reads 0.6.
 				int matchesPlayed = StageManager.CurrentStageMatchInfo.Length - matchesBefore;
-				_ProgressBar.value = (float)matchesPlayed / (float)StageManager.GetMatches(stageId).Length;
+				_ProgressBar.value = (float)matchesPlayed / StageManager.GetMatches(stageId).Length;
 			} else {
 				_ProgressBar.gameObject.SetActive(false);
 			}
@@ -101,7 +101,7 @@ public class UiStageInfo : CGWidget
 				_StarsAchieved.text = ballsText;
 			} else if (stage._IsAvailableToPlay) {
 				// Each match allows up to three balls, so a 5-match stage shows a total of 15.
-				_StarsAchieved.text = StageManager.Instance.GetBallsEarnedInStage(stageId) + "/" + (StageManager.GetMatches(stageId).Length * 3);
+				_StarsAchieved.text = StageManager.Instance.GetBallsEarnedInStage(stageId) + "/" + (StageManager.GetMatches(stageId).Length * (int)MatchBall.NumMatchBalls);
 				_UnlockedStageWidget.gameObject.SetActive(false);
 			}
 		} else {

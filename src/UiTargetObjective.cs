@@ -246,13 +246,13 @@ public class UiTargetObjective : GuiPanel
     /// </summary>
     private void HandleOnMatchEnded()
     {
-        Ondisable();
+        StopGoalUpdates();
     }
 
     /// <summary>
     /// Called from HandleOnMatchEnded. It removes only the OnGoal handler.
     /// </summary>
-    void Ondisable()
+    void StopGoalUpdates()
     {
         HideObjectives();
         Goal.OnGoal -= OnGoal;
@@ -343,7 +343,7 @@ public class UiTargetObjective : GuiPanel
             mObjective_1 = inGoals;
             mObjective_1_initialVal = inGoals;
             mIsGoalObjective = true;
-            SetGoalObjetive(tmpObjCnt, 0);
+            SetGoalObjective(tmpObjCnt, 0);
             if (inScores > 0)
             {
                 //SHOWS SCORES IN OBJECTIVE 2 BOX
@@ -546,8 +546,8 @@ public class UiTargetObjective : GuiPanel
         switch (inObjIdx)
         {
             case 0: PlayAnimation(_TableObjectives._Objectives[0]._Sprite.gameObject, "Collect"); break;
-            case 1: PlayAnimation(_TableObjectives._Objectives[1]._Sprite.gameObject.gameObject, "Collect"); break;
-            case 2: PlayAnimation(_TableObjectives._Objectives[2]._Sprite.gameObject.gameObject, "Collect"); break;
+            case 1: PlayAnimation(_TableObjectives._Objectives[1]._Sprite.gameObject, "Collect"); break;
+            case 2: PlayAnimation(_TableObjectives._Objectives[2]._Sprite.gameObject, "Collect"); break;
         }
     }
 
@@ -580,25 +580,25 @@ public class UiTargetObjective : GuiPanel
     {
         if (_StreakBonusWidget != null && _ScenarioLogic != null)
         {
-            int tmpSteak = _ScenarioLogic.GetStreakBonus();
+            int tmpStreak = _ScenarioLogic.GetStreakBonus();
 
-            if (tmpSteak == 3)
+            if (tmpStreak == 3)
             {
                 _StreakBonusWidget.SetSprite(_2xSpriteName);
             }
-            else if (tmpSteak == 4)
+            else if (tmpStreak == 4)
             {
                 _StreakBonusWidget.SetSprite(_3xSpriteName);
             }
-            else if (tmpSteak == 5)
+            else if (tmpStreak == 5)
             {
                 _StreakBonusWidget.SetSprite(_4xSpriteName);
             }
-            else if (tmpSteak == 6)
+            else if (tmpStreak == 6)
             {
                 _StreakBonusWidget.SetSprite(_5xSpriteName);
             }
-            else if (tmpSteak > 6)
+            else if (tmpStreak > 6)
             {
                 _StreakBonusWidget.SetSprite(_ComboSpritename);
             }
@@ -1012,28 +1012,28 @@ public class UiTargetObjective : GuiPanel
         _TableObjectives._Objectives[inObjectiveIndex].gameObject.SetActive(true);
     }
 
-    private void SetScoresObjective(int inObjeciveIndex)
+    private void SetScoresObjective(int inObjectiveIndex)
     {
-        _TableObjectives._Objectives[inObjeciveIndex].SetSprite(_ScoreSpriteName);
-        _TableObjectives._Objectives[inObjeciveIndex].gameObject.SetActive(true);
+        _TableObjectives._Objectives[inObjectiveIndex].SetSprite(_ScoreSpriteName);
+        _TableObjectives._Objectives[inObjectiveIndex].gameObject.SetActive(true);
     }
 
-    private void SetGoalObjetive(int inIndex, int inObjectiveIndex)
+    private void SetGoalObjective(int inIndex, int inObjectiveIndex)
     {
         _TableObjectives._Objectives[inObjectiveIndex].SetSprite(_GoalSpriteName);
         _TableObjectives._Objectives[inObjectiveIndex].gameObject.SetActive(true);
     }
 
-    private void SetStarsCollectedObjective(int inIndex, int inObjeciveIndex)
+    private void SetStarsCollectedObjective(int inIndex, int inObjectiveIndex)
     {
-        _TableObjectives._Objectives[inObjeciveIndex].SetSprite(_StartsSpriteName);
-        _TableObjectives._Objectives[inObjeciveIndex].gameObject.SetActive(true);
+        _TableObjectives._Objectives[inObjectiveIndex].SetSprite(_StartsSpriteName);
+        _TableObjectives._Objectives[inObjectiveIndex].gameObject.SetActive(true);
     }
 
-    private void SetCollectablesObjective(int inIndex, int inObjeciveIndex, CollectibleType inType)
+    private void SetCollectablesObjective(int inIndex, int inObjectiveIndex, CollectibleType inType)
     {
-        _TableObjectives._Objectives[inObjeciveIndex].SetSprite(QuestManager.Instance.GetIconPath(inType));
-        _TableObjectives._Objectives[inObjeciveIndex].gameObject.SetActive(true);
+        _TableObjectives._Objectives[inObjectiveIndex].SetSprite(QuestManager.Instance.GetIconPath(inType));
+        _TableObjectives._Objectives[inObjectiveIndex].gameObject.SetActive(true);
     }
 
     /// <summary>
@@ -1080,7 +1080,7 @@ public class UiTargetObjective : GuiPanel
                 QuestCollectData tmpCollectData = data.Find(p => p._Type == inType);
                 // A _CollectCount of 0 gives a float division by zero here rather than an
                 // exception.
-                if (tmpCollectData != null) { return (float)tmpCollectData.GetCollectCount() / (float)tmpCollectData._CollectCount; }
+                if (tmpCollectData != null) { return (float)tmpCollectData.GetCollectCount() / tmpCollectData._CollectCount; }
             }
         }
         return 0.0f;
