@@ -178,13 +178,13 @@ public class LeaderboardConsole : BaseBehaviour, IConsole {
 				for(int i = 0; i < friendsList.Count; i++) {
 
 					int score = UnityEngine.Random.Range(minScore, maxScore);
-					int roundScore = UnityEngine.Random.Range(25, 100);
+					int goals = UnityEngine.Random.Range(25, 100);
 					string country = arrCountry[UnityEngine.Random.Range(0, arrCountry.Length)];
 					UiConsole.WriteLine("Posting to global friend leaderboard, score : " + score);
 					// The argument order here differs from the glb random post. The fixed 250 goes
 					// in the roundScore position and the random 25-99 value goes in the goals
 					// position.
-					WSLeague.PostToGlobalLeaderboardRandom(null, leaderboardName, score, 250, roundScore, FacebookManager.Instance.GetFBNameByID(friendsList[i]), country, friendsList[i], null);
+					WSLeague.PostToGlobalLeaderboardRandom(null, leaderboardName, score, 250, goals, FacebookManager.Instance.GetFBNameByID(friendsList[i]), country, friendsList[i], null);
 				}
 
 			} else {
