@@ -171,8 +171,8 @@ public class LeaderboardConsole : BaseBehaviour, IConsole {
 				int minScore = int.Parse(args[2]);
 				int maxScore = int.Parse(args[3]);
 
-				// Passing false to GetGameFriendIDs is kept as is. One random score is posted for
-				// each returned friend, using the friend's Facebook name and ID.
+				// One random score is posted for each returned friend, using the friend's Facebook
+				// name and ID.
 				List<string> friendsList = FacebookManager.Instance.GetGameFriendIDs(false);
 
 				for(int i = 0; i < friendsList.Count; i++) {
