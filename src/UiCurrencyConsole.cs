@@ -19,7 +19,7 @@ public class UiCurrencyConsole : MonoBehaviour, IConsole {
 
     public bool OnExecute(string[] args, string baseCommand)
     {
-        bool isExcuted = false;
+        bool isExecuted = false;
         //Currency 2 100
         if (args.Length == 2)
         {
@@ -29,7 +29,7 @@ public class UiCurrencyConsole : MonoBehaviour, IConsole {
             if (!System.Enum.TryParse(args[0], out currencyType))
             {
                 UiConsole.WriteLine("Unknown currency : " + args[0]);
-                return isExcuted;
+                return isExecuted;
             }
             int value = 0;
             bool isConverted = int.TryParse(args[1], out value);
@@ -46,6 +46,6 @@ public class UiCurrencyConsole : MonoBehaviour, IConsole {
             }
         }
         // Always returns false, even after a successful update.
-        return isExcuted;
+        return isExecuted;
     }
 }
