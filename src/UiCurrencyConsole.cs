@@ -35,10 +35,9 @@ public class UiCurrencyConsole : MonoBehaviour, IConsole {
             bool isConverted = int.TryParse(args[1], out value);
             if (isConverted)
             {
-                string s = "Currency updated";
                 // A negative value removes currency, e.g. "Currency Coins -50".
                 PlayerIOManager.UserData.AddCurrency(currencyType, value);
-                UiConsole.WriteLine(s);
+                UiConsole.WriteLine("Currency updated");
             }
             else
             {
