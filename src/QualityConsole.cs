@@ -28,12 +28,12 @@ public class QualityConsole : BaseBehaviour, SelneRa.IConsole
 		else if (inArgs[0] == "set" && (inArgs.Length >= 2)) 
 		{
 			int index = 0;
-			bool tableUpdate = false;
+			bool applyExpensiveChanges = false;
 			if (inArgs.Length >= 3)
 			{
 				// The third argument, "1" or "on", becomes the expensive-changes flag passed to
 				// SetQualityLevel.
-				tableUpdate = inArgs[2] == "1" || inArgs[2] == "on";
+				applyExpensiveChanges = inArgs[2] == "1" || inArgs[2] == "on";
 			}
 			if (!Int32.TryParse(inArgs[1], out index)) {
 				// A non-numeric argument is looked up by exact, case-sensitive name. A miss gives
@@ -42,7 +42,7 @@ public class QualityConsole : BaseBehaviour, SelneRa.IConsole
 			}
 
 			if (index >= 0 && index < QualitySettings.names.Length) {
-				QualitySettings.SetQualityLevel (index, tableUpdate);
+				QualitySettings.SetQualityLevel (index, applyExpensiveChanges);
 				// Reads the level back so the output shows what was actually applied.
 				string msg = QualitySettings.names [QualitySettings.GetQualityLevel ()];
 				SelneRa.UiConsole.WriteLine ("Current Quality : " + msg);
