@@ -75,9 +75,9 @@ public class PlayerConsole : BaseBehaviour, IConsole
         }
         else if (inArgs[0] == "friends")
         {
-            // Runs asynchronously. The list is printed in initFriendsGrid once GameFriends has
+            // Runs asynchronously. The list is printed in OnFriendsLoaded once GameFriends has
             // been filled.
-            SelneRa.Facebook.FacebookManager.Instance.GetFriends(initFriendsGrid);
+            SelneRa.Facebook.FacebookManager.Instance.GetFriends(OnFriendsLoaded);
         }
         else if (inArgs[0] == "leaders")
         {
@@ -272,7 +272,7 @@ public class PlayerConsole : BaseBehaviour, IConsole
     /// status is ignored. Whatever GameFriends holds at callback time is printed as one "name : id"
     /// line per friend.
     /// </summary>
-    private void initFriendsGrid(bool status)
+    private void OnFriendsLoaded(bool status)
     {
         string result = string.Empty;
 
