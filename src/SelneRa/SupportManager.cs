@@ -82,7 +82,7 @@ namespace SelneRa
 			{
 				// The new() constraint lets a subclass that overrides OnShowHelp become the shared
 				// instance; calling Init again replaces it.
-				mInstance = System.Activator.CreateInstance<T>() as SupportManager;
+				mInstance = System.Activator.CreateInstance<T>();
 			}
 			catch (Exception e)
 			{
