@@ -94,9 +94,6 @@ namespace SelneRa {
                 string sec = seconds + string.Empty;
                 if (seconds < 10)
                     sec = "0" + sec;
-                string mil = miliseconds + string.Empty;
-                if (miliseconds < 10)
-                    mil = "0" + mil;
                 return min + ":" + sec;
             }
         }
