@@ -15,8 +15,6 @@ public class ReadConsoleMenu : CGUIMenu
 			return;
 		}
 
-		mMaxItems = 0;
-
 		mMaxItems = logs.Count;
 
 		// Only the visible count plus a buffer is built, not the whole list. Example: 8 visible, 4
