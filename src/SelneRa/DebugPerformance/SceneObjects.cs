@@ -27,8 +27,6 @@ namespace SelneRa.DebugPerformance
 		public virtual void OnClickRefresh()
 		{
 			List<GameObject> myObjects = new List<GameObject>();
-
-			myObjects = new List<GameObject>();
 			// Fixed hierarchy paths. Missing ones log an error, come back null and are skipped
 			// below.
 			myObjects.Add(GetGameObject("[CONTENT]/Dynamic"));
