@@ -46,7 +46,7 @@ namespace SelneRa
                     if (Localization.language.Equals(Changes[i].Language))
                         return Changes[i].Text;
                     else if ("ENGLISH".Equals(Changes[i].Language))
-                        currentChangeLog = Changes[i].Text; ;
+                        currentChangeLog = Changes[i].Text;
                 }
             }
             return currentChangeLog;
