@@ -171,20 +171,20 @@ public class LeaderboardConsole : BaseBehaviour, IConsole {
 				int minScore = int.Parse(args[2]);
 				int maxScore = int.Parse(args[3]);
 
-				// Passing false to GetGameFriendIDs is kept as is. One random score is posted for
-				// each returned friend, using the friend's Facebook name and ID.
+				// One random score is posted for each returned friend, using the friend's Facebook
+				// name and ID.
 				List<string> friendsList = FacebookManager.Instance.GetGameFriendIDs(false);
 
 				for(int i = 0; i < friendsList.Count; i++) {
 
 					int score = UnityEngine.Random.Range(minScore, maxScore);
-					int roundScore = UnityEngine.Random.Range(25, 100);
+					int goals = UnityEngine.Random.Range(25, 100);
 					string country = arrCountry[UnityEngine.Random.Range(0, arrCountry.Length)];
 					UiConsole.WriteLine("Posting to global friend leaderboard, score : " + score);
 					// The argument order here differs from the glb random post. The fixed 250 goes
 					// in the roundScore position and the random 25-99 value goes in the goals
 					// position.
-					WSLeague.PostToGlobalLeaderboardRandom(null, leaderboardName, score, 250, roundScore, FacebookManager.Instance.GetFBNameByID(friendsList[i]), country, friendsList[i], null);
+					WSLeague.PostToGlobalLeaderboardRandom(null, leaderboardName, score, 250, goals, FacebookManager.Instance.GetFBNameByID(friendsList[i]), country, friendsList[i], null);
 				}
 
 			} else {
