@@ -91,36 +91,36 @@ public class UiFriendsMenu : CGUIMenu
 			mMaxItems = mFriendsData.Count;
 		}
 		ClearMenu();
-		for (int mMenuItemIndex = 0; mMenuItemIndex < mItemsInMenu + _BufferItemsCount; mMenuItemIndex++)
+		for (int itemIndex = 0; itemIndex < mItemsInMenu + _BufferItemsCount; itemIndex++)
 		{
-			if (mFriendsData.Count > mMenuItemIndex)
+			if (mFriendsData.Count > itemIndex)
 			{
 				GameObject go = AddTemplateWidget();
-				ChallengeFriendsData friendData = mFriendsData[mMenuItemIndex];
+				ChallengeFriendsData friendData = mFriendsData[itemIndex];
 				if (friendData._PlayerInfo != null)
 				{
 					UiFriendItem friendItem = go.GetComponent<UiFriendItem>();
-					friendItem.Init(friendData._PlayerInfo, mMenuItemIndex);
+					friendItem.Init(friendData._PlayerInfo, itemIndex);
 					friendItem.EnableEditMode(mIsEditing);
 				}
 				else if (friendData._FBUser != null)
 				{
-					UiInvitableFriendItem obj = go.GetComponent<UiInvitableFriendItem>();
-					obj.Init(friendData._FBUser, _Grid, mMenuItemIndex);
+					UiInvitableFriendItem invitableItem = go.GetComponent<UiInvitableFriendItem>();
+					invitableItem.Init(friendData._FBUser, _Grid, itemIndex);
 					// The callback is cleared before adding the handler so a reused widget never
 					// holds more than one subscription.
-					obj.OnInviteComplete = null;
-					obj.OnInviteComplete += HandleOnInviteComplete;
+					invitableItem.OnInviteComplete = null;
+					invitableItem.OnInviteComplete += HandleOnInviteComplete;
 				}
 				else
 				{
 					UiFriendItem friendItem = go.GetComponent<UiFriendItem>();
-					friendItem.Init(null, mMenuItemIndex);
+					friendItem.Init(null, itemIndex);
 				}
-				CGWidget component = go.GetComponent<CGWidget>();
-				if (component != null)
+				CGWidget widget = go.GetComponent<CGWidget>();
+				if (widget != null)
 				{
-					component.SetIndex(mMenuItemIndex);
+					widget.SetIndex(itemIndex);
 				}
 				go.SetActive(true);
 			}
@@ -155,21 +155,21 @@ public class UiFriendsMenu : CGUIMenu
 				if (mFriendsData != null && mFriendsData.Count > inWidget.GetIndex() && inWidget.GetIndex() >= 0)
 				{
 					ChallengeFriendsData friendData = mFriendsData[inWidget.GetIndex()];
-					UiFriendItem tempFriend = inWidget.gameObject.GetComponent<UiFriendItem>();
-					if (tempFriend != null)
+					UiFriendItem friendItem = inWidget.gameObject.GetComponent<UiFriendItem>();
+					if (friendItem != null)
 					{
 						// Both item kinds are reset before one is set up, so nothing from the
 						// widget's previous row remains.
-						tempFriend.Reset();
+						friendItem.Reset();
 					}
 					else
 					{
 						Debug.LogError("UIFriendsItem not found");
 					}
-					UiInvitableFriendItem tempInvitableFriend = inWidget.gameObject.GetComponent<UiInvitableFriendItem>();
-					if (tempInvitableFriend != null)
+					UiInvitableFriendItem invitableItem = inWidget.gameObject.GetComponent<UiInvitableFriendItem>();
+					if (invitableItem != null)
 					{
-						tempInvitableFriend.Reset();
+						invitableItem.Reset();
 					}
 					else
 					{
@@ -179,30 +179,29 @@ public class UiFriendsMenu : CGUIMenu
 					// Otherwise the row falls through to a player row or a divider row.
 					if (friendData._FBUser != null && !string.IsNullOrEmpty(friendData._FBUser.ID))
 					{
-						if (tempInvitableFriend != null)
+						if (invitableItem != null)
 						{
-							tempInvitableFriend.Init(friendData._FBUser, _Grid, inWidget.GetIndex());
-							tempInvitableFriend.OnInviteComplete = null;
-							tempInvitableFriend.OnInviteComplete += HandleOnInviteComplete;
+							invitableItem.Init(friendData._FBUser, _Grid, inWidget.GetIndex());
+							invitableItem.OnInviteComplete = null;
+							invitableItem.OnInviteComplete += HandleOnInviteComplete;
 						}
 					}
 					else if (friendData._PlayerInfo != null)
 					{
-						if (tempFriend != null)
+						if (friendItem != null)
 						{
-							tempFriend.Init(friendData._PlayerInfo, inWidget.GetIndex());
-							tempFriend.EnableEditMode(mIsEditing);
+							friendItem.Init(friendData._PlayerInfo, inWidget.GetIndex());
+							friendItem.EnableEditMode(mIsEditing);
 						}
 					}
-					else if (tempFriend != null)
+					else if (friendItem != null)
 					{
-						tempFriend.Init(null, inWidget.GetIndex());
+						friendItem.Init(null, inWidget.GetIndex());
 					}
 				}
 			}
-			catch (Exception ex)
+			catch (Exception e)
 			{
-				Exception e = ex;
 				Debug.LogError(e.Message + " : " + inWidget.GetIndex());
 			}
 		}
