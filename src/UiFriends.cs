@@ -103,7 +103,7 @@ public class UiFriends : MonoBehaviour
 		else
 		{
 			FacebookManager.Instance.OnGetFriends -= OnGetFriendsEvent;
-			Singleton<GuiManager>.Instance.popupPanel.ShowPanel(Localization.Get("fb_conn_failed"), string.Empty, (Action)null, string.Empty, (Action)null, false, false, true, (Action)null, false, Localization.Get("tournament_title_info"));
+			Singleton<GuiManager>.Instance.popupPanel.ShowPanel(Localization.Get("fb_conn_failed"), string.Empty, null, string.Empty, null, false, false, true, null, false, Localization.Get("tournament_title_info"));
 		}
 		// The loading cursor shown before login is hidden on both the success and the failure
 		// path.
@@ -115,26 +115,26 @@ public class UiFriends : MonoBehaviour
 		// Sorting first keeps the order stable within each group, because the two passes below
 		// only split blocked from unblocked.
 		FriendManager.pInstance.pFriends.Sort();
-		var objList = new List<ChallengeFriendsData>();
+		var friendRows = new List<ChallengeFriendsData>();
 		for (int i = 0; i < FriendManager.pInstance.pFriends.Count; i++)
 		{
 			if (FriendManager.pInstance.pFriends[i].pIsBlocked)
 			{
 				continue;
 			}
-			ChallengeFriendsData friendsData2 = new ChallengeFriendsData();
-			friendsData2._PlayerInfo = FriendManager.pInstance.pFriends[i];
-			friendsData2._FBUser = null;
-			objList.Add(friendsData2);
+			ChallengeFriendsData friendData = new ChallengeFriendsData();
+			friendData._PlayerInfo = FriendManager.pInstance.pFriends[i];
+			friendData._FBUser = null;
+			friendRows.Add(friendData);
 		}
 		for (int i = 0; i < FriendManager.pInstance.pFriends.Count; i++)
 		{
 			if (FriendManager.pInstance.pFriends[i].pIsBlocked)
 			{
-				ChallengeFriendsData friendsData2 = new ChallengeFriendsData();
-				friendsData2._PlayerInfo = FriendManager.pInstance.pFriends[i];
-				friendsData2._FBUser = null;
-				objList.Add(friendsData2);
+				ChallengeFriendsData friendData = new ChallengeFriendsData();
+				friendData._PlayerInfo = FriendManager.pInstance.pFriends[i];
+				friendData._FBUser = null;
+				friendRows.Add(friendData);
 			}
 		}
 		if (FacebookManager.pIsLoggedIn)
@@ -143,26 +143,26 @@ public class UiFriends : MonoBehaviour
 			{
 				// A row with neither player nor contact set acts as a divider, and it is added
 				// only when there are invitable contacts after it.
-				ChallengeFriendsData friendsData2 = new ChallengeFriendsData();
-				friendsData2._FBUser = null;
-				friendsData2._PlayerInfo = null;
-				objList.Add(friendsData2);
+				ChallengeFriendsData friendData = new ChallengeFriendsData();
+				friendData._FBUser = null;
+				friendData._PlayerInfo = null;
+				friendRows.Add(friendData);
 			}
 			// The shared invitable list is shuffled in place, so each rebuild shows contacts in a
 			// different order.
 			Utilities.ShuffleList(FacebookManager.Instance.InvitableFriends);
 			for (int i = 0; i < FacebookManager.Instance.InvitableFriends.Count; i++)
 			{
-				ChallengeFriendsData friendsData2 = new ChallengeFriendsData();
-				friendsData2._FBUser = FacebookManager.Instance.InvitableFriends[i];
-				friendsData2._PlayerInfo = null;
-				objList.Add(friendsData2);
+				ChallengeFriendsData friendData = new ChallengeFriendsData();
+				friendData._FBUser = FacebookManager.Instance.InvitableFriends[i];
+				friendData._PlayerInfo = null;
+				friendRows.Add(friendData);
 			}
 		}
 		// An empty list leaves the previous rows and the empty state unchanged.
-		if (_FriendsMenu != null && objList.Count > 0)
+		if (_FriendsMenu != null && friendRows.Count > 0)
 		{
-			_FriendsMenu.PopulateItems(objList);
+			_FriendsMenu.PopulateItems(friendRows);
 			_NoFriends.SetActive(false);
 		}
 		_Grid.DelayedReposition();
