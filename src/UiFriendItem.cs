@@ -175,7 +175,7 @@ public class UiFriendItem : MonoBehaviour
             image.UserID = string.Empty;
             image.UserID = friendInfo._UUID;
             // Replaces the id-based name set at the top with UUID and buddy code.
-            name = friendInfo._UUID+"-"+ friendInfo._BuddyCode; ;
+            name = friendInfo._UUID+"-"+ friendInfo._BuddyCode;
             if (_BuddyCode != null)
             {
                 _BuddyCode.text = friendInfo._BuddyCode;
@@ -285,22 +285,22 @@ public class UiFriendItem : MonoBehaviour
     void ShowStats()
     {
         // Looks up stored stats by the friend's UUID; missing stats show zeros.
-        PWFStats weaponData = PWFStats.Load(mFriendInfo._UUID);
-        if (weaponData != null)
+        PWFStats stats = PWFStats.Load(mFriendInfo._UUID);
+        if (stats != null)
         {
             if (_Wins != null)
             {
-                _Wins.text = weaponData.Wins.ToString();
+                _Wins.text = stats.Wins.ToString();
             }
 
             if (_Losses != null)
             {
-                _Losses.text = weaponData.Losses.ToString();
+                _Losses.text = stats.Losses.ToString();
             } 
 
             if (_Ties != null)
             {
-                _Ties.text = weaponData.Draws.ToString();
+                _Ties.text = stats.Draws.ToString();
             }
         }
         else
