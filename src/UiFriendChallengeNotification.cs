@@ -28,11 +28,11 @@ public class UiFriendChallengeNotification : NotificationsBase
 
         // The room name is split on ';' and field 2 is read as a Photon timestamp. The name must
         // have at least three fields or the index throws.
-        string[] tempString = mChallengedRoomInfo.Name.Split(';');
+        string[] roomNameFields = mChallengedRoomInfo.Name.Split(';');
         double time = PhotonNetwork.time;
         // If parsing fails, TryParse sets time to 0, not to the PhotonNetwork.time assigned above.
         // Elapsed time then becomes the whole Photon clock, and the notification closes at once.
-        double.TryParse(tempString[2], out time);
+        double.TryParse(roomNameFields[2], out time);
         // The hold is the remaining wait minus 3 seconds of margin. For example, with a 30 second
         // wait and a room created 10 seconds ago, 30 - (10 + 3) = 17 seconds.
         _HoldTime = GameDataConfig.GetFloat("PrivateMatchWaitDuration", 30) - ((float)(PhotonNetwork.time - time) + 3);
