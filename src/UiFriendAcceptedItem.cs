@@ -40,7 +40,7 @@ public class UiFriendAcceptedItem : UIChallengeFriendsItem
     public void HandleChallengeClicked()
     {
         //google play
-        CGGooglePlayAchievementManager.Instance.IncrementAchievement(3, 1);
+        CGGooglePlayAchievementManager.Instance.IncrementAchievement(GoogleAchievementType.NewFriends, 1);
         if(OnChallengeClicked!=null)
             OnChallengeClicked(mPlayerInfo);
     }

@@ -100,7 +100,7 @@ public class UiFriendRequestItem : UIChallengeFriendsItem
         // The achievement below counts at the tap, before and whatever the server replies.
         WSBuddySystem.AcceptBuddyRequest(OnBuddyAccepted, mFriendInfo._BuddyCode, mFriendInfo._IsGuest);
         //google play
-        CGGooglePlayAchievementManager.Instance.IncrementAchievement(3, 1);
+        CGGooglePlayAchievementManager.Instance.IncrementAchievement(GoogleAchievementType.NewFriends, 1);
     }
 
     /// <summary>
