@@ -82,11 +82,11 @@ public class EventManager : Singleton<EventManager>
 
 
 
-	void OnFBLogin (bool obj)
+	void OnFBLogin (bool inLoggedIn)
 	{
 		SelneRa.Facebook.FacebookManager.Instance.OnLogin -= OnFBLogin;
 
-		if(obj){
+		if(inLoggedIn){
 			PostEventsScore ();
 		}
 	}
@@ -119,8 +119,8 @@ public class EventManager : Singleton<EventManager>
 
 			if(totalScore > 0){
 				mScoreCallCount++;
-				// The overall score is the sum of every positive level high score, truncated to
-				// int per level; with highs of 120.7 and 80 it posts 200.
+				// The overall score is the sum of every positive level high score, each cast to
+				// int; with highs of 120 and 80 it posts 200.
 				WSLeague.PostToGlobalLeaderboardSafeOff(OnScorePosted,GlobalLBName,totalScore,eventList.Count,0,0);
 			}
 		}
@@ -628,7 +628,7 @@ public class EventManager : Singleton<EventManager>
         {
             // The map is parented under the state panels with scale reset to one and position
             // reset to zero, so it lines up with the other panels.
-            GameObject mapPanel = GameObject.Instantiate(inObject as GameObject) as GameObject;
+            GameObject mapPanel = GameObject.Instantiate(inObject as GameObject);
             mEventMapPanel = mapPanel.GetComponent<EventMapPanel>();
             mEventMapPanel.Show(true);
             mEventMapPanel.OnMatchButtonPressed += HandleOnMatchPressed;
